@@ -1,0 +1,111 @@
+using System;
+using System.ComponentModel;
+using System.Threading;
+using DevExpress.XtraBars;
+using DevExpress.XtraEditors.Repository;
+using DevExpress.XtraEditors.Controls;
+using System.Globalization;
+using HelperUtilities;
+using Globalization;
+using Licensing6;
+namespace Localization
+{
+	/// <summary>
+	/// Binds a toolbar combo box to cultures, storing each entry as a CultureKey and exposing it as
+	/// a CultureInfo.
+	/// </summary>
+	[LicenseProvider(typeof(CipherLicenseProvider))]
+	internal class CultureComboBinder
+	{
+		private readonly BarEditItem editItem;
+		private EventHandler editValueChanged;
+		public event EventHandler EditValueChanged
+		{
+			add
+			{
+				EventHandler eventHandler = this.editValueChanged;
+				EventHandler eventHandler2;
+				do
+				{
+					eventHandler2 = eventHandler;
+					EventHandler value2 = (EventHandler)Delegate.Combine(eventHandler2, value);
+					eventHandler = Interlocked.CompareExchange<EventHandler>(ref this.editValueChanged, value2, eventHandler2);
+				}
+				while (eventHandler != eventHandler2);
+			}
+			remove
+			{
+				EventHandler eventHandler = this.editValueChanged;
+				EventHandler eventHandler2;
+				do
+				{
+					eventHandler2 = eventHandler;
+					EventHandler value2 = (EventHandler)Delegate.Remove(eventHandler2, value);
+					eventHandler = Interlocked.CompareExchange<EventHandler>(ref this.editValueChanged, value2, eventHandler2);
+				}
+				while (eventHandler != eventHandler2);
+			}
+		}
+		private void OnEditValueChanged(EventArgs e)
+		{
+			EventHandler eventHandler = this.editValueChanged;
+			if (eventHandler != null)
+			{
+				eventHandler(this, e);
+			}
+		}
+		public CultureComboBinder(BarEditItem editItem)
+		{
+			this.editItem = editItem;
+			this.SubscribeToEditItem();
+		}
+		internal CultureInfo SelectedCulture
+		{
+			get
+			{
+				// Throws if EditValue is null or not a CultureKey, e.g. before a value has been
+				// chosen or set.
+				CultureKey cultureKey = (CultureKey)this.editItem.EditValue;
+				return cultureKey.GetCulture();
+			}
+			set
+			{
+				// Assigning EditValue raises EditItem_EditValueChanged, so setting this property
+				// also fires EditValueChanged.
+				CultureKey cultureKey = new CultureKey(value);
+				this.editItem.EditValue = cultureKey;
+			}
+		}
+		private void SubscribeToEditItem()
+		{
+			this.editItem.EditValueChanged += new EventHandler(this.EditItem_EditValueChanged);
+		}
+		private void EditItem_EditValueChanged(object sender, EventArgs e)
+		{
+			this.OnEditValueChanged(e);
+		}
+		private RepositoryItemComboBox GetComboBox()
+		{
+			// Only valid when the edit item's editor is a RepositoryItemComboBox; any other editor
+			// throws here.
+			return (RepositoryItemComboBox)this.editItem.Edit;
+		}
+		public void PopulateCultures()
+		{
+			RepositoryItemComboBox repositoryItemComboBox = this.GetComboBox();
+			// BeginUpdate/EndUpdate batch the clear and adds so the list refreshes once; an
+			// exception before EndUpdate leaves updating suspended.
+			repositoryItemComboBox.Items.BeginUpdate();
+			repositoryItemComboBox.Items.Clear();
+			// Items keep the order returned here; no sorting happens in this method.
+			CultureInfo[] array = AppHelpers.GetSortedCultures();
+			for (int i = 0; i < array.Length; i++)
+			{
+				CultureInfo value = array[i];
+				CultureKey value2 = new CultureKey(value);
+				repositoryItemComboBox.Items.Add(value2);
+			}
+			repositoryItemComboBox.Items.EndUpdate();
+		}
+	}
+}

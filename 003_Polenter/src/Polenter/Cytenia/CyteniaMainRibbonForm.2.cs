@@ -1,0 +1,471 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using App.Cryptography;
+using DevExpress.Utils;
+using DevExpress.XtraBars;
+using DevExpress.XtraBars.Ribbon;
+using DevExpress.XtraRichEdit;
+using Navigation;
+using Polenter.Cytenia.Data;
+using Polenter.Cytenia.Options.System;
+using Polenter.Cytenia.UI.About;
+using Polenter.Cytenia.UI.FileWatching;
+using Polenter.Cytenia.UI.SpellChecking;
+using Polenter.Cytenia.UI.Variables;
+using ServiceLocation;
+using WaitCursors;
+
+namespace Polenter.Cytenia
+{
+    public partial class CyteniaMainRibbonForm : RibbonForm
+    {
+        #region business logical class
+
+        private void OnSpellCheckItemClick(object sender, ItemClickEventArgs e)
+        {
+            ShowDictionaryList();
+        }
+
+        private void ShowDictionaryList()
+        {
+            if (GlobalServices.HasValidLicense())
+                return;
+
+            using (var dialog = new DictionaryListXtraForm())
+            {
+                SetActiveDictionaries(dialog, GetEditorDictionaries(documentEditor));
+
+                // Closing the dialog without OK leaves the editor's dictionaries unchanged.
+                if (dialog.ShowDialog() != DialogResult.OK)
+                    return;
+
+                using (new WaitCursorScope())
+                {
+                    ApplySpellCheckDictionaries(documentEditor, GetActiveDictionaries(dialog));
+                    // Spelling is checked again after the dictionaries change, so the marks
+                    // reflect the new set.
+                    CheckSpelling(documentEditor, true);
+
+                    // The choice becomes the default and is saved to the document options only
+                    // when the dialog's default option is set.
+                    if (GetUseAsDefaultSettings(dialog))
+                    {
+                        SetDefaultDictionaries(GetDocumentOptions(Options), GetActiveDictionaries(dialog));
+                        SaveDocumentOptions(GetDocumentOptions(Options));
+                    }
+                }
+            }
+        }
+
+        #endregion
+
+        #region help
+
+        private void OpenResourceLink(object sender, ItemClickEventArgs e)
+        {
+            var state = (string)GetApplicationServiceState();
+            var url = (string)FormatText(ResourceDecryptor.GetString(5324), state);
+            RegisterRecentFile(url);
+        }
+
+        private void OpenProductUpdatePage(object sender, ItemClickEventArgs e)
+        {
+            // With no update URL known, nothing is opened.
+            if (IsTextEmpty(GetUpdateProductUrl(Options.System)))
+                return;
+
+            RegisterRecentFile(((SystemOptions)Options.System).UpdateProductUrl);
+        }
+
+        private void OpenHelpPage(object sender, ItemClickEventArgs e)
+        {
+            RegisterRecentFile(ResourceDecryptor.GetString(5328));
+        }
+
+        private void ReportIssue(object sender, ItemClickEventArgs e)
+        {
+            // When the full version is already activated, the user is asked before reactivating;
+            // any answer but Yes cancels.
+            if (IsFullVersionActivated(GetLicenseState()))
+            {
+                var dialogMessage = new StringBuilder();
+                dialogMessage.AppendLine((string)GetFullVersionActivatedText());
+                dialogMessage.Append(GetReactivateQuestion());
+
+                if (ShowDevExpressMessage(dialogMessage.ToString(), GetProductName(), MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
+                    return;
+            }
+
+            CheckActivationState(GetLicenseState());
+        }
+
+        private void OnOptionsItemClick(object sender, ItemClickEventArgs e)
+        {
+            ReloadApplicationState();
+        }
+
+        #endregion
+
+        #region application related
+
+        private void ShowAboutBox(object sender, ItemClickEventArgs e)
+        {
+            using (var dlg = new AboutXtraForm())
+            {
+                dlg.ShowDialog();
+            }
+        }
+
+        #endregion
+
+        #region document
+
+        private void ScheduleReloadDialog(object sender, EventArgs e)
+        {
+            // Deferred with BeginInvoke so the dialog opens on the UI thread after the current
+            // event finishes, not inside the notification that raised it.
+            BeginInvoke(new MethodInvoker(ShowReloadDocumentForm));
+        }
+
+        private void ShowReloadDocumentForm()
+        {
+            // reloadDocumentForm stays set while the dialog is open, so repeated change
+            // notifications show no second dialog.
+            if (reloadDocumentForm != null)
+                return;
+
+            var form = new ReloadDocumentXtraForm();
+            reloadDocumentForm = form;
+            using (form)
+            {
+                reloadDocumentForm.ShowDialog();
+            }
+            // Cleared only after the dialog closes, so the next notification can show it again.
+            reloadDocumentForm = null;
+        }
+
+        private void OnRefreshItemClick(object sender, ItemClickEventArgs e)
+        {
+            UpdateFields();
+        }
+
+        private void OnEditVariableValuesClick(object sender, ItemClickEventArgs e)
+        {
+            if (GlobalServices.HasValidLicense())
+                return;
+
+            EditVariableValues();
+        }
+
+        #endregion
+
+        #region updates
+
+        private void OnCheckForUpdatesClick(object sender, ItemClickEventArgs e)
+        {
+            // No new check starts while an update is in progress, so two checks never overlap.
+            if (reminderStore.IsUpdating())
+                return;
+
+            // The check runs on a thread-pool thread so the window stays responsive; the false
+            // state is passed on as the sender argument.
+            ThreadPool.QueueUserWorkItem(new WaitCallback(state => CheckForUpdates(state, EventArgs.Empty)), false);
+        }
+
+        private void CheckForUpdates(object sender, EventArgs e)
+        {
+            if (ResourceDecryptor.ReadPayloadFlag(184))
+                return;
+
+            try
+            {
+                // A non-null status means the last request failed; the error is shown only when
+                // hasPendingCheck is false, and the options are neither changed nor saved.
+                if (GetUpdateStatus(reminderStore) != null)
+                {
+                    if (!hasPendingCheck)
+                        ShowDevExpressMessage(GetExceptionMessage(GetUpdateStatus(reminderStore)), GetProductName(), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return;
+                }
+
+                // remember that we have now checked for new version
+                ((SystemOptions)Options.System).LastTimeAutoUpdateCheck = DateTime.Now.Date;
+
+                // The stored version and URL are replaced only when a response exists, so a
+                // missing response keeps the earlier values.
+                if (reminderStore.Response() != null)
+                {
+                    SyncDocumentProperties();
+                    InitializeTooltips();
+                }
+
+                // Messages appear only when hasPendingCheck is false; the options are saved and
+                // visibility refreshed in either case.
+                if (!hasPendingCheck)
+                {
+                    var dialogMessage = new StringBuilder();
+                    var currentVersion = (string)GetCurrentVersion();
+
+                    if (IsNewerVersion(GetUpdateProductVersion(Options.System)))
+                    {
+                        dialogMessage.Append(GetNewVersionAvailableText());
+                        dialogMessage.Append(string.Format(ResourceDecryptor.GetString(5332), GetInstalledVersionText(), currentVersion));
+                        dialogMessage.Append(string.Format(ResourceDecryptor.GetString(5336), GetAvailableVersionText(), GetUpdateProductVersion(Options.System)));
+                        AppendNewLine(dialogMessage);
+                        dialogMessage.Append(GetStartUpdateQuestion());
+
+                        // Answering Yes clicks the backstage print item; any other answer just
+                        // closes the message.
+                        if (ShowDevExpressMessage(dialogMessage.ToString(), GetProductName(), MessageBoxButtons.YesNo, MessageBoxIcon.Information) == DialogResult.Yes)
+                            ClickBarItem(backstagePrintItem);
+                    }
+                    else
+                    {
+                        var versionText = string.Format(ResourceDecryptor.GetString(5340), GetProductName(), currentVersion);
+                        dialogMessage.Append(FormatText(GetYouAreUsingText(), versionText));
+                        dialogMessage.Append(Sentences.ThisIsTheLatestVersion);
+
+                        ShowDevExpressMessage(dialogMessage.ToString(), GetProductName(), MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    }
+                }
+
+                SaveOptions(Options);
+                UpdateItemVisibility();
+            }
+            finally
+            {
+                // Runs even after an early return or an exception, so the share item is re-enabled
+                // after every check.
+                SetBarItemEnabled(backstageShareItem, true);
+            }
+        }
+
+        private void UpdateStatusTooltip()
+        {
+            // The same count is used for the status caption and the tooltip title, so both always
+            // agree.
+            var dictionaryCount = documentEditor.GetSpellCheckerDictionaries().Length;
+            SetItemCaption(statusInfoItem2, dictionaryCount.ToString());
+
+            var toolTip = new SuperToolTip();
+            ((ToolTipItemCollection)GetToolTipItems(toolTip)).AddTitle(string.Format(ResourceDecryptor.GetString(5344), GetDictionaryCountCaption(), dictionaryCount));
+            AddToolTipText(GetToolTipItems(toolTip), GetClickToShowDictionariesText());
+            SetSuperTip(statusInfoItem2, toolTip);
+        }
+
+        private void SyncDocumentProperties()
+        {
+            // Version and URL both come from the same latest update info, so they describe one
+            // release.
+            SetUpdateProductVersion(Options.System, GetUpdateResponseVersion(GetLatestUpdateInfo(reminderStore)));
+            SetUpdateProductUrl(Options.System, GetUpdateResponseUrl(GetLatestUpdateInfo(reminderStore)));
+        }
+
+        #endregion
+
+        #region notifications
+
+        private void OnDocumentChanged(object sender, EventArgs e)
+        {
+            UpdateWindowTitle();
+            RefreshRibbonState();
+        }
+
+        private void OnRefreshTimer(object sender, EventArgs e)
+        {
+            UpdateItemVisibility();
+            UpdateWindowTitle();
+            RefreshRibbonState();
+        }
+
+        private void UpdateDocumentStatus(object sender, EventArgs e)
+        {
+            UpdateItemVisibility();
+            UpdateWindowTitle();
+            RefreshRibbonState();
+            UpdateDocumentStatistics();
+            UpdatePageCount();
+        }
+
+        private void UpdatePageCount()
+        {
+            // Whenever the document defines at least one variable, the backstage page is selected.
+            if (GetVariableDefinitionCount(GetVariableDefinitions(documentEditor.GetOrCreateDocument())) > 0)
+                Ribbon.SelectedPage = backstagePage;
+        }
+
+        private void UpdateWindowTitle()
+        {
+            // The title and status text are only updated when this flag is set.
+            if (!ResourceDecryptor.ReadPayloadFlag(192))
+                return;
+
+            SetApplicationCaption(Ribbon, GetProductName());
+
+            var saveOptions = GetDocumentSaveOptions(GetEditorOptions(documentEditor));
+            string caption;
+            string statusText;
+            // An unsaved document has no current file name, so the default file name is shown
+            // instead.
+            if (IsTextEmpty(GetCurrentFileName(saveOptions)))
+            {
+                caption = (string)GetFileNameOnly(GetDefaultFileName(saveOptions));
+                statusText = (string)GetResourceText(GetDefaultFileName(saveOptions));
+            }
+            else
+            {
+                caption = (string)GetFileNameOnly(GetCurrentFileName(saveOptions));
+                statusText = (string)GetCurrentFileName(saveOptions);
+            }
+
+            // A matching suffix is removed, compared case-insensitively in the current culture.
+            if (EndsWithText(caption, ResourceDecryptor.GetString(5348), StringComparison.CurrentCultureIgnoreCase))
+                caption = (string)GetBaseFileName(caption);
+
+            SetApplicationDocumentCaption(Ribbon, caption);
+            SetItemCaption(statusInfoItem, statusText);
+        }
+
+        #endregion
+
+        #region backstage
+
+        private void OnBackstageShown(object sender, EventArgs e)
+        {
+            ConfigureBackstageTabs();
+        }
+
+        private void OnBackstageTabSelected(object sender, BackstageViewItemEventArgs e)
+        {
+            ConfigureBackstageTabs();
+        }
+
+        private void ConfigureBackstageTabs()
+        {
+            var backStageViewTabActive = (BackstageViewTabItem)GetSelectedBackstageTab(backstageControl);
+            if (backStageViewTabActive == null)
+                return;
+
+            // Only the first child control of the tab content is inspected; a tab whose first
+            // child is not an ITabNavigator is left as it is.
+            var content = ((Control.ControlCollection)GetChildControls(GetBackstageTabContent(backStageViewTabActive)))[0];
+            var navigator = content as ITabNavigator;
+            if (navigator == null)
+                return;
+
+            EnterBackstageTab(navigator);
+        }
+
+        #endregion
+
+        #region document template
+
+        private void OnCalculateVariable(object sender, CalculateDocumentVariableEventArgs e)
+        {
+            if (!IsInitialized())
+                return;
+
+            var val = (string)GetVariableValueByName(documentExporter, GetCalculatedVariableName(e));
+            // A null value means the exporter has no such variable; Handled is set to false so the
+            // editor applies its own handling.
+            if (val == null)
+            {
+                SetVariableHandled(e, false);
+                return;
+            }
+
+            SetVariableValue(e, val);
+            e.Handled = true;
+        }
+
+        private void OnResetDocumentClick(object sender, EventArgs e)
+        {
+            UpdateItemVisibility();
+        }
+
+        private void OnEditVariableSchemasClick(object sender, ItemClickEventArgs e)
+        {
+            if (HasValidLicense())
+                return;
+
+            EditVariableSchemas();
+            UpdateItemVisibility();
+        }
+
+        private void ApplyTemplate()
+        {
+            try
+            {
+                // Any exception is passed to HandleException rather than thrown to the caller.
+                CheckControlCompatibility(GetActiveTemplate(), documentEditor);
+            }
+            catch (Exception ex)
+            {
+                HandleException(ex);
+            }
+        }
+
+        private void EditVariableSchemas()
+        {
+            // A protected document gets no schema editing at all.
+            if (GetDocumentProtectionState(GetRichEditDocument(documentEditor)))
+                return;
+
+            // The variables are refreshed before counting, so the count reflects the current
+            // document.
+            RefreshDocumentVariables(((CyteniaMainRibbonForm)GetApplicationSession()).documentEditor);
+
+            // With no definitions there is nothing to edit, so no dialog opens.
+            if (GetVariableDefinitionCount(GetVariableDefinitions(GetEditorDocument(GlobalServices.GetMainRibbon().documentEditor))) == 0)
+                return;
+
+            // The dialog edits a copy; the document's definitions are replaced only on OK, so
+            // Cancel leaves them unchanged.
+            var variableDefinitions = new VariableDefinitionCollection((IEnumerable<VariableDefinition>)GetVariableDefinitions(GetEditorDocument(((CyteniaMainRibbonForm)GetApplicationSession()).documentEditor)));
+            using (var dlg = new EditVariableSchemasXtraForm(variableDefinitions))
+            {
+                if (dlg.ShowDialog() == DialogResult.OK)
+                {
+                    ((VariableDefinitionCollection)GetVariableDefinitions(GetEditorDocument(GlobalServices.GetMainRibbon().documentEditor))).CopyFrom((IEnumerable<VariableDefinition>)variableDefinitions);
+                    UpdateFields();
+                }
+            }
+        }
+
+        private void EditVariableValues()
+        {
+            if (ResourceDecryptor.ReadPayloadFlag(196))
+                return;
+
+            // A protected document gets no value editing.
+            if (GetDocumentProtectionState(GetRichEditDocument(documentEditor)))
+                return;
+
+            var session = (CyteniaMainRibbonForm)GetApplicationSession();
+            RefreshDocumentVariables(session.documentEditor);
+
+            // With no definitions there is nothing to fill in, so no dialog opens.
+            if (GetVariableDefinitionCount(GetVariableDefinitions(GetEditorDocument(((CyteniaMainRibbonForm)GetApplicationSession()).documentEditor))) == 0)
+                return;
+
+            // Values and definitions are copied so that Cancel leaves the document untouched; on
+            // OK both are written back before the fields update.
+            var variableValues = new VariableValueCollection((IEnumerable<VariableValue>)GetVariableValues(GetEditorDocument(((CyteniaMainRibbonForm)GetApplicationSession()).documentEditor)));
+            var variableDefinitions = new VariableDefinitionCollection((IEnumerable<VariableDefinition>)GetVariableDefinitions(GetEditorDocument(((CyteniaMainRibbonForm)GetApplicationSession()).documentEditor)));
+            using (var dlg = new EditVariableValuesXtraForm(variableValues, variableDefinitions))
+            {
+                if (dlg.ShowDialog() == DialogResult.OK)
+                {
+                    ((VariableValueCollection)GetVariableValues(GetEditorDocument(((CyteniaMainRibbonForm)GetApplicationSession()).documentEditor))).CopyFrom((IEnumerable<VariableValue>)variableValues);
+                    ((VariableDefinitionCollection)GetVariableDefinitions(GetEditorDocument(((CyteniaMainRibbonForm)GetApplicationSession()).documentEditor))).CopyFrom((IEnumerable<VariableDefinition>)variableDefinitions);
+                    UpdateFields();
+                }
+            }
+        }
+
+        #endregion
+    }
+}

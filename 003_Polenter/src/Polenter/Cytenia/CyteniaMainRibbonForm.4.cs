@@ -1,0 +1,848 @@
+using System;
+using System.Collections;
+using System.Collections.ObjectModel;
+using System.Drawing;
+using System.IO;
+using System.Runtime.CompilerServices;
+using System.Text;
+using System.Windows.Forms;
+using Connectivity;
+using DevExpress.Utils;
+using DevExpress.Utils.Commands;
+using DevExpress.XtraBars;
+using DevExpress.XtraBars.Ribbon;
+using DevExpress.XtraEditors;
+using DevExpress.XtraRichEdit;
+using DevExpress.XtraRichEdit.API.Native;
+using DocumentValues;
+using HelperUtilities;
+using Licensing3;
+using MailMergeSupport;
+using MailMergeSupport2;
+using Navigation;
+using Polenter.Cytenia.Data;
+using Polenter.Cytenia.Options;
+using Polenter.Cytenia.Options.Document;
+using Polenter.Cytenia.Options.System;
+using Polenter.Cytenia.Options.UI;
+using Polenter.Cytenia.Starting;
+using Polenter.Cytenia.UI;
+using Polenter.Cytenia.UI.Core;
+using Polenter.Cytenia.UI.SpellChecking;
+using Polenter.Cytenia.UI.Variables;
+using Polenter.Cytenia.UI.FileMenu;
+using Polenter.Cytenia.Updating;
+using ServiceLocation;
+using UpdateCheck;
+
+namespace Polenter.Cytenia
+{
+    public partial class CyteniaMainRibbonForm : RibbonForm
+    {
+        /// <summary>
+        /// Every helper takes and returns object and casts inside. A wrong runtime type throws
+        /// InvalidCastException. A null goes through the cast and then fails with
+        /// NullReferenceException when a member is touched. NoInlining keeps each helper as its own
+        /// stack frame.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void SetActiveDictionaries(object form, object dictionaries)
+        {
+            ((DictionaryListXtraForm)form).ActiveDictionaries = (string[])dictionaries;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetActiveDictionaries(object form)
+        {
+            // This hands back the form's array itself, not a copy, so callers that change its
+            // elements change the form's selection.
+            return ((DictionaryListXtraForm)form).ActiveDictionaries;
+        }
+
+        /// <summary>
+        /// The dictionaries go into the editor control's spell checker and take effect for the open
+        /// document.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void ApplySpellCheckDictionaries(object control, object dictionaries)
+        {
+            ((CustomRichEditControl)control).SetSpellCheckerDictionaries((string[])dictionaries);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static bool GetUseAsDefaultSettings(object form)
+        {
+            // When this is true, the caller is expected to write the same list into the document
+            // options as the program default.
+            return ((DictionaryListXtraForm)form).UseAsDefaultProgramSettings;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetDocumentOptions(object storage)
+        {
+            return ((OptionsStorage)storage).Document;
+        }
+
+        /// <summary>
+        /// This only sets the array on the options object; writing it to storage is up to the
+        /// caller.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void SetDefaultDictionaries(object options, object dictionaries)
+        {
+            ((DocumentOptions)options).DefaultDictionaries = (string[])dictionaries;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetApplicationServiceState()
+        {
+            // This returns the language suffix from AppHelpers, not any service state.
+            return AppHelpers.GetLanguageSuffix();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object FormatText(object format, object argument)
+        {
+            // This uses a single argument, so a format string that refers to {1} or higher throws
+            // FormatException. A null format throws ArgumentNullException.
+            return string.Format((string)format, argument);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void RegisterRecentFile(object fileName)
+        {
+            // This starts a process for the given file name through AppHelpers. It does not add
+            // anything to a recent-file list.
+            AppHelpers.StartProcessQuietly((string)fileName);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetUpdateProductUrl(object options)
+        {
+            // This may be null or empty until an update check has stored a URL. Callers test it
+            // with IsTextEmpty.
+            return ((SystemOptions)options).UpdateProductUrl;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static bool IsTextEmpty(object text)
+        {
+            // Null and "" both count as empty. Whitespace does not, so " " returns false.
+            return string.IsNullOrEmpty((string)text);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetFullVersionActivatedText()
+        {
+            return Sentences.FullVersionIsAlreadyActivated;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetReactivateQuestion()
+        {
+            return Questions.ReactivateProductWithAnotherActivationKey;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static DialogResult ShowDevExpressMessage(object text, object caption, MessageBoxButtons buttons, MessageBoxIcon icon)
+        {
+            // This is the DevExpress skinned box. ShowWindowsMessageBox below is the plain Windows
+            // one; both return the button the user pressed.
+            return XtraMessageBox.Show((string)text, (string)caption, buttons, icon);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static bool CheckActivationState(object license)
+        {
+            // The result comes from LicenseBase.BrowseLicenseFile, not from reading stored
+            // activation state.
+            return ((LicenseBase)license).BrowseLicenseFile();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void ReloadApplicationState()
+        {
+            // This composes a support mail through AppHelpers and reloads nothing.
+            AppHelpers.ComposeSupportMail();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetUpdateStatus(object checker)
+        {
+            // This returns the checker's error, which is meant to be read after CheckForUpdates
+            // has run.
+            return ((UpdateChecker)checker).Error();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetExceptionMessage(object exception)
+        {
+            return ((Exception)exception).Message;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetNewVersionAvailableText()
+        {
+            return Sentences.NewProductVersionIsAvailable;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object AppendNewLine(object builder)
+        {
+            // This returns the same builder, so calls can be chained.
+            return ((StringBuilder)builder).AppendLine();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetStartUpdateQuestion()
+        {
+            return Questions.StartUpdate;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void ClickBarItem(object item)
+        {
+            ((BarItem)item).PerformClick();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetYouAreUsingText()
+        {
+            return Sentences.YouAreUsing0;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void SetBarItemEnabled(object item, bool enabled)
+        {
+            ((BarItem)item).Enabled = enabled;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetToolTipItems(object toolTip)
+        {
+            // The returned collection is live; text added through AddToolTipText shows up in this
+            // tooltip.
+            return ((SuperToolTip)toolTip).Items;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetDictionaryCountCaption()
+        {
+            return Captions.DictionaryCount;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetClickToShowDictionariesText()
+        {
+            return Sentences.ClickToShowDictionaries;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object AddToolTipText(object items, object text)
+        {
+            // This adds one text item to the tooltip and returns the new item.
+            return ((ToolTipItemCollection)items).Add((string)text);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetLatestUpdateInfo(object checker)
+        {
+            // Read this only after a check has finished; before that, the response may be missing.
+            return ((UpdateChecker)checker).Response();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetUpdateResponseVersion(object response)
+        {
+            // The version is stored through SetUpdateProductVersion so later runs can compare
+            // against it.
+            return ((UpdateResponse)response).Version;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void SetUpdateProductVersion(object options, object version)
+        {
+            ((SystemOptions)options).UpdateProductVersion = (string)version;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetUpdateResponseUrl(object response)
+        {
+            return ((UpdateResponse)response).UpdateUrl;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void SetUpdateProductUrl(object options, object url)
+        {
+            ((SystemOptions)options).UpdateProductUrl = (string)url;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetVariableDefinitions(object document)
+        {
+            return ((CyteniaDocument)document).VariableDefinitions;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static int GetVariableDefinitionCount(object definitions)
+        {
+            // This counts the definitions, not the variable fields placed in the document.
+            return ((Collection<VariableDefinition>)definitions).Count;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetRichEditDocument(object control)
+        {
+            return ((RichEditControl)control).Document;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetDocumentSections(object document)
+        {
+            // Each section has its own header and footer, so variables in headers and footers have
+            // to be refreshed section by section.
+            return ((Document)document).Sections;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object BeginHeaderUpdate(object section)
+        {
+            // Each BeginUpdateHeader must be paired with EndUpdateHeader for the same section,
+            // passing back this same SubDocument. Otherwise the header changes are not committed.
+            return ((Section)section).BeginUpdateHeader();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetSubDocumentFields(object subDocument)
+        {
+            // These fields belong only to the given subdocument (body, header or footer), not to
+            // the whole document.
+            return ((SubDocument)subDocument).Fields;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void EndHeaderUpdate(object section, object header)
+        {
+            ((Section)section).EndUpdateHeader((SubDocument)header);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object BeginFooterUpdate(object section)
+        {
+            // The same pairing rule holds here: this must end with EndFooterUpdate for the same
+            // section and subdocument.
+            return ((Section)section).BeginUpdateFooter();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void SetFieldShowCodes(object field, bool showCodes)
+        {
+            ((Field)field).ShowCodes = showCodes;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void SetApplicationCaption(object ribbon, object caption)
+        {
+            ((RibbonControl)ribbon).ApplicationCaption = (string)caption;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetCurrentFileName(object options)
+        {
+            // This may be null or empty for a document that has never been saved. The caller then
+            // falls back to DefaultFileName.
+            return ((DocumentSaveOptions)options).CurrentFileName;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetFileNameOnly(object path)
+        {
+            // For example, C:\Docs\letter.rtf becomes letter.rtf. A path with invalid characters
+            // throws ArgumentException.
+            return Path.GetFileName((string)path);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetDefaultFileName(object options)
+        {
+            return ((DocumentSaveOptions)options).DefaultFileName;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetResourceText(object key)
+        {
+            // This returns ConnectivityChecker.ResolveStoragePath for the key.
+            return ConnectivityChecker.ResolveStoragePath((string)key);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static bool EndsWithText(object text, object value, StringComparison comparison)
+        {
+            // A null text throws NullReferenceException and a null value throws
+            // ArgumentNullException. The caller chooses case sensitivity.
+            return ((string)text).EndsWith((string)value, comparison);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetBaseFileName(object path)
+        {
+            // For example, C:\Docs\letter.rtf becomes letter. Only the last extension is removed,
+            // so a.b.rtf becomes a.b.
+            return Path.GetFileNameWithoutExtension((string)path);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void SetApplicationDocumentCaption(object ribbon, object caption)
+        {
+            ((RibbonControl)ribbon).ApplicationDocumentCaption = (string)caption;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetSelectedBackstageTab(object backstageView)
+        {
+            return ((BackstageViewControl)backstageView).SelectedTab;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetBackstageTabContent(object tab)
+        {
+            // This may be null for a tab with no content control. The caller then casts it to
+            // ITabNavigator.
+            return ((BackstageViewTabItem)tab).ContentControl;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void EnterBackstageTab(object navigator)
+        {
+            ((ITabNavigator)navigator).EnterTab();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetCalculatedVariableName(object args)
+        {
+            return ((CalculateDocumentVariableEventArgs)args).VariableName;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetVariableValueByName(object cache, object name)
+        {
+            // The value comes from the cache filled by SetDocumentVariables, so it reflects the
+            // document as of the last Populate.
+            return ((FormattedValueCache)cache).GetFormattedValue((string)name);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void SetVariableHandled(object args, bool handled)
+        {
+            ((CalculateDocumentVariableEventArgs)args).Handled = handled;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void SetVariableValue(object args, object value)
+        {
+            ((CalculateDocumentVariableEventArgs)args).Value = value;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static bool HasValidLicense()
+        {
+            return GlobalServices.HasValidLicense();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static bool CheckControlCompatibility(object runner, object control)
+        {
+            // This shows the mail-merge variable mapping dialog and returns its outcome.
+            return ((MailMergeRunner2)runner).ShowVariableMappingsDialog((CustomRichEditControl)control);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static bool GetDocumentProtectionState(object document)
+        {
+            // When this is true, editing commands such as inserting a field are expected to be
+            // blocked by the caller.
+            return ((Document)document).IsDocumentProtected;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetApplicationSession()
+        {
+            // This returns the main ribbon from GlobalServices.
+            return GlobalServices.GetMainRibbon();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void RefreshDocumentVariables(object control)
+        {
+            ((CustomRichEditControl)control).UpdateVariables();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetVariableValues(object document)
+        {
+            // These are the values, kept apart from the definitions above. The cache formats them
+            // for display.
+            return ((CyteniaDocument)document).VariableValues;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetRichEditControl(object form)
+        {
+            return ((CyteniaMainRibbonForm)form).RichEditControl;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetVariableCaption()
+        {
+            return Captions.Variable;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void SetInsertVariableName(object form, object name)
+        {
+            ((InsertVariableXtraForm)form).VariableName = (string)name;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void SetInsertVariableType(object form, VariableType value)
+        {
+            ((InsertVariableXtraForm)form).VariableType = value;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void SetDocumentVariables(object cache, object document)
+        {
+            ((FormattedValueCache)cache).Populate((CyteniaDocument)document);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void UpdateField(object field)
+        {
+            ((Field)field).Update();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static bool IsSelectionInHeaderOrFooterState(object control)
+        {
+            // This is true in either a header or a footer. IsSelectionInHeaderState tells the two
+            // apart.
+            return ((RichEditControl)control).IsSelectionInHeaderOrFooter;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetCaretPosition(object document)
+        {
+            // The caret position belongs to the subdocument being edited, so in a header it is not
+            // a body position.
+            return ((Document)document).CaretPosition;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object AddField(object fields, object position, object code)
+        {
+            // This inserts a field with the given code at the position and returns the new Field.
+            // The result is not calculated until Update is called.
+            return ((FieldCollection)fields).Add((DocumentPosition)position, (string)code);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static bool IsSelectionInHeaderState(object control)
+        {
+            return ((RichEditControl)control).IsSelectionInHeader;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static int GetPositionOffset(object position)
+        {
+            // This gives the offset within the position's own subdocument. CreateDocumentPosition
+            // turns it back into a position, for example after a header has been reopened with
+            // BeginUpdateHeader.
+            return ((DocumentPosition)position).ToInt();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object CreateDocumentPosition(object subDocument, int offset)
+        {
+            // The offset must lie within the subdocument's range. Offset 0 is its start.
+            return ((SubDocument)subDocument).CreatePosition(offset);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void EndFooterUpdate(object section, object footer)
+        {
+            ((Section)section).EndUpdateFooter((SubDocument)footer);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void UpdateAllFields(object fields)
+        {
+            ((FieldCollection)fields).Update();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object BuildMailMergeData(object context)
+        {
+            return MailMergeWorkflow.ConfigureDocument((MailMergeContext)context);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static int GetCollectionCount(object collection)
+        {
+            // This uses the non-generic ICollection, which Collection<T> and most framework
+            // collections implement. An object that implements only ICollection<T> fails the cast.
+            return ((ICollection)collection).Count;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void ExecuteCommand(object command)
+        {
+            ((Command)command).Execute();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void SetPageCategoryVisible(object category, bool visible)
+        {
+            ((RibbonPageCategory)category).Visible = visible;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static bool HasTableSelection(object control)
+        {
+            // IsSelectionInTable is a method here, unlike the properties beside it.
+            return ((RichEditControl)control).IsSelectionInTable();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static bool HasFloatingObjectSelected(object control)
+        {
+            return ((RichEditControl)control).IsFloatingObjectSelected;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void HideApplicationButtonContent(object ribbon)
+        {
+            ((RibbonControl)ribbon).HideApplicationButtonContentControl();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static bool FocusControl(object control)
+        {
+            // This returns false if the control cannot take focus, for example when it is hidden
+            // or disabled.
+            return ((Control)control).Focus();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void ClearApplicationSession()
+        {
+            // This releases the UI clock through GlobalServices. It does not clear any session.
+            GlobalServices.ReleaseUiClock();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetStartupOpenFile(object argument)
+        {
+            return ((StartingArgument)argument).OpenFile;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static bool CanOpenFile(object fileName)
+        {
+            // This only checks that the file exists, through AppHelpers, and does not check
+            // whether it can be read.
+            return AppHelpers.IsExistingFile((string)fileName);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void InitializeNewDocument(object control)
+        {
+            ((NewDocumentXtraUserControl)control).CreateNewDocument();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static bool CheckActivationKey(object license, object key)
+        {
+            // This returns false when the key is rejected; the caller decides what message to
+            // show.
+            return ((LicenseBase)license).ActivateLicense((string)key);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static bool OpenTemplateDocument(object control, object fileName)
+        {
+            return ((CustomRichEditControl)control).CreateDocumentFromTemplate((string)fileName);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static bool LoadDocumentKeepingBackup(object control, object fileName)
+        {
+            // This loads the file while keeping the current document saved, as the callee's name
+            // states. It returns false when loading fails.
+            return ((CustomRichEditControl)control).LoadDocumentSavingOldOne((string)fileName);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetDefaultLog()
+        {
+            // This is the shared default log. Exceptions caught in the window are written to it.
+            return Log.Default;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void LogError(object log, object exception)
+        {
+            ((Log)log).WriteError((Exception)exception);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static DialogResult ShowWindowsMessageBox(object text, object caption, MessageBoxButtons buttons, MessageBoxIcon icon)
+        {
+            // This is the plain Windows box, unskinned.
+            return MessageBox.Show((string)text, (string)caption, buttons, icon);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetUIOptions(object storage)
+        {
+            return ((OptionsStorage)storage).UI;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetMainFormOptions(object options)
+        {
+            return ((UIOptions)options).MainForm;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static Size GetFormPlacementSize(object placement)
+        {
+            // This is the size that was saved. It is checked with CorrectFormPlacement before use,
+            // because the screen layout may have changed since.
+            return ((FormPlacement)placement).Size;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static bool CorrectFormPlacement(object form, Size size, Point location)
+        {
+            // This adjusts the form to the size and location so the window stays reachable. The
+            // bool comes from UIHelper.CorrectFormBounds.
+            return UIHelper.CorrectFormBounds((Form)form, size, location);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static Point GetFormLocation(object form)
+        {
+            // In the maximized state Location and Size describe the maximized window. The saved
+            // placement therefore keeps IsMaximized on its own.
+            return ((Form)form).Location;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void SetFormPlacementLocation(object placement, Point location)
+        {
+            ((FormPlacement)placement).Location = location;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static Size GetFormSize(object form)
+        {
+            return ((Form)form).Size;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void SetFormWindowState(object form, FormWindowState state)
+        {
+            ((Form)form).WindowState = state;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static bool IsControlVisible(object control)
+        {
+            return ((Control)control).Visible;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static FormWindowState GetFormWindowState(object form)
+        {
+            return ((Form)form).WindowState;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void SetFormPlacementMaximized(object placement, bool maximized)
+        {
+            ((FormPlacement)placement).IsMaximized = maximized;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void SetFormPlacementSize(object placement, Size size)
+        {
+            ((FormPlacement)placement).Size = size;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static bool IsAutoUpdateSuppressed(object options)
+        {
+            return ((SystemOptions)options).SuppressAutoUpdate;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static DateTime GetLastAutoUpdateCheckTime(object options)
+        {
+            return ((SystemOptions)options).LastTimeAutoUpdateCheck;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static bool IsLaterThan(DateTime first, DateTime second)
+        {
+            // DateTime comparison uses ticks only and ignores Kind, so both values should be in
+            // the same time zone basis.
+            return first > second;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static bool CheckAppEnvironment()
+        {
+            // This makes a network check before any update request is made.
+            return ConnectivityChecker.CheckNetworkAvailable();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void CheckForUpdates2(object checker)
+        {
+            ((UpdateChecker)checker).CheckForUpdates();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void SetFormOwner(object form, object owner)
+        {
+            ((Form)form).Owner = (Form)owner;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void ShowControl(object control)
+        {
+            ((Control)control).Show();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetVariableDefinitionName(object definition)
+        {
+            return ((VariableDefinition)definition).Name;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static Type ResolveType(RuntimeTypeHandle handle)
+        {
+            // This converts the handle, for example one from typeof, into a Type.
+            return Type.GetTypeFromHandle(handle);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void ValidateLicenseType(Type type)
+        {
+            // This throws LicenseException when no valid license exists for the type. Nothing is
+            // returned on success.
+            System.ComponentModel.LicenseManager.Validate(type);
+        }
+    }
+}

@@ -1,0 +1,579 @@
+using System;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using DevExpress.Utils;
+using DevExpress.XtraBars;
+using DevExpress.XtraBars.Ribbon;
+using DevExpress.XtraRichEdit;
+using DevExpress.XtraSpellChecker;
+using Polenter.Cytenia.RichEdit.SpellChecking;
+using Polenter.Cytenia.Core;
+using Polenter.Cytenia.Options;
+using Polenter.Cytenia.Options.System;
+using Polenter.Cytenia.Options.MailMerge;
+using Polenter.Cytenia.UI.MailMerge;
+using Polenter.Cytenia.MailMerge;
+using Polenter.Cytenia.UI.Licensing;
+using Polenter.Cytenia.Starting;
+using Polenter.Cytenia.UI.Core;
+using Polenter.Cytenia.Data;
+using App.Cryptography;
+using App.Licensing;
+using HelperUtilities;
+using Licensing3;
+using MailMergeProgress;
+using MailMergeSupport;
+using DocumentValues;
+using UpdateCheck;
+using ServiceLocation;
+using FileWatching;
+
+namespace Polenter.Cytenia
+{
+    /// <summary>
+    /// Hauptfenster mit den Ribbons
+    /// </summary>
+    public partial class CyteniaMainRibbonForm : RibbonForm
+    {
+        #region Konstruktoren
+
+        /// <summary>
+        /// Initialisiert die Instanz
+        /// </summary>
+        public CyteniaMainRibbonForm(StartingArgument startingArgument)
+        {
+            PrepareApplication();
+            this.reminderStore = new UpdateChecker();
+            this.documentExporter = new FormattedValueCache();
+            RegisterMainForm(this);
+            this.startingArgument = startingArgument;
+            ResetDocumentContext(null);
+            ResetTemplateContext(null);
+
+            #region Designer-Code
+
+            BuildRibbon();
+
+            #endregion
+
+            OnDocumentReady();
+            OnDocumentClosed();
+            InitializeSpellChecker();
+            // The home page and the first backstage tab are selected only after BuildRibbon has
+            // created them.
+            this.ribbonControl.SelectedPage = this.homePage;
+            this.backstageControl.SelectedTabIndex = 0;
+            RestoreWindowPlacement();
+        }
+
+        #endregion
+
+        #region Eigenschaften
+
+        /// <summary>
+        /// Der Index des zuletzt ausgewählten Dateimenue-Tabs
+        /// </summary>
+        public int SelectedFileMenuTabIndex
+        {
+            get
+            {
+                // While the file menu is hidden, -1 is returned instead of the last selected tab.
+                if (!this.backstageControl.Visible)
+                    return -1;
+                return this.backstageControl.SelectedTabIndex;
+            }
+        }
+
+        /// <summary>
+        /// Liefert die <see cref="CustomRichEditControl"/> Haupt-Dokumentenansicht
+        /// </summary>
+        public CustomRichEditControl RichEditControl
+        {
+            get { return this.documentEditor; }
+        }
+
+        /// <summary>
+        /// Gibt an ob das Hauptfenster bereits vollständig geladen wurde
+        /// </summary>
+        internal bool IsInitialized()
+        {
+            return this.isUpdatingLayout;
+        }
+
+        /// <summary>
+        /// Setzt, ob das Hauptfenster bereits vollständig geladen wurde
+        /// </summary>
+        private void SetInitialized(bool value)
+        {
+            this.isUpdatingLayout = value;
+        }
+        #endregion
+
+        #region Methoden
+        /// <summary>
+        /// Initialisiert den Spellchecker für die <see cref="documentEditor"/> Instanz
+        /// </summary>
+        private void InitializeSpellChecker()
+        {
+            AttachSpellChecking(this);
+
+            // neuer Hauptspellchecker
+            RegisterSpellCheckerController(new SpellCheckerController(this.spellChecker, ((SystemOptions)this.Options.DevExpress).DictionaryDirectory));
+
+            RegisterFileWatcher(new LicensedFileWatcher(this.fileWatcher));
+        }
+
+        /// <summary>
+        /// Zeigt den angegebenen Tab im Dateimenue an
+        /// </summary>
+        public void ShowFileMenuTab(int index)
+        {
+            // The tab is selected before the backstage view opens, so it appears with the
+            // requested tab already active.
+            this.backstageControl.SelectedTabIndex = index;
+            this.Ribbon.ShowApplicationButtonContentControl();
+        }
+
+        /// <summary>
+        /// Startet die Update-Prüfung im Hintergrund, sofern die Lizenz gültig ist
+        /// </summary>
+        private void StartBackgroundTask()
+        {
+            // The update check runs only with a valid license. The true passed as state goes to
+            // CheckForUpdates.
+            if (GetCurrentLicense().IsValid)
+                ThreadPool.QueueUserWorkItem(new WaitCallback(CheckForUpdates), true);
+        }
+        #endregion
+        #region Ereignisbehandlungsmethoden
+        /// <summary>
+        /// Erstellt benötigte Ressourcen, soll nichts im Konstruktor stehen
+        /// da sonst der Visual-Studio-Designer versagt
+        /// </summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            // Returning here skips base.OnLoad, so Load handlers never run. It also happens before
+            // the try block, so the finally block that clears the wait cursor and marks the window
+            // initialized is not reached.
+            if (!ResourceDecryptor.ReadPayloadFlag(172))
+                return;
+
+            base.OnLoad(e);
+
+            if (this.DesignMode == true)
+            {
+                return;
+            }
+            try
+            {
+                CustomXtraRichEdit.CreateHeaderFooterEditControllers(this.documentEditor);
+                InitializeTooltips();
+
+                // Spellchecker-Optionen aus den gespeicherten Optionen übernehmen
+                IOptionsSpellings spellingOptions = (IOptionsSpellings)((SpellChecker)this.documentEditor.SpellChecker).GetSpellCheckerOptions(this.documentEditor);
+                ((OptionsStorage)this.Options).SpellChecker.ApplyTo(spellingOptions);
+
+                // The provider must exist before SubscribeEvents, which attaches to its
+                // PageInfoChanged event.
+                this.pageInfoProvider = new PageInfoProvider(this.documentEditor, (ITimer)CreateTimer());
+                this.ribbonLayoutController = new RibbonLayoutController(this.ribbonControl);
+                // The saved ribbon layout is loaded here and written back in OnClosing.
+                this.ribbonLayoutController.LoadConfiguration();
+
+                // Handlers are attached only after the editor, provider and layout controller are
+                // ready. Otherwise early events would reach handlers whose state is not yet built.
+                SubscribeEvents();
+                this.backstageControl.SelectedTabIndex = 0;
+                OpenStartupDocument();
+                UpdateWindowTitle();
+                UpdateItemVisibility();
+                UpdateStatusTooltip();
+
+                // The license check is queued so the UI is not blocked by its delay.
+                ThreadPool.QueueUserWorkItem(new WaitCallback(CheckLicenseStatus));
+                if (GetCurrentLicense().IsValid)
+                    ThreadPool.QueueUserWorkItem(new WaitCallback(CheckForUpdates), true);
+            }
+            finally
+            {
+                // This runs even if a startup step throws, so the wait cursor is always cleared
+                // and the window counts as initialized once the try block has been entered.
+                Application.UseWaitCursor = false;
+                SetInitialized(true);
+            }
+        }
+
+        /// <summary>
+        /// Noch nicht gespeicherte Dokumente abfragen
+        /// </summary>
+        protected override void OnClosing(CancelEventArgs e)
+        {
+            // If the user cancels the save prompt, closing stops here. Window placement and ribbon
+            // layout are then not saved.
+            if (!this.documentEditor.CanCloseDocument())
+            {
+                e.Cancel = true;
+                return;
+            }
+
+            SaveWindowPlacement();
+            this.ribbonLayoutController.SaveConfiguration();
+
+            base.OnClosing(e);
+        }
+
+        /// <summary>
+        /// Übernimmt die Spellchecker-Optionen und speichert die Optionen
+        /// </summary>
+        protected override void OnClosed(EventArgs e)
+        {
+            ((OptionsStorage)this.Options).SpellChecker.ReadFrom(((SpellChecker)this.documentEditor.SpellChecker).GetSpellCheckerOptions(this.documentEditor));
+
+            this.Options.Save();
+            RefreshDocumentState();
+
+            base.OnClosed(e);
+        }
+
+        /// <summary>
+        /// Hintergrund-Task beim Anzeigen des Hauptfensters: prüft den Lizenzstatus
+        /// </summary>
+        private void CheckLicenseStatus(object state)
+        {
+            // This runs on a thread-pool thread, so it must not touch controls directly. The 3000
+            // ms pause lets the main window finish showing before the license is checked.
+            Thread.Sleep(3000);
+
+            if (GetCurrentLicense().IsActivated)
+            {
+                StartBackgroundTask();
+                return;
+            }
+
+            // The one-shot reset flag is cleared and saved at once, so it takes effect for a
+            // single start only.
+            if (((OptionsStorage)this.Options).System.ResetActivationPrompt)
+            {
+                ((OptionsStorage)this.Options).System.ResetActivationPrompt = false;
+                this.Options.DevExpress.Save();
+            }
+
+            // Aktivierung höchstens einmal am Tag abfragen
+            DateTime lastActivationPrompt = this.Options.DevExpress.LastActivationPrompt;
+            // The prompt is skipped only when it was already shown today and the license has not
+            // expired. An expired license brings the dialog back on every start, even on the same
+            // day.
+            if (lastActivationPrompt.Date == GlobalServices.GetLocalTimeToSecond().Date && !GetCurrentLicense().IsExpired)
+            {
+                StartBackgroundTask();
+                return;
+            }
+
+            // The dialog must be shown on the UI thread, so it is marshalled with BeginInvoke
+            // instead of being called here.
+            this.BeginInvoke(new MethodInvoker(this.ShowActivationForm));
+        }
+
+        /// <summary>
+        /// Zeigt den Aktivierungsdialog an
+        /// </summary>
+        private void ShowActivationForm()
+        {
+            // Activation may have finished between queuing the check and running it on the UI
+            // thread, so it is tested again here.
+            if (LicenseBase.GetInstance().IsActivated)
+            {
+                StartBackgroundTask();
+                return;
+            }
+
+            // The prompt date is stored before the dialog opens. That way the prompt counts as
+            // shown even if the user closes the application from the dialog.
+            this.Options.DevExpress.LastActivationPrompt = DateTime.Now.Date;
+            this.Options.DevExpress.Save();
+
+            ActivationXtraForm activationForm = new ActivationXtraForm();
+            try
+            {
+                if (activationForm.ShowDialog() != DialogResult.OK)
+                {
+                    // Cancelling activation closes the main window and ends the application.
+                    base.Close();
+                    return;
+                }
+            }
+            finally
+            {
+                if (activationForm != null)
+                    activationForm.Dispose();
+            }
+
+            // If a license is still not valid after a successful dialog, only a notice is shown
+            // and no update check starts.
+            if (GetCurrentLicense().IsValid)
+                StartBackgroundTask();
+            else
+                ShowLicenseNotice(this);
+        }
+
+        /// <summary>
+        /// Setzt den Tooltip mit den Produktinformationen im Backstage-View-File-Menue
+        /// </summary>
+        private void InitializeTooltips()
+        {
+            if (!ResourceDecryptor.ReadPayloadFlag(176))
+                return;
+
+            // The old tooltip is removed first, so calling this again does not leave a stale
+            // tooltip.
+            if (this.backstagePrintItem.SuperTip != null)
+            {
+                this.backstagePrintItem.SuperTip.Items.Clear();
+                this.backstagePrintItem.SuperTip = null;
+            }
+
+            // Without a registered user no product tooltip is shown at all.
+            if (string.IsNullOrEmpty(GlobalServices.GetOptionsStorage().DevExpress.RegisteredUser))
+                return;
+
+            SuperToolTipSetupArgs setupArgs = new SuperToolTipSetupArgs();
+            setupArgs.Title.Text = Application.ProductName;
+
+            StringBuilder stringBuilder = new StringBuilder();
+            stringBuilder.AppendLine(string.Format(ResourceDecryptor.GetString(5308), Application.ProductVersion, Application.CompanyName));
+            stringBuilder.AppendLine(string.Format(ResourceDecryptor.GetString(5312), Environment.UserName, GlobalServices.GetOptionsStorage().DevExpress.RegisteredUser));
+            setupArgs.Contents.Text = stringBuilder.ToString();
+
+            SuperToolTip superToolTip = new SuperToolTip();
+            superToolTip.Setup(setupArgs);
+
+            this.backstagePrintItem.SuperTip = superToolTip;
+        }
+
+        /// <summary>
+        /// Alle Ereignisse belegen. Im Konstruktor nicht mehr möglich 
+        /// wegen VisualStudio-Designer
+        /// </summary>
+        private void SubscribeEvents()
+        {
+            if (ResourceDecryptor.ReadPayloadFlag(180))
+                return;
+
+            this.documentEditor.CalculateDocumentVariable += new CalculateDocumentVariableEventHandler(this.OnCalculateVariable);
+            this.documentEditor.EmptyDocumentCreated += new EventHandler(this.OnResetDocumentClick);
+            this.documentEditor.StartHeaderFooterEditing += new HeaderFooterEditingEventHandler(this.OnHeaderEditingStarted);
+            this.documentEditor.SelectionChanged += new EventHandler(this.RefreshContextTabs);
+            this.documentEditor.FinishHeaderFooterEditing += new HeaderFooterEditingEventHandler(this.OnHeaderEditingFinished);
+            this.documentEditor.ModifiedChanged += new EventHandler(this.UpdateDocumentStatus);
+            this.documentEditor.ContentChanged += new EventHandler(this.OnDocumentChanged);
+            this.documentEditor.DocumentLoaded += new EventHandler(this.OnRefreshTimer);
+            this.documentEditor.ReadOnlyChanged += new EventHandler(this.OnRichEditFinishedEditing);
+
+            this.backstageNewItem.ItemClick += this.InsertVariable;
+            this.backstageSaveItem.ItemClick += this.OnEditVariableSchemasClick;
+            this.backstageOpenItem.ItemClick += this.OnEditVariableValuesClick;
+            this.printSetupItem.ItemClick += this.OnSpellCheckItemClick;
+            this.statusInfoItem2.ItemClick += this.OnItemClickCommand;
+            this.backstageCloseItem.ItemClick += this.OnRefreshItemClick;
+            this.backstageShareItem.ItemClick += this.OnCheckForUpdatesClick;
+            this.backstagePrintItem.ItemClick += this.OpenProductUpdatePage;
+            this.reloadItem.ItemClick += this.OpenHelpPage;
+            this.openButton.ItemClick += this.OpenResourceLink;
+            this.closeDocumentItem.ItemClick += this.OnOptionsItemClick;
+            this.languageItem.ItemClick += this.OnHelpItemClick;
+            this.recentDocumentsItem.ItemClick += this.ReportIssue;
+            this.newButton.ItemClick += this.ShowAboutBox;
+            this.exitButton.ItemClick += this.OnBackstageOpened;
+            this.backstageButton.ItemClick += this.OnBackstageExitClick;
+            this.autoSaveItem.ItemClick += this.OnMailMergeDataSourceClick;
+            this.mailMergeFinishItem.ItemClick += this.OnActionItemClick;
+            this.aboutItem.ItemClick += this.OnExecuteCommandClick;
+            this.statusInfoItem.ItemClick += this.OnDsaItemClicked;
+
+            this.backstageControl.SelectedTabChanged += this.OnBackstageTabSelected;
+            this.Ribbon.ApplicationButtonClick += new EventHandler(this.OnBackstageShown);
+            this.reminderStore.UpdateAvailable += new EventHandler(this.CheckForUpdates);
+            GetFileWatcher().FileChanged += new EventHandler(this.ScheduleReloadDialog);
+
+            GetMailMergeWorker().RunWorkerCompleted += new RunWorkerCompletedEventHandler(this.OnMailMergeCompleted);
+            ((MailMergeRunner2)GetMailMergeWorker()).MergeProgressChanged += new EventHandler<MailProgressArgs>(this.OnMailMergeProgress);
+
+            this.pageInfoProvider.PageInfoChanged += new EventHandler(this.OnPageInfoChanged);
+            // Item visibility is recomputed on every Application.Idle, so the handler runs very
+            // often and must stay cheap.
+            Application.Idle += new EventHandler(this.OnRibbonLayoutUpdated);
+        }
+
+        /// <summary>
+        /// EventHandler - Statusinfo anklicken
+        /// </summary>
+        private void OnDsaItemClicked(object sender, ItemClickEventArgs e)
+        {
+            // The item's Hint text is passed to the shell as the target to open.
+            Process.Start(this.statusInfoItem.Hint);
+        }
+
+        /// <summary>
+        /// EventHandler - UpdatePageInfo
+        /// </summary>
+        private void OnPageInfoChanged(object sender, EventArgs e)
+        {
+            UpdatePageInfoStatus();
+        }
+
+        /// <summary>
+        /// Aktualisiert die Anzeige der Seiten- und Wortanzahl
+        /// </summary>
+        private void UpdatePageInfoStatus()
+        {
+            // CurrentPageIndex is zero-based, so one is added for display. For example, index 0 of
+            // 5 pages shows page 1 of 5.
+            this.pageCountStatic.Caption = string.Format(ResourceDecryptor.GetString(5316), GetPageCaption(), this.pageInfoProvider.CurrentPageIndex + 1, this.pageInfoProvider.PageCount);
+            this.wordCountStatic.Caption = string.Format(ResourceDecryptor.GetString(5320), GetWordCaption(), this.pageInfoProvider.WordCount);
+        }
+
+        /// <summary>
+        /// EventHandler - Ribbon-Elemente aktualisieren
+        /// </summary>
+        private void OnRibbonLayoutUpdated(object sender, EventArgs e)
+        {
+            UpdateItemVisibility();
+        }
+
+        /// <summary>
+        /// EventHandler - Fortschritt des Seriendrucks
+        /// </summary>
+        private void OnMailMergeProgress(object sender, MailProgressArgs e)
+        {
+            MailMergeProgressXtraForm progressForm = GetMailMergeForm();
+            progressForm.SetProgress(e.Progress);
+        }
+
+        /// <summary>
+        /// EventHandler - Seriendruck abgeschlossen
+        /// </summary>
+        private void OnMailMergeCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            CloseMailMergeForm();
+
+            // The specific MailMergeException is tested before the general error, because it gets
+            // its own detail dialog.
+            MailMergeException mailMergeException = e.Error as MailMergeException;
+            if (mailMergeException != null)
+            {
+                using (MailMergeExceptionViewerXtraForm exceptionForm = new MailMergeExceptionViewerXtraForm(mailMergeException))
+                {
+                    exceptionForm.ShowDialog();
+                }
+                return;
+            }
+
+            if (e.Error != null)
+            {
+                UI.UIHelper.ShowErrorMessageBox(e.Error);
+                return;
+            }
+
+            // RunWorkerCompletedEventArgs.Result throws when the work failed or was cancelled, so
+            // both cases must return before Result is read.
+            if (e.Cancelled)
+                return;
+
+            MailMergeOptions2 mailMergeOptions = (MailMergeOptions2)e.Result;
+            // In File mode the output is opened with the shell's default program. Otherwise the
+            // merged document is loaded into the editor.
+            if (mailMergeOptions.Mode == MailMergeMode.File)
+                Process.Start(mailMergeOptions.OutputPath);
+            else
+                OpenMergedDocument(mailMergeOptions.OutputPath);
+        }
+
+        /// <summary>
+        /// EventHandler - Seriendruck starten
+        /// </summary>
+        private void OnExecuteCommandClick(object sender, ItemClickEventArgs e)
+        {
+            try
+            {
+                // RunWorkerAsync throws while a merge is still running. The catch shows that as an
+                // error message instead of starting a second merge.
+                GetMailMergeWorker().RunWorkerAsync(this.documentEditor);
+            }
+            catch (Exception ex)
+            {
+                UI.UIHelper.ShowErrorMessageBox(ex);
+            }
+        }
+
+        /// <summary>
+        /// EventHandler - Vorlage anwenden
+        /// </summary>
+        private void OnActionItemClick(object sender, ItemClickEventArgs e)
+        {
+            ApplyTemplate();
+        }
+
+        /// <summary>
+        /// Dialog zur Auswahl der Seriendruck-Datenquelle zeigen
+        /// </summary>
+        private void OnMailMergeDataSourceClick(object sender, ItemClickEventArgs e)
+        {
+            using (
+                MailMergeDataSourceSelectorXtraForm mailMergeForm =
+                    new MailMergeDataSourceSelectorXtraForm((MailMergeContext)GlobalServices.GetMainRibbon().documentEditor.Options.MailMerge.DataSource))
+            {
+                if (mailMergeForm.ShowDialog() == DialogResult.OK)
+                {
+                    // Choosing a data source marks the document modified, so the change is offered
+                    // for saving on close.
+                    this.documentEditor.Modified = true;
+                    UpdateItemVisibility();
+                }
+            }
+        }
+
+        /// <summary>
+        /// EventHandler - Backstage-Eintrag angeklickt
+        /// </summary>
+        private void OnBackstageOpened(object sender, BackstageViewItemEventArgs e)
+        {
+            this.documentEditor.Focus();
+        }
+
+        /// <summary>
+        /// EventHandler - Beenden
+        /// </summary>
+        private void OnBackstageExitClick(object sender, BackstageViewItemEventArgs e)
+        {
+            this.Close();
+        }
+
+        /// <summary>
+        /// EventHandler - Hilfe
+        /// </summary>
+        private void OnHelpItemClick(object sender, ItemClickEventArgs e)
+        {
+            AppHelpers.EnsureResellerDefaults();
+        }
+
+        /// <summary>
+        /// EventHandler - Statustooltip aktualisieren
+        /// </summary>
+        private void OnRichEditFinishedEditing(object sender, EventArgs e)
+        {
+            UpdateStatusTooltip();
+        }
+
+        /// <summary>
+        /// EventHandler - Wörterbuchliste anzeigen
+        /// </summary>
+        private void OnItemClickCommand(object sender, ItemClickEventArgs e)
+        {
+            ShowDictionaryList();
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,24 @@
+namespace Polenter.Cytenia.RichEdit.SpellChecking {
+    public class DictionaryInfo {
+        public DictionaryInfo(string id) {
+            Id = id;
+        }
+
+        #region Properties
+
+        public string Id { get; private set; }
+        public string Name { get; set; }
+
+        public string GrammarPath { get; set; }
+
+        public string DictionaryPath { get; set; }
+        #endregion
+
+        public override string ToString() {
+            // Null Id or Name is formatted as empty text, so the caption never receives null.
+            string a = Id ?? string.Empty;
+            string b = Name ?? string.Empty;
+            return string.Format(Captions.GrammarDictionaryInfo, a, b);
+        }
+    }
+}

@@ -1,0 +1,54 @@
+using System;
+using Polenter.Cytenia;
+using System.ComponentModel;
+using Licensing6;
+using ServiceLocation;
+using DevExpress.XtraRichEdit;
+using DevExpress.XtraRichEdit.Commands;
+
+#pragma warning disable
+
+namespace SaveCommands2
+{
+	/// <summary>
+	/// LicenseManager.Validate runs once in the static constructor. If it throws, type
+	/// initialisation fails and this command can never be constructed.
+	/// </summary>
+	[LicenseProvider(typeof(CipherLicenseProvider))]
+	internal class SaveAsFileMenuCommand : SaveDocumentAsCommand
+	{
+		public SaveAsFileMenuCommand(IRichEditControl control) : base(control)
+		{
+		}
+
+		/// <summary>
+		/// This opens file-menu tab 2 instead of the base save-as behaviour. The cast throws if the
+		/// main ribbon is not an CyteniaMainRibbonForm.
+		/// </summary>
+		protected override void ExecuteCore()
+		{
+			CyteniaMainRibbonForm form = (CyteniaMainRibbonForm) GlobalServices.GetMainRibbon();
+			form.ShowFileMenuTab(2);
+		}
+
+		static SaveAsFileMenuCommand()
+		{
+			ValidateLicense(ToType(ResolveHandle(33554492)));
+		}
+
+		internal static RuntimeTypeHandle ResolveHandle(int token)
+		{
+			return ah.TokenResolver.ResolveTypeHandle(token);
+		}
+
+		internal static Type ToType(RuntimeTypeHandle handle)
+		{
+			return Type.GetTypeFromHandle(handle);
+		}
+
+		internal static void ValidateLicense(Type type)
+		{
+			LicenseManager.Validate(type);
+		}
+	}
+}

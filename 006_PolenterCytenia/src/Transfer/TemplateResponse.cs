@@ -1,0 +1,20 @@
+#region using
+
+using System.Runtime.Serialization;
+
+#endregion
+
+namespace Polenter.Cytenia.Transfer
+{
+	/// <summary>
+	/// Response to a <see cref="TemplateRequest"/>
+	/// </summary>
+	[DataContract]
+	public class TemplateResponse
+	{
+		/// <summary>
+		/// Represents the templates that matched with the request
+		/// </summary>
+		public TemplateDownloadInfo[] Templates { get; set; }
+	}
+}
