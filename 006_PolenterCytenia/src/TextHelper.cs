@@ -56,5 +56,13 @@ namespace Polenter.Cytenia
 			}
 			return result.ToString();
 		}
+
+		/// <summary>
+		/// Formats the text with the current culture.
+		/// </summary>
+		public static string FormatLanguageSpecific(this string format, params object[] args)
+		{
+			return string.Format(System.Globalization.CultureInfo.CurrentCulture, format, args);
+		}
 	}
 }

@@ -1,7 +1,6 @@
 using System;
 using DevExpress.Utils.Commands;
 using DevExpress.Services.Implementation;
-using aa;
 
 namespace CommandExecution
 {

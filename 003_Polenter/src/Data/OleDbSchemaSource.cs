@@ -1,4 +1,3 @@
-using Polenter.CommandBus;
 using DevExpress.XtraRichEdit.Model;
 using DevExpress.XtraRichEdit;
 using System.Data;

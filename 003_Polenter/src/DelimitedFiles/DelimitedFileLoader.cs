@@ -16,6 +16,23 @@ namespace DelimitedFiles
         private readonly string columnPrefix;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
+        public DelimitedFileLoader(string fileName) : base(fileName)
+        {
+            this.tableName = Path.GetFileNameWithoutExtension(fileName);
+            this.columnPrefix = "Column";
+        }
+
+        /// <summary>
+        /// The file is read directly by LoadTables and GetTableNames, so no connection is opened and
+        /// the file path stands for the connection.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected override string BuildConnectionString()
+        {
+            return this.GetFilePath();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override bool IsAvailable()
         {
             return false;
@@ -94,7 +111,7 @@ namespace DelimitedFiles
             {
                 // With headers, the header texts become column names, and DataColumnCollection
                 // rejects duplicate names.
-                string columnName = this.GetHasHeaderRow() ? field : string.Format("Column{0}", this.columnPrefix, index);
+                string columnName = this.GetHasHeaderRow() ? field : string.Format("{0}{1}", this.columnPrefix, index);
                 DataColumn column = new DataColumn(columnName, typeof(string));
                 table.Columns.Add(column);
                 index++;

@@ -13,7 +13,7 @@ namespace DocumentValues
     {
         #region Fields (1) 
 
-        private readonly Dictionary<string, string> formatedValues;
+        private readonly Dictionary<string, string> formatedValues = new Dictionary<string, string>();
 
         #endregion Fields 
 

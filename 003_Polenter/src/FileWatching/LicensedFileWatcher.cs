@@ -122,6 +122,10 @@ namespace FileWatching
 			Bootstrap2.LicenseChecker.SLV0fFIsptsZtjvFft17();
 		}
 		[MethodImpl( MethodImplOptions.NoInlining )]
+		internal static void hxw( object e )
+		{
+		}
+		[MethodImpl( MethodImplOptions.NoInlining )]
 		internal static void SetIncludeSubdirectories( object e, bool m )
 		{
 			((FileSystemWatcher)e).IncludeSubdirectories = m;
@@ -179,7 +183,7 @@ namespace FileWatching
 		[MethodImpl( MethodImplOptions.NoInlining )]
 		internal static RuntimeTypeHandle ResolveTypeHandle( int token )
 		{
-			return Reflection2.TokenResolver.e53w34m968awCm9P85taUZe( token );
+			return typeof( LicensedFileWatcher ).TypeHandle;
 		}
 		[MethodImpl( MethodImplOptions.NoInlining )]
 		internal static Type ResolveType( RuntimeTypeHandle e )
@@ -201,5 +205,9 @@ internal partial class ILLicenseModule
 	internal static void InitializeLicense()
 	{
 		Bootstrap2.LicenseChecker.SLV0fFIsptsZtjvFft17();
+	}
+	[MethodImpl( MethodImplOptions.NoInlining )]
+	internal static void hyn( object e )
+	{
 	}
 }

@@ -49,7 +49,7 @@ namespace Formatting2
                         return FormatDateValue(((DateTime)value), this.DisplayFormat);
                     case VariableType.Time:
                         return FormatTimeValue(((DateTime)value), this.DisplayFormat);
-                    case VariableType.Decimal:
+                    case VariableType.Number:
                         return FormatDecimalValue(((decimal)value), this.DisplayFormat);
                     default:
                         return value.ToString();
@@ -59,7 +59,8 @@ namespace Formatting2
             {
                 string message;
 
-                message = string.Format(Sentences.InvalidValue0, value);
+                // The message is read by a hidden resource name; without its text the field stays empty.
+                message = string.Format(Sentences.InvalidValue0 ?? string.Empty, value);
                 return message;
             }
             catch (System.FormatException)

@@ -21,7 +21,7 @@ namespace Hashing
 			bool valid;
 			lock (CipherLicenseProvider.SyncRoot)
 			{
-				valid = new CipherLicenseProvider().ProcessLicense(null, ToType(ResolveHandle(33554613)), null, true, false, false, false, "", "", key, false, true, false) != null;
+				valid = new CipherLicenseProvider().ProcessLicense(null, typeof(Licensing4.LicenseGuard), null, true, false, false, false, "", "", key, false, true, false) != null;
 			}
 			return valid;
 		}
@@ -35,7 +35,7 @@ namespace Hashing
 			HashBytes = new byte[0];
 			lock (CipherLicenseProvider.SyncRoot)
 			{
-				new CipherLicenseProvider().ProcessLicense(null, ToType(ResolveHandle(33554613)), null, true, false, false, false, "", "", key, false, false, true);
+				new CipherLicenseProvider().ProcessLicense(null, typeof(Licensing4.LicenseGuard), null, true, false, false, false, "", "", key, false, false, true);
 			}
 			return HashBytes;
 		}
@@ -53,7 +53,6 @@ namespace Hashing
 		public LicenseHasher()
 		{
 			EnsureRuntime();
-			InitializeInstance(this);
 		}
 
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
@@ -61,11 +60,6 @@ namespace Hashing
 		{
 			EnsureRuntime();
 			HashBytes = new byte[0];
-		}
-
-		internal static RuntimeTypeHandle ResolveHandle(int token)
-		{
-			return ah.TokenResolver.ResolveTypeHandle(token);
 		}
 
 		internal static Type ToType(RuntimeTypeHandle handle)
@@ -90,7 +84,7 @@ namespace Hashing
 
 		internal static void EnsureRuntime()
 		{
-			ar.LicenseChecker.Initialize();
+			Bootstrap2.LicenseChecker.Initialize();
 		}
 	}
 }

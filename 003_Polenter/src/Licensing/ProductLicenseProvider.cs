@@ -1,5 +1,4 @@
 using App.Cryptography;
-using Reflection2;
 using App.Licensing.Products;
 using be;
 using o;
@@ -33,7 +32,7 @@ namespace Licensing
     /// Activates from a key file and returns true only when the key reports
     /// FeatureFlag.ExpirationDate. Otherwise nothing is written and the options stay unchanged.
     /// </summary>
-    protected override Boolean __nadb2f300bf033fd226ded2f8(String path)
+    protected override Boolean IsActivationKeyValid(String path)
     {
       FileStream stream;
       Byte[] keyBytes;
@@ -117,7 +116,7 @@ namespace Licensing
     {
       // Validation runs once per type load, before any instance exists, and
       // LicenseManager.Validate throws if no valid license is granted.
-      ValidateLicenseType(ResolveType2(GetTypeHandle2(33554460)));
+      ValidateLicenseType(typeof(ProductLicenseProvider));
     }
     public ProductLicenseProvider()
     {
@@ -202,10 +201,6 @@ namespace Licensing
     internal static void InitializeLicensing()
     {
       LicenseChecker.SLV0fFIsptsZtjvFft17();
-    }
-    internal static RuntimeTypeHandle GetTypeHandle2(Int32 token)
-    {
-      return TokenResolver.e53w34m968awCm9P85taUZe(token);
     }
     internal static global::System.Type ResolveType2(RuntimeTypeHandle handle)
     {

@@ -22,7 +22,7 @@ namespace Licensing4
 		{
 			if (!IsInitialized)
 			{
-				new CipherLicenseProvider().ProcessLicense((LicenseContext) GetLicenseContext(), ToType(ResolveHandle(33554612)), null, true, false, false, false, "", "", null, false, false, false);
+				new CipherLicenseProvider().ProcessLicense((LicenseContext) GetLicenseContext(), typeof(LicenseGuard), null, true, false, false, false, "", "", null, false, false, false);
 			}
 			return current;
 		}
@@ -49,7 +49,7 @@ namespace Licensing4
 				LicenseContext context = LicenseManager.CurrentContext;
 				if (context != null)
 				{
-					SetSavedKey(context, ToType(ResolveHandle(33554577)), EncodeBase64(data));
+					SetSavedKey(context, typeof(CipherLicenseProvider), EncodeBase64(data));
 				}
 			}
 			catch
@@ -88,7 +88,7 @@ namespace Licensing4
 		{
 			lock (CipherLicenseProvider.SyncRoot)
 			{
-				new CipherLicenseProvider().ProcessLicense((LicenseContext) GetLicenseContext(), ToType(ResolveHandle(33554613)), null, true, true, false, false, "", key, null, false, false, false);
+				new CipherLicenseProvider().ProcessLicense((LicenseContext) GetLicenseContext(), typeof(LicenseGuard), null, true, true, false, false, "", key, null, false, false, false);
 			}
 		}
 
@@ -99,14 +99,13 @@ namespace Licensing4
 		{
 			lock (CipherLicenseProvider.SyncRoot)
 			{
-				new CipherLicenseProvider().ProcessLicense((LicenseContext) GetLicenseContext(), ToType(ResolveHandle(33554613)), null, true, true, false, false, "", "", data, false, false, false);
+				new CipherLicenseProvider().ProcessLicense((LicenseContext) GetLicenseContext(), typeof(LicenseGuard), null, true, true, false, false, "", "", data, false, false, false);
 			}
 		}
 
 		public LicenseGuard()
 		{
 			EnsureRuntime();
-			InitializeInstance(this);
 		}
 
 		/// <summary>
@@ -123,11 +122,6 @@ namespace Licensing4
 		internal static object GetLicenseContext()
 		{
 			return LicenseManager.CurrentContext;
-		}
-
-		internal static RuntimeTypeHandle ResolveHandle(int token)
-		{
-			return ah.TokenResolver.ResolveTypeHandle(token);
 		}
 
 		internal static Type ToType(RuntimeTypeHandle handle)
@@ -167,12 +161,12 @@ namespace Licensing4
 
 		internal static void WriteKeyFile(object path, object data)
 		{
-			CipherLicenseProvider.WriteKey((string) path, (byte[]) data);
+			CipherLicenseProvider.WriteAllBytes((string) path, (byte[]) data);
 		}
 
 		internal static void EnsureRuntime()
 		{
-			ar.LicenseChecker.Initialize();
+			Bootstrap2.LicenseChecker.Initialize();
 		}
 	}
 }

@@ -20,23 +20,23 @@ namespace Licensing6 {
             // The 32-byte key selects a 256-bit key size, and the 16-byte IV matches the 128-bit
             // block size that CBC requires.
             RijndaelManaged rijndael = new RijndaelManaged();
-            ioj(rijndael, CipherMode.CBC);
-            ICryptoTransform decryptor = (ICryptoTransform) iok(rijndael, key, iv);
+            SetCipherMode(rijndael, CipherMode.CBC);
+            ICryptoTransform decryptor = (ICryptoTransform) InvokeMethodObject(rijndael, key, iv);
 
             MemoryStream output = new MemoryStream();
             // In Write mode, ciphertext written to this stream comes out decrypted in output.
             CryptoStream cryptoStream = new CryptoStream(output, decryptor, CryptoStreamMode.Write);
 
-            byte[] input = (byte[]) iom(iol(), e);
-            ion(cryptoStream, input, 0, input.Length);
-            ioo(cryptoStream);
+            byte[] input = (byte[]) GetMethodObject(e);
+            WriteStreamBlock(cryptoStream, input, 0, input.Length);
+            FinalizeObject(cryptoStream);
 
             // Output is read only after the call on line 30 has run.
-            byte[] plain = (byte[]) iop(output);
-            ioq(output);
-            ioq(cryptoStream);
+            byte[] plain = (byte[]) GetPropertyObject(output);
+            CloseObject(output);
+            CloseObject(cryptoStream);
 
-            return (string) ior(plain);
+            return (string) CompareValues(GetUnicodeEncoding(), plain);
         }
     }
 }

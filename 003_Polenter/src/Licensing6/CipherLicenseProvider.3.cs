@@ -7,7 +7,6 @@ using System.Management;
 using System.Text;
 using System.Security.Cryptography;
 using App.Cryptography;
-using Runtime.Metadata;
 namespace Licensing6
 {
 	internal partial class CipherLicenseProvider : LicenseProvider
@@ -85,7 +84,7 @@ namespace Licensing6
 		{
 			try
 			{
-                return (uint) ComputeStringChecksum((string) p, (string) m, (string) n);
+                return (uint) WriteTextFile((string) p, (string) m, (string) n);
 			}
 			catch
 			{
@@ -97,7 +96,7 @@ namespace Licensing6
 		{
 			try
 			{
-                return (string) ComputeStringPair((string) m, (string) n);
+                return (string) ReadFileAscii((string) m, (string) n);
 			}
 			catch
 			{
@@ -149,7 +148,7 @@ namespace Licensing6
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static string ReadFileAscii(string nameFile, string attribute)
 		{
-			uint descriptor = CreateFile((string) nameFile + (string) ResourceDecryptor.GetString(8036) + (string) attribute, 0x80000000, 0x00000001, IntPtr.Zero, 0x00000003, 0x00000000, IntPtr.Zero);
+			uint descriptor = CreateFile((string) nameFile + (string) ResourceDecryptor.GetString(8036) + (string) attribute, 0x80000000, 0x00000001u, IntPtr.Zero, 0x00000003, 0x00000000, IntPtr.Zero);
 			if ( descriptor != uint.MaxValue )
 			{
 				uint lengthFile = GetFileSize(descriptor, IntPtr.Zero);
@@ -169,7 +168,7 @@ namespace Licensing6
 		{
 			byte[] buffer = Encoding.ASCII.GetBytes(value);
 			uint bytesWrite = 0;
-			uint descriptor = CreateFile((string) nameFile + (string) ResourceDecryptor.GetString(8040) + (string) attribute, 0x40000000, 0x00000002, IntPtr.Zero, 0x00000002, 0x00000000, IntPtr.Zero);
+			uint descriptor = CreateFile((string) nameFile + (string) ResourceDecryptor.GetString(8040) + (string) attribute, 0x40000000, 0x00000002u, IntPtr.Zero, 0x00000002, 0x00000000, IntPtr.Zero);
 			bool stateWriting = WriteFile(descriptor, buffer, (uint) buffer.Length, ref bytesWrite, IntPtr.Zero);
 			CloseHandle(descriptor);
 			if (stateWriting == false)
@@ -227,8 +226,8 @@ namespace Licensing6
 				isRegistrationChecked = true;
 				try
 				{
-					ManagementObjectCollection mbsList = (ManagementObjectCollection) QueryWmiObjects(ResourceDecryptor.GetString(8052));
-					licenseKeyBuffer = (string) QueryManagementCollection(mbsList, ResourceDecryptor.GetString(8056)) + (string) QueryManagementCollection(mbsList, ResourceDecryptor.GetString(8060)) + (string) QueryManagementCollection(mbsList, ResourceDecryptor.GetString(8064));
+					ManagementObjectCollection mbsList = (ManagementObjectCollection) QueryWmiClass(ResourceDecryptor.GetString(8052));
+					licenseKeyBuffer = (string) GetFirstPropertyValue(mbsList, ResourceDecryptor.GetString(8056)) + (string) GetFirstPropertyValue(mbsList, ResourceDecryptor.GetString(8060)) + (string) GetFirstPropertyValue(mbsList, ResourceDecryptor.GetString(8064));
 				}
 				catch{}
 				if ( (string) licenseKeyBuffer == (string) string.Empty )
@@ -354,8 +353,8 @@ namespace Licensing6
 				try
 				{
 					boardIdLoaded = true;
-					ManagementObjectCollection mbsList = (ManagementObjectCollection) QueryWmiObjects(ResourceDecryptor.GetString(8096));
-					boardIdCache = (string) QueryManagementCollection(mbsList, ResourceDecryptor.GetString(8100)) + (string) QueryManagementCollection(mbsList, ResourceDecryptor.GetString(8104)) + (string) QueryManagementCollection(mbsList, ResourceDecryptor.GetString(8108)) + (string) QueryManagementCollection(mbsList, ResourceDecryptor.GetString(8112));
+					ManagementObjectCollection mbsList = (ManagementObjectCollection) QueryWmiClass(ResourceDecryptor.GetString(8096));
+					boardIdCache = (string) GetFirstPropertyValue(mbsList, ResourceDecryptor.GetString(8100)) + (string) GetFirstPropertyValue(mbsList, ResourceDecryptor.GetString(8104)) + (string) GetFirstPropertyValue(mbsList, ResourceDecryptor.GetString(8108)) + (string) GetFirstPropertyValue(mbsList, ResourceDecryptor.GetString(8112));
 				}
 				catch
 				{
@@ -499,7 +498,7 @@ namespace Licensing6
 			string mAddress = string.Empty;
 			try
 			{
-				long iThis = GetMarshalSizeOf(GetTypeFromHandle(TokenResolver.GetRuntimeTypeHandle(33554597)));
+				long iThis = GetMarshalSizeOf(typeof(NativeRecord));
 				IntPtr iPtr = AllocateGlobalMemory(new System.IntPtr(iThis));
 				int iStatus = GetAdaptersInfo(iPtr, ref iThis);
 				if (iStatus == 111)
@@ -510,7 +509,7 @@ namespace Licensing6
 				if (iStatus == 0)
 				{
 					IntPtr iLoop = iPtr;
-					NativeRecord aAdapter = (NativeRecord) PointerToStructure(iLoop, GetTypeFromHandle(ResolveTypeHandle(33554597)));
+					NativeRecord aAdapter = (NativeRecord) PointerToStructure(iLoop, typeof(NativeRecord));
 					for (int i = 0; i < aAdapter.Attributes; i++)
 					{
                         mAddress = (string) ( (string) mAddress + aAdapter.Data[i].ToString(ResourceDecryptor.GetString(8220)) );
@@ -530,7 +529,7 @@ namespace Licensing6
 			return (string) mAddress;
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public CipherLicenseProvider() { this.revision = 1; RegisterInstance(this); }
+        public CipherLicenseProvider() { this.revision = 1; }
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static bool AlwaysTrue()
 		{
@@ -654,7 +653,7 @@ namespace Licensing6
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static object CombineValues(object e, object m)
 		{
-			return LoadStringPair(e, m);
+			return ReadFileAscii((string)e, (string)m);
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static object GetSpecialFolderPath(Environment.SpecialFolder e)
@@ -709,7 +708,7 @@ namespace Licensing6
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static uint ReadUInt32Value(object e, object m, object n)
 		{
-			return ComputeTripleStringHash(e, m, n);
+			return WriteTextFile((string)e, (string)m, (string)n);
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static object TransformBlock(object e, object m)
@@ -744,7 +743,7 @@ namespace Licensing6
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static object CreateBindingFlags(bool e, bool m, bool n, bool p, bool v, bool w)
 		{
-			return CreateFlagSet(e, m, n, p, v, w);
+			return FormatFlags(e, m, n, p, v, w);
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void FinalizeObject(object e)

@@ -126,7 +126,6 @@ namespace Licensing6
             public LicenseStrings()
             {
                 Bootstrap2.LicenseChecker.SLV0fFIsptsZtjvFft17();
-                iyc(this);
             }
 
             static LicenseStrings()
@@ -200,7 +199,6 @@ namespace Licensing6
             public LicenseData()
             {
                 EnsureBootstrapped();
-                iyx(this);
             }
 
             // 문자열 복호화
@@ -477,10 +475,9 @@ namespace Licensing6
 
             public LicenseConfig()
             {
-                jcg();
+                Bootstrap2.LicenseChecker.SLV0fFIsptsZtjvFft17();
                 // Deadline is set one day after the value returned here.
-                Deadline = jch().AddDays(1d);
-                jci(this);
+                Deadline = DateTime.Now.AddDays(1d);
             }
 
             internal bool TryReadPackage(byte[] data)
@@ -490,16 +487,16 @@ namespace Licensing6
                     MemoryStream stream = new MemoryStream(data);
                     BinaryReader reader = new BinaryReader(stream);
                     // Reading starts from the beginning of the buffer.
-                    jcj(stream, 0L);
-                    byte[] signature = (byte[])jcl(reader, jck(reader));
+                    SetStreamPosition(stream, 0L);
+                    byte[] signature = (byte[])GetArrayElement(reader, GetCountValue(reader));
                     // The payload is whatever remains after a 4-byte header and the signature. For
                     // example, a 300-byte package with a 128-byte signature leaves 168 payload
                     // bytes.
-                    byte[] payload = (byte[])jcl(reader, (int)(jcm(stream) - 4L - signature.Length));
-                    jcn(reader);
+                    byte[] payload = (byte[])GetArrayElement(reader, (int)(GetStreamLength(stream) - 4L - signature.Length));
+                    ClearObject(reader);
                     // True only when the payload matches the signature; a mismatch returns false
                     // rather than throwing.
-                    if (jcp(jco(ResourceDecryptor.hzf(8428)), payload, signature))
+                    if (VerifySignature(LoadRsaKey(ResourceDecryptor.hzf(8428)), payload, signature))
                     {
                         return true;
                     }

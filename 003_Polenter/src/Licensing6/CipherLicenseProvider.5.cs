@@ -50,7 +50,6 @@ namespace Licensing6
                 // the caller's arrays only afterwards.
                 keyBytes = new byte[0];
                 valueBytes = new byte[0];
-                jff(this);
                 options = info;
                 state = baseInfo;
                 hostType = type;
@@ -73,7 +72,7 @@ namespace Licensing6
             }
 
             /// <summary>
-            /// Timer callback. The whole body runs under the lock on CipherLicenseProvider.ife,
+            /// Timer callback. The whole body runs under the lock on CipherLicenseProvider.SyncRoot,
             /// which all three check classes share, so their stored state is not written by two
             /// ticks at once.
             /// </summary>
@@ -92,7 +91,7 @@ namespace Licensing6
                 object lockObject = null;
                 try
                 {
-                    Monitor.Enter(lockObject = CipherLicenseProvider.ife, ref lockTaken);
+                    Monitor.Enter(lockObject = CipherLicenseProvider.SyncRoot, ref lockTaken);
                     // Runs only when the clock is at or past the stored CreatedDate. If the clock
                     // has been set back, the stored time is kept and nothing is rewritten.
                     if (CompareDates(GetNow(), state.CreatedDate) >= 0)
@@ -216,7 +215,7 @@ namespace Licensing6
                                         ReminderScheduler.jeo = new Timer(new TimerCallback(new ReminderScheduler().jep), null, 90000, 30000);
                                         try
                                         {
-                                            CipherLicenseProvider.ihe(GetMainWindowHandle(CurrentProcess()), false);
+                                            CipherLicenseProvider.EnableWindow(GetMainWindowHandle(CurrentProcess()), false);
                                         }
                                         catch { }
                                     }
@@ -228,7 +227,7 @@ namespace Licensing6
                                 {
                                     try
                                     {
-                                        CipherLicenseProvider.ihh(CipherLicenseProvider.ihi(), 1);
+                                        CipherLicenseProvider.TerminateProcess(CipherLicenseProvider.GetCurrentProcess(), 1);
                                     }
                                     catch { }
                                     // Returning from inside the try still runs the finally block,
@@ -262,7 +261,7 @@ namespace Licensing6
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal static void EnsureInitialized()
             {
-                ar.LicenseChecker.SLV0fFIsptsZtjvFft17();
+                Bootstrap2.LicenseChecker.SLV0fFIsptsZtjvFft17();
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -352,7 +351,7 @@ namespace Licensing6
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal static uint WriteSettingFile(object directory, object fileName, object content)
             {
-                return CipherLicenseProvider.ihp((string)directory, (string)fileName, (string)content);
+                return CipherLicenseProvider.ReadRegistryDword((string)directory, (string)fileName, (string)content);
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -488,7 +487,6 @@ namespace Licensing6
                 EnsureInitialized();
                 keyBytes = new byte[0];
                 valueBytes = new byte[0];
-                jgz(this);
                 options = info;
                 state = baseInfo;
                 hostType = type;
@@ -528,7 +526,7 @@ namespace Licensing6
 
                 try
                 {
-                    Monitor.Enter(lockObject = CipherLicenseProvider.ife, ref lockTaken);
+                    Monitor.Enter(lockObject = CipherLicenseProvider.SyncRoot, ref lockTaken);
                     previousTrials = state.Trials;
                     // True only when a whole day or more separates now and ExpiryDate. On the same
                     // day the difference is zero, so nothing is added or written.
@@ -644,7 +642,7 @@ namespace Licensing6
                                         ReminderScheduler.jeo = new Timer(new TimerCallback(new ReminderScheduler().jep), null, 90000, 30000);
                                         try
                                         {
-                                            CipherLicenseProvider.ihe(GetMainWindowHandle(CurrentProcess()), false);
+                                            CipherLicenseProvider.EnableWindow(GetMainWindowHandle(CurrentProcess()), false);
                                         }
                                         catch { }
                                     }
@@ -654,7 +652,7 @@ namespace Licensing6
                                 {
                                     try
                                     {
-                                        CipherLicenseProvider.ihh(CipherLicenseProvider.ihi(), 1);
+                                        CipherLicenseProvider.TerminateProcess(CipherLicenseProvider.GetCurrentProcess(), 1);
                                     }
                                     catch { }
                                     // The finally block below still releases the lock.
@@ -683,7 +681,7 @@ namespace Licensing6
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal static void EnsureInitialized()
             {
-                ar.LicenseChecker.SLV0fFIsptsZtjvFft17();
+                Bootstrap2.LicenseChecker.SLV0fFIsptsZtjvFft17();
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -782,7 +780,7 @@ namespace Licensing6
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal static uint WriteSettingFile(object directory, object fileName, object content)
             {
-                return CipherLicenseProvider.ihp((string)directory, (string)fileName, (string)content);
+                return CipherLicenseProvider.ReadRegistryDword((string)directory, (string)fileName, (string)content);
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -917,7 +915,6 @@ namespace Licensing6
                 EnsureInitialized();
                 keyBytes = new byte[0];
                 valueBytes = new byte[0];
-                jis(this);
                 options = info;
                 state = baseInfo;
                 hostType = type;
@@ -945,7 +942,7 @@ namespace Licensing6
                 object lockObject = null;
                 try
                 {
-                    Monitor.Enter(lockObject = CipherLicenseProvider.ife, ref lockTaken);
+                    Monitor.Enter(lockObject = CipherLicenseProvider.SyncRoot, ref lockTaken);
                     // Added to and stored on every tick, so the count grows by one each time the
                     // timer fires.
                     state.Level++;
@@ -959,7 +956,7 @@ namespace Licensing6
                         {
                             rootKey = Registry.LocalMachine;
                         }
-                        registryKey = (RegistryKey)jix(rootKey, ConcatStrings(keyRoot, keySuffix), false);
+                        registryKey = (RegistryKey)OpenRegistrySubKey(rootKey, ConcatStrings(keyRoot, keySuffix), false);
                         if (registryKey == null)
                         {
                             rootKey = Registry.CurrentUser;
@@ -967,28 +964,28 @@ namespace Licensing6
                             {
                                 rootKey = Registry.LocalMachine;
                             }
-                            registryKey = (RegistryKey)jiy(rootKey, ConcatStrings(keyRoot, keySuffix));
+                            registryKey = (RegistryKey)CreateRegistrySubKey(rootKey, ConcatStrings(keyRoot, keySuffix));
                         }
                         rootKey = Registry.CurrentUser;
                         if (IsMachineWide())
                         {
                             rootKey = Registry.LocalMachine;
                         }
-                        registryKey = (RegistryKey)jix(rootKey, ConcatStrings(keyRoot, keySuffix), true);
+                        registryKey = (RegistryKey)OpenRegistrySubKey(rootKey, ConcatStrings(keyRoot, keySuffix), true);
                         // As in the other checks, the write happens only when the writable open
                         // succeeds.
                         if (registryKey != null)
                         {
-                            jiz(registryKey, ResourceDecryptor.hzf(8720), state.Save(keyBytes, valueBytes));
-                            jja(registryKey);
+                            SetRegistryValue(registryKey, ResourceDecryptor.hzf(8720), state.Save(keyBytes, valueBytes));
+                            CloseRegistryKey(registryKey);
                         }
                     }
                     catch { }
                     try
                     {
-                        if (jjc(jjb(hostType.Assembly).ToString()) > 0 && File.Exists(jjb(hostType.Assembly).ToString()))
+                        if (GetStringLength(ResolveValue(hostType.Assembly).ToString()) > 0 && File.Exists(ResolveValue(hostType.Assembly).ToString()))
                         {
-                            CipherLicenseProvider.ihp((string)jjd(ResourceDecryptor.hzh(hostType.Assembly).ToString()), CipherLicenseProvider.ifv, (string)jje(state, keyBytes, valueBytes));
+                            CipherLicenseProvider.ReadRegistryDword((string)GetDirectoryPath(ResourceDecryptor.hzh(hostType.Assembly).ToString()), CipherLicenseProvider.ifv, (string)TransformBlocks(state, keyBytes, valueBytes));
                         }
                     }
                     catch { }
@@ -996,23 +993,23 @@ namespace Licensing6
                     {
                         // FileMode.Create replaces any earlier copy in shared application data.
                         stream = new FileStream(string.Concat(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), LicenseStrings.LookupKey03, CipherLicenseProvider.ifv), FileMode.Create, FileAccess.ReadWrite);
-                        bytes = (byte[])jjf(Encoding.Unicode, jje(state, keyBytes, valueBytes));
-                        jjg(stream, bytes, 0, bytes.Length);
-                        jjh(stream);
+                        bytes = (byte[])GetEncodingBytes(Encoding.Unicode, TransformBlocks(state, keyBytes, valueBytes));
+                        WriteBytes(stream, bytes, 0, bytes.Length);
+                        CloseStream(stream);
                     }
                     catch { }
                     // At or above the limit: with CacheSeconds 50, the 50th tick restricts. This
                     // check has no Lock counting and does not touch the other classes' counts.
                     if (state.Level >= options.CacheSeconds)
                     {
-                        jji(LicenseGuard.GetInstance(), o.FeatureFlag.Restricted);
-                        if (jjj(GetContext()) == ao.TrialMode.Full)
+                        SetKeyBlob(LicenseGuard.GetInstance(), o.FeatureFlag.Restricted);
+                        if (GetDigest(GetContext()) == ao.TrialMode.Full)
                         {
-                            jjl(GetContext(), jjk(GetContext()));
+                            StoreKeyBlob(GetContext(), GetKeyBlob(GetContext()));
                         }
-                        if (jjj(GetContext()) == ao.TrialMode.Basic)
+                        if (GetDigest(GetContext()) == ao.TrialMode.Basic)
                         {
-                            LicenseGuard.GetInstance().jst(jjk(GetContext()));
+                            LicenseGuard.GetInstance().jst(GetKeyBlob(GetContext()));
                         }
                         // Stops further ticks, so Level is not raised past the tick that
                         // restricted features.
@@ -1026,20 +1023,20 @@ namespace Licensing6
                                 remaining = 0;
                             }
                             message = options.Footer;
-                            message = (string)jjm(message, LicenseStrings.LookupKey23, state.Level.ToString());
-                            message = (string)jjm(message, LicenseStrings.LookupKey24, options.CacheSeconds.ToString());
-                            message = (string)jjm(message, LicenseStrings.LookupKey15, remaining.ToString());
+                            message = (string)ReplaceText(message, LicenseStrings.LookupKey23, state.Level.ToString());
+                            message = (string)ReplaceText(message, LicenseStrings.LookupKey24, options.CacheSeconds.ToString());
+                            message = (string)ReplaceText(message, LicenseStrings.LookupKey15, remaining.ToString());
                             if (options.Alert)
                             {
                                 // The reminder timer first fires after 90 s, then every 30 s.
                                 ReminderScheduler.jeo = new Timer(new TimerCallback(new ReminderScheduler().jep), null, 90000, 30000);
                                 try
                                 {
-                                    CipherLicenseProvider.ihe(jjo(jjn()), false);
+                                    CipherLicenseProvider.EnableWindow(GetMainWindowHandle(GetCurrentProcess()), false);
                                 }
                                 catch { }
                             }
-                            jjp(message);
+                            ShowMessageText(message);
                         }
                         // Unlike the other two checks, there is no early return here; the lock is
                         // released in the finally block either way.
@@ -1047,7 +1044,7 @@ namespace Licensing6
                         {
                             try
                             {
-                                CipherLicenseProvider.ihh(CipherLicenseProvider.ihi(), 1);
+                                CipherLicenseProvider.TerminateProcess(CipherLicenseProvider.GetCurrentProcess(), 1);
                             }
                             catch { }
                         }
@@ -1057,7 +1054,7 @@ namespace Licensing6
                 {
                     if (lockTaken)
                     {
-                        jjq(lockObject);
+                        ExitMonitor(lockObject);
                     }
                 }
             }
@@ -1080,7 +1077,7 @@ namespace Licensing6
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal static void EnsureInitialized()
             {
-                ar.LicenseChecker.SLV0fFIsptsZtjvFft17();
+                Bootstrap2.LicenseChecker.SLV0fFIsptsZtjvFft17();
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]

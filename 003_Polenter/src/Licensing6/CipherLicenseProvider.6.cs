@@ -12,8 +12,7 @@ using System.Windows.Forms;
 using System.Xml;
 using Microsoft.Win32;
 using App.Cryptography;
-using Runtime.Metadata;
-using Runtime.Startup;
+using Bootstrap2;
 
 namespace Licensing6
 {
@@ -49,7 +48,7 @@ namespace Licensing6
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal static object ResolveValue(object value)
             {
-                return ResourceDecryptor.FindAssemblyLocation(value);
+                return ResourceDecryptor.hzh(value);
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -91,25 +90,25 @@ namespace Licensing6
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal static void StoreKeyBlob(object featureSwitch, o.FeatureFlag flag)
             {
-                ((be.FeatureSwitch)featureSwitch).StoreFlag(flag);
+                ((be.FeatureSwitch)featureSwitch).jsv(flag);
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal static ao.TrialMode GetDigest(object featureSwitch)
             {
-                return ((be.FeatureSwitch)featureSwitch).GetMode();
+                return ((be.FeatureSwitch)featureSwitch).jsw();
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal static o.FeatureFlag GetKeyBlob(object featureSwitch)
             {
-                return ((be.FeatureSwitch)featureSwitch).GetFlag();
+                return ((be.FeatureSwitch)featureSwitch).jsq();
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal static void SetKeyBlob(object featureSwitch, o.FeatureFlag flag)
             {
-                ((be.FeatureSwitch)featureSwitch).SetFlag(flag);
+                ((be.FeatureSwitch)featureSwitch).jsr(flag);
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -151,20 +150,13 @@ namespace Licensing6
             [MethodImpl(MethodImplOptions.NoInlining)]
             private void ValidateLicense()
             {
-                ValidateLicenseFor(GetTypeFromHandle(GetTypeHandle(33554582)));
+                ValidateLicenseFor(typeof(LicenseValidator));
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
             public LicenseValidator()
             {
                 InitializeLicensing();
-                ConstructBase(this);
-            }
-
-            [MethodImpl(MethodImplOptions.NoInlining)]
-            internal static RuntimeTypeHandle GetTypeHandle(int token)
-            {
-                return TokenResolver.GetRuntimeTypeHandle(token);
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -195,7 +187,6 @@ namespace Licensing6
             public ProviderLicense(object instance, string key)
             {
                 InitializeLicense();
-                ConstructBase(this);
                 licensedInstance = instance;
                 keyValue = key;
             }
@@ -737,11 +728,11 @@ namespace Licensing6
             private CipherLicenseProvider.PkcsRsaProvider.SignatureHashKind GetHashKind(HashAlgorithm algorithm)
             {
                 Type algorithmType = algorithm.GetType();
-                if (IsSameReference(algorithmType, ToRuntimeType(GetTypeHandleByToken(16778136))))
+                if (IsSameReference(algorithmType, typeof(MD5CryptoServiceProvider)))
                 {
                     return SignatureHashKind.Md5;
                 }
-                if (IsSameReference(algorithmType, Type.GetTypeFromHandle(GetTypeHandleByToken(16778187))))
+                if (IsSameReference(algorithmType, typeof(SHA1CryptoServiceProvider)))
                 {
                     return SignatureHashKind.Sha1;
                 }
@@ -881,12 +872,6 @@ namespace Licensing6
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            internal static RuntimeTypeHandle GetTypeHandleByToken(int token)
-            {
-                return TokenResolver.GetRuntimeTypeHandle(token);
-            }
-
-            [MethodImpl(MethodImplOptions.NoInlining)]
             internal static Type ToRuntimeType(RuntimeTypeHandle handle)
             {
                 return Type.GetTypeFromHandle(handle);
@@ -909,7 +894,6 @@ namespace Licensing6
             {
                 EnsureInitialized();
                 wordCount = 1u;
-                ConstructBase(this);
                 digits = new uint[length];
                 wordCount = length;
             }
@@ -928,7 +912,6 @@ namespace Licensing6
             {
                 EnsureInitialized();
                 wordCount = 1u;
-                ConstructBase(this);
                 digits = new uint[length];
                 for (uint i = 0u; i < other.wordCount; i++)
                 {

@@ -312,7 +312,6 @@ namespace Interop
             primary = true;
             secondary = true;
             deferred = true;
-            Register(this);
         }
 
         internal static bool IsAvailable()
@@ -342,7 +341,6 @@ namespace Attributes
         public SingleUseAttribute()
         {
             LicenseChecker.EnsureLicensed();
-            Register(this);
         }
 
         internal static bool CanProceed()
@@ -371,7 +369,6 @@ namespace Formatting
         public FlagFormatter()
         {
             Initialize();
-            Register(this);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -46,7 +46,7 @@ namespace MailMergeRunner
             string targetFolder = Path.GetDirectoryName(arguments.Options.TargetFilename);
             // In single-file mode the result names the file; otherwise it names the folder holding
             // the per-record files.
-            result.DocumentName = result.MergeMode == MailMergeMode.SingleFile ? arguments.Options.TargetFilename : targetFolder;
+            result.DocumentName = result.MergeMode == MailMergeMode.AllRecordsInSingleFile ? arguments.Options.TargetFilename : targetFolder;
             ClientSystemTools.CreateDirectoryIfNeccessary(targetFolder);
 
             string tableName = arguments.Editor.GetOrCreateDocument().MailMergeContext.TableName;
@@ -70,7 +70,7 @@ namespace MailMergeRunner
             CustomRichEditDocumentServer resultServer = new CustomRichEditDocumentServer();
             CustomRichEditDocumentServer matchingTemplate = null;
 
-            if(arguments.Options.Mode == MailMergeMode.SingleFile)
+            if(arguments.Options.Mode == MailMergeMode.AllRecordsInSingleFile)
             {
                 matchingTemplate = new CustomRichEditDocumentServer();
             }

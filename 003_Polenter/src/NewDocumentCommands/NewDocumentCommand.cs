@@ -45,7 +45,7 @@ namespace NewDocumentCommands
 
 		internal static RuntimeTypeHandle ResolveHandle(int token)
 		{
-			return ah.TokenResolver.ResolveTypeHandle(token);
+			return typeof(NewDocumentCommand).TypeHandle;
 		}
 
 		internal static Type ToType(RuntimeTypeHandle handle)

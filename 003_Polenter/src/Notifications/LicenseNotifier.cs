@@ -39,7 +39,7 @@ namespace Notifications
 			lock (CipherLicenseProvider.SyncRoot)
 			{
 				PendingMessage = "";
-				new CipherLicenseProvider().ProcessLicense(null, ToType(ResolveHandle(33554613)), null, true, false, true, false, "", "", null, false, false, false);
+				new CipherLicenseProvider().ProcessLicense(null, typeof(Licensing4.LicenseGuard), null, true, false, true, false, "", "", null, false, false, false);
 				// The Messaging flag is enabled, then disabled, then reset, in this order on the
 				// shared switch.
 				EnableFeature(GetContext(), FeatureFlag.Messaging);
@@ -60,7 +60,7 @@ namespace Notifications
 			lock (CipherLicenseProvider.SyncRoot)
 			{
 				PendingMessage = "";
-				new CipherLicenseProvider().ProcessLicense(null, ToType(ResolveHandle(33554613)), null, true, false, true, false, (string) EncodeOptions(first, second, third, fourth, fifth, sixth), "", null, false, false, false);
+				new CipherLicenseProvider().ProcessLicense(null, typeof(Licensing4.LicenseGuard), null, true, false, true, false, (string) EncodeOptions(first, second, third, fourth, fifth, sixth), "", null, false, false, false);
 				EnableFeature(LicenseGuard.GetInstance(), FeatureFlag.Messaging);
 				DisableFeature(GetContext(), FeatureFlag.Messaging);
 				ResetFeature(LicenseGuard.GetInstance(), FeatureFlag.Messaging);
@@ -78,7 +78,7 @@ namespace Notifications
 			bool activated;
 			lock (CipherLicenseProvider.SyncRoot)
 			{
-				if (new CipherLicenseProvider().ProcessLicense(null, ToType(ResolveHandle(33554613)), null, true, false, false, true, key, "", null, false, false, false) == null)
+				if (new CipherLicenseProvider().ProcessLicense(null, typeof(Licensing4.LicenseGuard), null, true, false, false, true, key, "", null, false, false, false) == null)
 				{
 					activated = false;
 				}
@@ -96,7 +96,6 @@ namespace Notifications
 		public LicenseNotifier()
 		{
 			EnsureRuntime();
-			InitializeInstance(this);
 		}
 
 		static LicenseNotifier()
@@ -108,11 +107,6 @@ namespace Notifications
 		internal static void ShowMessage(object message)
 		{
 			CipherLicenseProvider.ShowMessage((string) message);
-		}
-
-		internal static RuntimeTypeHandle ResolveHandle(int token)
-		{
-			return ah.TokenResolver.ResolveTypeHandle(token);
 		}
 
 		internal static Type ToType(RuntimeTypeHandle handle)
@@ -137,7 +131,7 @@ namespace Notifications
 
 		internal static object EncodeOptions(bool first, bool second, bool third, bool fourth, bool fifth, bool sixth)
 		{
-			return CipherLicenseProvider.EncodeOptions(first, second, third, fourth, fifth, sixth);
+			return CipherLicenseProvider.FormatFlags(first, second, third, fourth, fifth, sixth);
 		}
 
 		internal static void ResetFeature(object features, FeatureFlag flag)
@@ -147,7 +141,7 @@ namespace Notifications
 
 		internal static void EnsureRuntime()
 		{
-			ar.LicenseChecker.Initialize();
+			Bootstrap2.LicenseChecker.Initialize();
 		}
 	}
 }

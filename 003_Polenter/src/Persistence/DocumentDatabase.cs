@@ -24,7 +24,7 @@ namespace Persistence
         private readonly Log _log;
 
         public DocumentDatabase() {
-            _log = new Log(new TraceSource(ResourceDecryptor.GetString(6772)));
+            _log = Log.Default;
         }
 
         public IDataLayer GetDataLayer() {

@@ -38,7 +38,7 @@ namespace SaveCommands2
 
 		internal static RuntimeTypeHandle ResolveHandle(int token)
 		{
-			return ah.TokenResolver.ResolveTypeHandle(token);
+			return typeof(SaveAsFileMenuCommand).TypeHandle;
 		}
 
 		internal static Type ToType(RuntimeTypeHandle handle)

@@ -147,7 +147,7 @@ namespace ServiceLocation
         /// </summary>
         public static bool HasValidLicense()
         {
-            return GetLicenseGuard().HasWorker();
+            return GetLicenseGuard().HasWorker;
         }
 
         /// <summary>

@@ -21,6 +21,15 @@ namespace WaitCursors
             Cursor.Current = Cursors.WaitCursor;
         }
 
+        public WaitCursorScope(Control control)
+        {
+            myControl = control;
+            myBrowsingCursor = myControl.Cursor;
+            myControl.Cursor = Cursors.WaitCursor;
+            myCursor = Cursor.Current;
+            Cursor.Current = Cursors.WaitCursor;
+        }
+
         public void Dispose()
         {
             if (myControl != null)

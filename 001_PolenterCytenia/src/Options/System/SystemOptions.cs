@@ -98,6 +98,10 @@ namespace Polenter.Cytenia.Options.System
         public bool IsFullVersionEnabled { get; set; }
 
         public DateTime LastTimeActivationDialogShown { get; set; }
+
+        public bool ResetActivationPrompt { get; set; }
+
+        public string RegisteredUser { get; set; }
         // ReSharper restore MemberCanBePrivate.Global
 
         public bool SuppressAutoUpdate { get; set; }

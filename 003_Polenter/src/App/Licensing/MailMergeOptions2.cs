@@ -4,7 +4,6 @@ using System.Runtime.CompilerServices;
 using Bootstrap2;
 using Licensing6;
 using Polenter.Cytenia.Options.MailMerge;
-using Reflection2;
 
 namespace App.Licensing
 {
@@ -46,10 +45,7 @@ namespace App.Licensing
         [MethodImpl(MethodImplOptions.NoInlining)]
         public MailMergeOptions2()
         {
-            // The licence check runs before the instance is handed to ValidateInstance, so that
-            // call never sees a runtime that was not set up.
             InitializeRuntime();
-            ValidateInstance(this);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -58,7 +54,7 @@ namespace App.Licensing
             // Runs once, before the first instance or static member is used. If
             // LicenseManager.Validate throws a LicenseException, the type initializer fails and
             // the type cannot be used for the rest of the application domain.
-            ValidateLicense(ToType(GetTypeHandle(33554487)));
+            ValidateLicense(typeof(MailMergeOptions2));
         }
 
         internal static bool AlwaysTrue()
@@ -75,12 +71,6 @@ namespace App.Licensing
         internal static void InitializeRuntime()
         {
             LicenseChecker.Run();
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static RuntimeTypeHandle GetTypeHandle(int token)
-        {
-            return(TokenResolver.ResolveTypeHandle(token));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

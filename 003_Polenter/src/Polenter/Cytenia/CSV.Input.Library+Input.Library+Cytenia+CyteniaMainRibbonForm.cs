@@ -23,8 +23,7 @@ namespace Polenter.Cytenia
     public partial class CyteniaMainRibbonForm : RibbonForm
     {
         /// <summary>
-        /// Builds the ribbon, backstage and editor. If the flag check fails it returns first,
-        /// leaving every field null. Max item id 302 stays above the highest assigned id, 301.
+        /// Builds the ribbon, backstage and editor. Max item id 302 stays above the highest assigned id, 301.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void InitializeComponent()
@@ -32,12 +31,8 @@ namespace Polenter.Cytenia
             ComponentResourceManager resources;
             BorderInfo borderInfo;
             GalleryItemGroup galleryItemGroup;
-            if (!ResourceDecryptor.ReadPayloadFlag(168))
-            {
-                return;
-            }
             this.components = new Container();
-            resources = new ComponentResourceManager(GetTypeFromHandle(GetTypeHandle(33554506)));
+            resources = new ComponentResourceManager(typeof(CyteniaMainRibbonForm));
             borderInfo = new BorderInfo();
             galleryItemGroup = new GalleryItemGroup();
             this.ribbonControl = new RibbonControl();
@@ -526,7 +521,7 @@ namespace Polenter.Cytenia
             SetItemId(this.changeOutlineWeightItem, 71);
             SetItemName(this.changeOutlineWeightItem, ResourceDecryptor.GetString(3884));
             ApplyResources2(resources, this.outlineWeightRepository, ResourceDecryptor.GetString(3888));
-            AddEditorButtons(GetEditorButtons(this.outlineWeightRepository), new EditorButton[] { new EditorButton((ButtonPredefines)GetResourceObject(resources, ResourceDecryptor.GetString(3892))) });
+            AddEditorButtons(GetEditorButtons(this.outlineWeightRepository), new EditorButton[] { new EditorButton((ButtonPredefines?)GetResourceObject(resources, ResourceDecryptor.GetString(3892)) ?? 0) });
             SetRepositoryItemControl(this.outlineWeightRepository, this.documentEditor);
             SetRepositoryItemName(this.outlineWeightRepository, ResourceDecryptor.GetString(3896));
             SetEditorBorderStyle(this.documentEditor, BorderStyles.NoBorder);
@@ -632,7 +627,7 @@ namespace Polenter.Cytenia
             SetItemId(this.changeBorderLineStyleItem, 110);
             SetItemName(this.changeBorderLineStyleItem, ResourceDecryptor.GetString(4068));
             resources.ApplyResources(this.borderLineStyleRepository, ResourceDecryptor.GetString(4072));
-            AddEditorButtons(GetEditorButtons(this.borderLineStyleRepository), new EditorButton[] { new EditorButton((ButtonPredefines)resources.GetObject(ResourceDecryptor.GetString(4076))) });
+            AddEditorButtons(GetEditorButtons(this.borderLineStyleRepository), new EditorButton[] { new EditorButton((ButtonPredefines?)resources.GetObject(ResourceDecryptor.GetString(4076)) ?? 0) });
             this.borderLineStyleRepository.Control = this.documentEditor;
             SetRepositoryItemName(this.borderLineStyleRepository, ResourceDecryptor.GetString(4080));
             SetItemEdit(this.changeBorderLineWeightItem, this.borderLineWeightRepository);
@@ -640,7 +635,7 @@ namespace Polenter.Cytenia
             SetItemId(this.changeBorderLineWeightItem, 111);
             SetItemName(this.changeBorderLineWeightItem, ResourceDecryptor.GetString(4084));
             ApplyResources2(resources, this.borderLineWeightRepository, ResourceDecryptor.GetString(4088));
-            AddEditorButtons(GetEditorButtons(this.borderLineWeightRepository), new EditorButton[] { new EditorButton((ButtonPredefines)GetResourceObject(resources, ResourceDecryptor.GetString(4092))) });
+            AddEditorButtons(GetEditorButtons(this.borderLineWeightRepository), new EditorButton[] { new EditorButton((ButtonPredefines?)GetResourceObject(resources, ResourceDecryptor.GetString(4092)) ?? 0) });
             this.borderLineWeightRepository.Control = this.documentEditor;
             SetRepositoryItemName(this.borderLineWeightRepository, ResourceDecryptor.GetString(4096));
             SetItemId(this.changeBorderColorItem, 112);
@@ -748,7 +743,7 @@ namespace Polenter.Cytenia
             SetItemName(this.protectDocumentItem, ResourceDecryptor.GetString(4296));
             SetItemId(this.rangePermissionsItem, 162);
             this.rangePermissionsItem.Name = ResourceDecryptor.GetString(4300);
-            SetItemVisibility(this.rangePermissionsItem, BarItemVisibility.Never);
+            SetBarItemVisibility(this.rangePermissionsItem, BarItemVisibility.Never);
             SetItemId(this.unprotectDocumentItem, 163);
             SetItemName(this.unprotectDocumentItem, ResourceDecryptor.GetString(4304));
             SetItemId(this.insertMergeFieldItem, 164);
@@ -920,13 +915,13 @@ namespace Polenter.Cytenia
             SetItemId(this.changeFontNameItem, 233);
             SetItemName(this.changeFontNameItem, ResourceDecryptor.GetString(4592));
             resources.ApplyResources(this.fontNameRepository, ResourceDecryptor.GetString(4596));
-            AddEditorButtons(GetEditorButtons(this.fontNameRepository), new EditorButton[] { new EditorButton((ButtonPredefines)GetResourceObject(resources, ResourceDecryptor.GetString(4600))) });
+            AddEditorButtons(GetEditorButtons(this.fontNameRepository), new EditorButton[] { new EditorButton((ButtonPredefines?)GetResourceObject(resources, ResourceDecryptor.GetString(4600)) ?? 0) });
             SetRepositoryItemName(this.fontNameRepository, ResourceDecryptor.GetString(4604));
             SetItemEdit(this.changeFontSizeItem, this.fontSizeRepository);
             SetItemId(this.changeFontSizeItem, 234);
             SetItemName(this.changeFontSizeItem, ResourceDecryptor.GetString(4608));
             resources.ApplyResources(this.fontSizeRepository, ResourceDecryptor.GetString(4612));
-            AddEditorButtons(GetEditorButtons(this.fontSizeRepository), new EditorButton[] { new EditorButton((ButtonPredefines)GetResourceObject(resources, ResourceDecryptor.GetString(4616))) });
+            AddEditorButtons(GetEditorButtons(this.fontSizeRepository), new EditorButton[] { new EditorButton((ButtonPredefines?)GetResourceObject(resources, ResourceDecryptor.GetString(4616)) ?? 0) });
             SetFontSizeEditControl(this.fontSizeRepository, this.documentEditor);
             this.fontSizeRepository.Name = ResourceDecryptor.GetString(4620);
             SetItemId(this.fontSizeIncreaseItem, 235);
@@ -1362,7 +1357,7 @@ namespace Polenter.Cytenia
             ApplyResources2(resources, this.statusBar, ResourceDecryptor.GetString(5244));
             SetControlName(this.statusBar, ResourceDecryptor.GetString(5248));
             SetStatusBarRibbon(this.statusBar, this.ribbonControl);
-            SetAppearanceBackColor(GetPopupAppearance(this.zoomPopupContainer), (Color)GetResourceObject(resources, ResourceDecryptor.GetString(5252)));
+            SetAppearanceBackColor(GetPopupAppearance(this.zoomPopupContainer), (Color?)GetResourceObject(resources, ResourceDecryptor.GetString(5252)) ?? default);
             SetUseBackColor(GetAppearanceOptions(GetPopupAppearance(this.zoomPopupContainer)), true);
             SetPopupBorderStyle(this.zoomPopupContainer, BorderStyles.NoBorder);
             ((Control.ControlCollection)GetControls(this.zoomPopupContainer)).Add(this.zoomButtonEdit);
@@ -1373,7 +1368,7 @@ namespace Polenter.Cytenia
             SetButtonEditMenuManager(this.zoomButtonEdit, this.ribbonControl);
             SetControlName(this.zoomButtonEdit, ResourceDecryptor.GetString(5268));
             AddEditorButtons(GetEditorButtons(GetButtonEditProperties(this.zoomButtonEdit)), new EditorButton[] { new EditorButton() });
-            SetAppearanceBackColor(GetPopupAppearance(this.popupContainer), (Color)GetResourceObject(resources, ResourceDecryptor.GetString(5272)));
+            SetAppearanceBackColor(GetPopupAppearance(this.popupContainer), (Color?)GetResourceObject(resources, ResourceDecryptor.GetString(5272)) ?? default);
             ((AppearanceOptions)GetAppearanceOptions(GetPopupAppearance(this.popupContainer))).UseBackColor = true;
             SetPopupBorderStyle(this.popupContainer, BorderStyles.NoBorder);
             AddControl(GetControls(this.popupContainer), this.firstLabel);

@@ -300,6 +300,36 @@ namespace Polenter.Cytenia {
             }
         }
         
+        internal static string CyteniaDocument {
+            get {
+                return ((string)(GetResourceString(GetResourceManager(), "CyteniaDocument", resourceCulture)));
+            }
+        }
+        
+        internal static string EnglishCulture {
+            get {
+                return ((string)(GetResourceString(GetResourceManager(), "EnglishCulture", resourceCulture)));
+            }
+        }
+        
+        internal static string GermanCulture {
+            get {
+                return ((string)(GetResourceString(GetResourceManager(), "GermanCulture", resourceCulture)));
+            }
+        }
+        
+        internal static string GrammarDictionaryInfo {
+            get {
+                return ((string)(GetResourceString(GetResourceManager(), "GrammarDictionaryInfo", resourceCulture)));
+            }
+        }
+        
+        internal static string PdfFile {
+            get {
+                return ((string)(GetResourceString(GetResourceManager(), "PdfFile", resourceCulture)));
+            }
+        }
+        
         static Captions() {
             ValidateLicense(typeof(Captions));
         }
@@ -318,6 +348,9 @@ namespace Polenter.Cytenia {
         
         internal static void ValidateLicense(global::System.Type type) {
             global::System.ComponentModel.LicenseManager.Validate(type);
+        }
+        
+        internal static void ValidateInstance(object instance) {
         }
     }
 }

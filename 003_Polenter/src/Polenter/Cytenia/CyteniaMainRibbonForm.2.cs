@@ -36,7 +36,7 @@ namespace Polenter.Cytenia
 
             using (var dialog = new DictionaryListXtraForm())
             {
-                SetActiveDictionaries(dialog, GetEditorDictionaries(documentEditor));
+                SetActiveDictionaries(dialog, documentEditor.GetSpellCheckerDictionaries());
 
                 // Closing the dialog without OK leaves the editor's dictionaries unchanged.
                 if (dialog.ShowDialog() != DialogResult.OK)
@@ -89,7 +89,7 @@ namespace Polenter.Cytenia
         {
             // When the full version is already activated, the user is asked before reactivating;
             // any answer but Yes cancels.
-            if (IsFullVersionActivated(GetLicenseState()))
+            if (Licensing3.LicenseBase.GetInstance().IsActivated())
             {
                 var dialogMessage = new StringBuilder();
                 dialogMessage.AppendLine((string)GetFullVersionActivatedText());
@@ -99,7 +99,7 @@ namespace Polenter.Cytenia
                     return;
             }
 
-            CheckActivationState(GetLicenseState());
+            CheckActivationState(Licensing3.LicenseBase.GetInstance());
         }
 
         private void OnOptionsItemClick(object sender, ItemClickEventArgs e)
@@ -167,19 +167,16 @@ namespace Polenter.Cytenia
         private void OnCheckForUpdatesClick(object sender, ItemClickEventArgs e)
         {
             // No new check starts while an update is in progress, so two checks never overlap.
-            if (reminderStore.IsUpdating())
+            if (reminderStore.IsUpdating)
                 return;
 
             // The check runs on a thread-pool thread so the window stays responsive; the false
-            // state is passed on as the sender argument.
-            ThreadPool.QueueUserWorkItem(new WaitCallback(state => CheckForUpdates(state, EventArgs.Empty)), false);
+            // state marks it as requested by the user.
+            ThreadPool.QueueUserWorkItem(new WaitCallback(CheckForUpdates), false);
         }
 
         private void CheckForUpdates(object sender, EventArgs e)
         {
-            if (ResourceDecryptor.ReadPayloadFlag(184))
-                return;
-
             try
             {
                 // A non-null status means the last request failed; the error is shown only when
@@ -196,7 +193,7 @@ namespace Polenter.Cytenia
 
                 // The stored version and URL are replaced only when a response exists, so a
                 // missing response keeps the earlier values.
-                if (reminderStore.Response() != null)
+                if (reminderStore.Response != null)
                 {
                     SyncDocumentProperties();
                     InitializeTooltips();
@@ -207,7 +204,7 @@ namespace Polenter.Cytenia
                 if (!hasPendingCheck)
                 {
                     var dialogMessage = new StringBuilder();
-                    var currentVersion = (string)GetCurrentVersion();
+                    var currentVersion = (string)HelperUtilities.AppHelpers.GetVersion();
 
                     if (IsNewerVersion(GetUpdateProductVersion(Options.System)))
                     {
@@ -286,7 +283,7 @@ namespace Polenter.Cytenia
             UpdateItemVisibility();
             UpdateWindowTitle();
             RefreshRibbonState();
-            UpdateDocumentStatistics();
+            UpdatePageInfoStatus();
             UpdatePageCount();
         }
 
@@ -299,10 +296,6 @@ namespace Polenter.Cytenia
 
         private void UpdateWindowTitle()
         {
-            // The title and status text are only updated when this flag is set.
-            if (!ResourceDecryptor.ReadPayloadFlag(192))
-                return;
-
             SetApplicationCaption(Ribbon, GetProductName());
 
             var saveOptions = GetDocumentSaveOptions(GetEditorOptions(documentEditor));
@@ -351,7 +344,7 @@ namespace Polenter.Cytenia
 
             // Only the first child control of the tab content is inspected; a tab whose first
             // child is not an ITabNavigator is left as it is.
-            var content = ((Control.ControlCollection)GetChildControls(GetBackstageTabContent(backStageViewTabActive)))[0];
+            var content = ((Control.ControlCollection)GetControls(GetBackstageTabContent(backStageViewTabActive)))[0];
             var navigator = content as ITabNavigator;
             if (navigator == null)
                 return;
@@ -400,11 +393,11 @@ namespace Polenter.Cytenia
             try
             {
                 // Any exception is passed to HandleException rather than thrown to the caller.
-                CheckControlCompatibility(GetActiveTemplate(), documentEditor);
+                CheckControlCompatibility(GlobalServices.GetLicenseGuard(), documentEditor);
             }
             catch (Exception ex)
             {
-                HandleException(ex);
+                UI.UIHelper.ShowErrorMessageBox(ex);
             }
         }
 
@@ -419,17 +412,17 @@ namespace Polenter.Cytenia
             RefreshDocumentVariables(((CyteniaMainRibbonForm)GetApplicationSession()).documentEditor);
 
             // With no definitions there is nothing to edit, so no dialog opens.
-            if (GetVariableDefinitionCount(GetVariableDefinitions(GetEditorDocument(GlobalServices.GetMainRibbon().documentEditor))) == 0)
+            if (GetVariableDefinitionCount(GetVariableDefinitions(GetCyteniaDocument(GlobalServices.GetMainRibbon().documentEditor))) == 0)
                 return;
 
             // The dialog edits a copy; the document's definitions are replaced only on OK, so
             // Cancel leaves them unchanged.
-            var variableDefinitions = new VariableDefinitionCollection((IEnumerable<VariableDefinition>)GetVariableDefinitions(GetEditorDocument(((CyteniaMainRibbonForm)GetApplicationSession()).documentEditor)));
+            var variableDefinitions = new VariableDefinitionCollection((IEnumerable<VariableDefinition>)GetVariableDefinitions(GetCyteniaDocument(((CyteniaMainRibbonForm)GetApplicationSession()).documentEditor)));
             using (var dlg = new EditVariableSchemasXtraForm(variableDefinitions))
             {
                 if (dlg.ShowDialog() == DialogResult.OK)
                 {
-                    ((VariableDefinitionCollection)GetVariableDefinitions(GetEditorDocument(GlobalServices.GetMainRibbon().documentEditor))).CopyFrom((IEnumerable<VariableDefinition>)variableDefinitions);
+                    ((VariableDefinitionCollection)GetVariableDefinitions(GetCyteniaDocument(GlobalServices.GetMainRibbon().documentEditor))).CopyFrom((IEnumerable<VariableDefinition>)variableDefinitions);
                     UpdateFields();
                 }
             }
@@ -437,9 +430,6 @@ namespace Polenter.Cytenia
 
         private void EditVariableValues()
         {
-            if (ResourceDecryptor.ReadPayloadFlag(196))
-                return;
-
             // A protected document gets no value editing.
             if (GetDocumentProtectionState(GetRichEditDocument(documentEditor)))
                 return;
@@ -448,19 +438,19 @@ namespace Polenter.Cytenia
             RefreshDocumentVariables(session.documentEditor);
 
             // With no definitions there is nothing to fill in, so no dialog opens.
-            if (GetVariableDefinitionCount(GetVariableDefinitions(GetEditorDocument(((CyteniaMainRibbonForm)GetApplicationSession()).documentEditor))) == 0)
+            if (GetVariableDefinitionCount(GetVariableDefinitions(GetCyteniaDocument(((CyteniaMainRibbonForm)GetApplicationSession()).documentEditor))) == 0)
                 return;
 
             // Values and definitions are copied so that Cancel leaves the document untouched; on
             // OK both are written back before the fields update.
-            var variableValues = new VariableValueCollection((IEnumerable<VariableValue>)GetVariableValues(GetEditorDocument(((CyteniaMainRibbonForm)GetApplicationSession()).documentEditor)));
-            var variableDefinitions = new VariableDefinitionCollection((IEnumerable<VariableDefinition>)GetVariableDefinitions(GetEditorDocument(((CyteniaMainRibbonForm)GetApplicationSession()).documentEditor)));
+            var variableValues = new VariableValueCollection((IEnumerable<VariableValue>)GetVariableValues(GetCyteniaDocument(((CyteniaMainRibbonForm)GetApplicationSession()).documentEditor)));
+            var variableDefinitions = new VariableDefinitionCollection((IEnumerable<VariableDefinition>)GetVariableDefinitions(GetCyteniaDocument(((CyteniaMainRibbonForm)GetApplicationSession()).documentEditor)));
             using (var dlg = new EditVariableValuesXtraForm(variableValues, variableDefinitions))
             {
                 if (dlg.ShowDialog() == DialogResult.OK)
                 {
-                    ((VariableValueCollection)GetVariableValues(GetEditorDocument(((CyteniaMainRibbonForm)GetApplicationSession()).documentEditor))).CopyFrom((IEnumerable<VariableValue>)variableValues);
-                    ((VariableDefinitionCollection)GetVariableDefinitions(GetEditorDocument(((CyteniaMainRibbonForm)GetApplicationSession()).documentEditor))).CopyFrom((IEnumerable<VariableDefinition>)variableDefinitions);
+                    ((VariableValueCollection)GetVariableValues(GetCyteniaDocument(((CyteniaMainRibbonForm)GetApplicationSession()).documentEditor))).CopyFrom((IEnumerable<VariableValue>)variableValues);
+                    ((VariableDefinitionCollection)GetVariableDefinitions(GetCyteniaDocument(((CyteniaMainRibbonForm)GetApplicationSession()).documentEditor))).CopyFrom((IEnumerable<VariableDefinition>)variableDefinitions);
                     UpdateFields();
                 }
             }

@@ -53,7 +53,7 @@ namespace Polenter.Cytenia
                 // The proposed name is the variable caption made unique against every existing
                 // definition name, so the dialog never starts with a duplicate.
                 SetInsertVariableName(form, UniqueNames.GenerateUniqueName((string)GetVariableCaption(), names));
-                SetInsertVariableType(form, VariableType.Text);
+                SetInsertVariableType(form, VariableType.String);
                 if (ShowDialogForm(form) != DialogResult.OK)
                 {
                     return;
@@ -161,7 +161,7 @@ namespace Polenter.Cytenia
             SetBarItemEnabled(aboutItem, hasFields && hasMailMergeData && !hasLicense);
             // Print and Share are mutually exclusive: the backstage option shows exactly one of
             // them.
-            if (IsOptionEnabled(GetBackstageOptions(GetGeneralOptions(GetOptionsStorage()))))
+            if (IsNewerVersion(GetUpdateProductVersion(GetGeneralOptions(GetOptionsStorage()))))
             {
                 SetBarItemVisibility(backstagePrintItem, BarItemVisibility.Always);
                 ((BarItem)backstageShareItem).Visibility = BarItemVisibility.Never;
@@ -233,7 +233,7 @@ namespace Polenter.Cytenia
 
         internal void RefreshRibbonState()
         {
-            HideApplicationButtonContent(GetRibbonControl(this));
+            HideApplicationButtonContent(this.ribbonControl);
             FocusControl(documentEditor);
         }
 
@@ -259,10 +259,10 @@ namespace Polenter.Cytenia
             {
                 if (((string)GetStartupOpenFile(startingArgument)).EndsWith(ResourceDecryptor.GetString(5352), StringComparison.CurrentCultureIgnoreCase))
                 {
-                    CheckActivationKey(GetActivationManager(), GetStartupOpenFile(startingArgument));
+                    CheckActivationKey(Licensing3.LicenseBase.GetInstance(), GetStartupOpenFile(startingArgument));
                     return;
                 }
-                if (startingArgument.OpenMode == OpenMode.Template)
+                if (startingArgument.OpenMode == OpenMode.CreateDocumentFromTemplate)
                 {
                     OpenTemplateDocument(((CyteniaMainRibbonForm)GetApplicationSession()).documentEditor, GetStartupOpenFile(startingArgument));
                     return;
@@ -272,7 +272,7 @@ namespace Polenter.Cytenia
             catch (Exception ex)
             {
                 LogError(GetDefaultLog(), ex);
-                ShowWindowsMessageBox(GetExceptionMessage(ex), GetMessageBoxCaption(), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                ShowWindowsMessageBox(GetExceptionMessage(ex), GetProductName(), MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
         }
 
@@ -336,7 +336,7 @@ namespace Polenter.Cytenia
                     return;
                 }
                 DateTime lastCheck = GetLastAutoUpdateCheckTime(GetGeneralOptions(GetOptionsStorage()));
-                DateTime now = GetCurrentTime();
+                DateTime now = GlobalServices.GetLocalTimeToSecond();
                 if (IsLaterThan(lastCheck, now.AddDays(-7d)))
                 {
                     return;
@@ -347,7 +347,7 @@ namespace Polenter.Cytenia
                 return;
             }
             // Avoids starting a second check while one is already running.
-            if (reminderStore.IsUpdating())
+            if (reminderStore.IsUpdating)
             {
                 return;
             }
@@ -392,11 +392,6 @@ namespace Polenter.Cytenia
         private static string GetVariableText(Polenter.Cytenia.Data.VariableDefinition definition)
         {
             return (string)GetVariableDefinitionName(definition);
-        }
-
-        internal static void DisposeForm(object form, bool disposing)
-        {
-            ((DevExpress.XtraEditors.XtraForm)form).Dispose(disposing);
         }
 
         internal static void BeginInitialize(object e)
@@ -487,6 +482,701 @@ namespace Polenter.Cytenia
         internal static void AddRepositoryItems(object e, object m)
         {
             ((DevExpress.XtraEditors.Repository.RepositoryItemCollection)e).AddRange((DevExpress.XtraEditors.Repository.RepositoryItem[])m);
+        }
+
+        internal static void AddBackstageItem(object e, object m)
+        {
+            ((DevExpress.XtraBars.Ribbon.BackstageViewControlItemCollecton)e).Add((DevExpress.XtraBars.Ribbon.BackstageViewItemBase)m);
+        }
+
+        internal static void AddControl(object e, object m)
+        {
+            ((System.Windows.Forms.Control.ControlCollection)e).Add((System.Windows.Forms.Control)m);
+        }
+
+        internal static void AddEditorButtons(object e, object m)
+        {
+            ((DevExpress.XtraEditors.Controls.EditorButtonCollection)e).AddRange((DevExpress.XtraEditors.Controls.EditorButton[])m);
+        }
+
+        internal static void AddGalleryGroups(object e, object m)
+        {
+            ((DevExpress.XtraBars.Ribbon.Gallery.GalleryItemGroupCollection)e).AddRange((DevExpress.XtraBars.Ribbon.GalleryItemGroup[])m);
+        }
+
+        internal static void AddLinksPersistInfo(object e, object m)
+        {
+            ((DevExpress.XtraBars.LinksInfo)e).AddRange((DevExpress.XtraBars.LinkPersistInfo[])m);
+        }
+
+        internal static void AddPageGroups(object e, object m)
+        {
+            ((DevExpress.XtraBars.Ribbon.RibbonPageGroupCollection)e).AddRange((DevExpress.XtraBars.Ribbon.RibbonPageGroup[])m);
+        }
+
+        internal static object AddStatusBarLink(object e, object m, bool n)
+        {
+            return ((DevExpress.XtraBars.BarItemLinkCollection)e).Add((DevExpress.XtraBars.BarItem)m, n);
+        }
+
+        internal static void EndInitialize(object e)
+        {
+            ((System.ComponentModel.ISupportInitialize)e).EndInit();
+        }
+
+        internal static object GetAppearanceOptions(object e)
+        {
+            return ((DevExpress.Utils.AppearanceObject)e).Options;
+        }
+
+        internal static object GetBackstageItems(object e)
+        {
+            return ((DevExpress.XtraBars.Ribbon.BackstageViewControl)e).Items;
+        }
+
+        internal static System.Drawing.Color GetBorderColor()
+        {
+            return System.Drawing.Color.Black;
+        }
+
+        internal static object GetCategoryPages(object e)
+        {
+            return ((DevExpress.XtraBars.Ribbon.RibbonPageCategory)e).Pages;
+        }
+
+        internal static object GetCollectionImages(object e)
+        {
+            return ((DevExpress.Utils.ImageCollection)e).Images;
+        }
+
+        internal static object GetContainerItemLinks(object e)
+        {
+            return ((DevExpress.XtraBars.BarButtonGroup)e).ItemLinks;
+        }
+
+        internal static object GetControls(object e)
+        {
+            return ((System.Windows.Forms.Control)e).Controls;
+        }
+
+        internal static object GetEditorButtons(object e)
+        {
+            return ((DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit)e).Buttons;
+        }
+
+        // The designer switches off two bool sub-options of the editor whose names are hidden;
+        // false is their default, so these two pairs only hand the options object through.
+        internal static object GetEditorSubOptions(object e)
+        {
+            return (DevExpress.XtraRichEdit.RichEditControlOptions)e;
+        }
+
+        internal static object GetEditorOtherOptions(object e)
+        {
+            return (DevExpress.XtraRichEdit.RichEditControlOptions)e;
+        }
+
+        internal static object GetFormControls(object e)
+        {
+            return ((System.Windows.Forms.Form)e).Controls;
+        }
+
+        internal static object GetGallery(object e)
+        {
+            return ((DevExpress.XtraBars.RibbonGalleryBarItem)e).Gallery;
+        }
+
+        internal static object GetGalleryAppearance(object e)
+        {
+            return ((DevExpress.XtraBars.Ribbon.Gallery.BaseGallery)e).Appearance;
+        }
+
+        internal static object GetGalleryGroups(object e)
+        {
+            return ((DevExpress.XtraBars.Ribbon.Gallery.BaseGallery)e).Groups;
+        }
+
+        internal static object GetGroupItemLinks(object e)
+        {
+            return ((DevExpress.XtraBars.Ribbon.RibbonPageGroup)e).ItemLinks;
+        }
+
+        internal static object GetItemCaptionAppearance(object e)
+        {
+            return ((DevExpress.XtraBars.Ribbon.Gallery.GalleryAppearances)e).ItemCaptionAppearance;
+        }
+
+        internal static object GetNormalAppearance(object e)
+        {
+            return ((DevExpress.XtraBars.StateAppearances)e).Normal;
+        }
+
+        internal static object GetPageGroups(object e)
+        {
+            return ((DevExpress.XtraBars.Ribbon.RibbonPage)e).Groups;
+        }
+
+        internal static object GetPopupAppearance(object e)
+        {
+            return ((DevExpress.XtraBars.PopupControlContainer)e).Appearance;
+        }
+
+        internal static object GetStatusBarItemLinks(object e)
+        {
+            return ((DevExpress.XtraBars.Ribbon.RibbonStatusBar)e).ItemLinks;
+        }
+
+        internal static object GetTextOptions(object e)
+        {
+            return ((DevExpress.Utils.AppearanceObject)e).TextOptions;
+        }
+
+        internal static object GetToolbar(object e)
+        {
+            return ((DevExpress.XtraBars.Ribbon.RibbonControl)e).Toolbar;
+        }
+
+        internal static object GetToolbarItemLinks(object e)
+        {
+            return ((DevExpress.XtraBars.Ribbon.RibbonQuickAccessToolbar)e).ItemLinks;
+        }
+
+        internal static object GetLinksPersistInfo(object e)
+        {
+            return ((DevExpress.XtraBars.BarLinkContainerItem)e).LinksPersistInfo;
+        }
+
+        internal static object GetResourceObject(object e, object m)
+        {
+            return ((System.ComponentModel.ComponentResourceManager)e).GetObject((string)m);
+        }
+
+        internal static DevExpress.XtraRichEdit.RichEditControlOptions GetEditorOptions(object e)
+        {
+            return ((DevExpress.XtraRichEdit.RichEditControl)e).Options;
+        }
+
+        internal static object GetDocumentSaveOptions(object e)
+        {
+            return ((DevExpress.XtraRichEdit.RichEditControlOptions)e).DocumentSaveOptions;
+        }
+
+        internal static void PerformControlLayout(object e)
+        {
+            ((System.Windows.Forms.Control)e).PerformLayout();
+        }
+
+        internal static void ResumeControlLayout(object e, bool m)
+        {
+            ((System.Windows.Forms.Control)e).ResumeLayout(m);
+        }
+
+        internal static void ResumeFormLayout(object e, bool m)
+        {
+            ((System.Windows.Forms.Form)e).ResumeLayout(m);
+        }
+
+        internal static void SetAllowFormGlass(object e, DevExpress.Utils.DefaultBoolean m)
+        {
+            ((DevExpress.XtraBars.Ribbon.RibbonForm)e).AllowFormGlass = m;
+        }
+
+        internal static void SetAppearanceBackColor(object e, System.Drawing.Color m)
+        {
+            ((DevExpress.Utils.AppearanceObject)e).BackColor = m;
+        }
+
+        internal static void SetAutoScaleMode(object e, System.Windows.Forms.AutoScaleMode m)
+        {
+            ((System.Windows.Forms.ContainerControl)e).AutoScaleMode = m;
+        }
+
+        internal static void SetBorderColor(object e, System.Drawing.Color m)
+        {
+            ((DevExpress.XtraRichEdit.Model.BorderInfo)e).Color = m;
+        }
+
+        internal static void SetBorderFrame(object e, bool m)
+        {
+            ((DevExpress.XtraRichEdit.Model.BorderInfo)e).Frame = m;
+        }
+
+        internal static void SetBorderLineStyle(object e, DevExpress.XtraRichEdit.Model.BorderLineStyle m)
+        {
+            ((DevExpress.XtraRichEdit.Model.BorderInfo)e).Style = m;
+        }
+
+        internal static void SetBorderShadow(object e, bool m)
+        {
+            ((DevExpress.XtraRichEdit.Model.BorderInfo)e).Shadow = m;
+        }
+
+        internal static void SetBorderWidth(object e, int m)
+        {
+            ((DevExpress.XtraRichEdit.Model.BorderInfo)e).Width = m;
+        }
+
+        internal static void SetButtonEditMenuManager(object e, object m)
+        {
+            ((DevExpress.XtraEditors.ButtonEdit)e).MenuManager = (DevExpress.Utils.Menu.IDXMenuManager)m;
+        }
+
+        internal static void SetEditorMenuManager(object e, object m)
+        {
+            ((DevExpress.XtraRichEdit.RichEditControl)e).MenuManager = (DevExpress.Utils.Menu.IDXMenuManager)m;
+        }
+
+        internal static void SetCategoryName(object e, object m)
+        {
+            ((DevExpress.XtraBars.Ribbon.RibbonPageCategory)e).Name = (string)m;
+        }
+
+        internal static void SetEditorBorderStyle(object e, DevExpress.XtraEditors.Controls.BorderStyles m)
+        {
+            ((DevExpress.XtraRichEdit.RichEditControl)e).BorderStyle = m;
+        }
+
+        internal static void SetEnableRaisingEvents(object e, bool m)
+        {
+            ((System.IO.FileSystemWatcher)e).EnableRaisingEvents = m;
+        }
+
+        internal static void SetSynchronizingObject(object e, object m)
+        {
+            ((System.IO.FileSystemWatcher)e).SynchronizingObject = (System.ComponentModel.ISynchronizeInvoke)m;
+        }
+
+        internal static void SetFontSizeEditControl(object e, object m)
+        {
+            ((DevExpress.XtraRichEdit.Design.RepositoryItemRichEditFontSizeEdit)e).Control = (DevExpress.XtraRichEdit.RichEditControl)m;
+        }
+
+        internal static void SetRepositoryItemControl(object e, object m)
+        {
+            ((DevExpress.XtraRichEdit.Forms.Design.RepositoryItemFloatingObjectOutlineWeight)e).Control = (DevExpress.XtraRichEdit.RichEditControl)m;
+        }
+
+        internal static void SetRepositoryItemName(object e, object m)
+        {
+            ((DevExpress.XtraEditors.Repository.RepositoryItem)e).Name = (string)m;
+        }
+
+        internal static void SetFormName(object e, object m)
+        {
+            ((System.Windows.Forms.Control)e).Name = (string)m;
+        }
+
+        internal static void SetFormRibbon(object e, object m)
+        {
+            ((DevExpress.XtraBars.Ribbon.RibbonForm)e).Ribbon = (DevExpress.XtraBars.Ribbon.RibbonControl)m;
+        }
+
+        internal static void SetFormStatusBar(object e, object m)
+        {
+            ((DevExpress.XtraBars.Ribbon.RibbonForm)e).StatusBar = (DevExpress.XtraBars.Ribbon.RibbonStatusBar)m;
+        }
+
+        internal static void SetItemEdit(object e, object m)
+        {
+            ((DevExpress.XtraBars.BarEditItem)e).Edit = (DevExpress.XtraEditors.Repository.RepositoryItem)m;
+        }
+
+        internal static void SetItemEditValue(object e, object m)
+        {
+            ((DevExpress.XtraBars.BarEditItem)e).EditValue = m;
+        }
+
+        internal static void SetItemGlyph(object e, object m)
+        {
+            ((DevExpress.XtraBars.BarItem)e).Glyph = (System.Drawing.Image)m;
+        }
+
+        internal static void SetItemLargeGlyph(object e, object m)
+        {
+            ((DevExpress.XtraBars.BarItem)e).LargeGlyph = (System.Drawing.Image)m;
+        }
+
+        internal static void SetItemRibbonStyle(object e, DevExpress.XtraBars.Ribbon.RibbonItemStyles m)
+        {
+            ((DevExpress.XtraBars.BarItem)e).RibbonStyle = m;
+        }
+
+        internal static void SetItemTag(object e, object m)
+        {
+            ((DevExpress.XtraBars.BarItem)e).Tag = m;
+        }
+
+        internal static void SetItemTextAlignment(object e, System.Drawing.StringAlignment m)
+        {
+            ((DevExpress.XtraBars.BarStaticItem)e).TextAlignment = m;
+        }
+
+        internal static void SetBarItemVisibility(object e, DevExpress.XtraBars.BarItemVisibility m)
+        {
+            ((DevExpress.XtraBars.BarItem)e).Visibility = m;
+        }
+
+        internal static void SetItemCaption(object e, object m)
+        {
+            ((DevExpress.XtraBars.BarItem)e).Caption = (string)m;
+        }
+
+        internal static void SetSuperTip(object e, object m)
+        {
+            ((DevExpress.XtraBars.BarItem)e).SuperTip = (DevExpress.Utils.SuperToolTip)m;
+        }
+
+        internal static void SetItemId(object e, int m)
+        {
+            ((DevExpress.XtraBars.BarItem)e).Id = m;
+        }
+
+        internal static void SetItemName(object e, object m)
+        {
+            ((DevExpress.XtraBars.BarItem)e).Name = (string)m;
+        }
+
+        internal static void SetItemImageIndex(object e, int m)
+        {
+            ((DevExpress.XtraBars.BarItem)e).ImageIndex = m;
+        }
+
+        internal static void SetItemLargeImageIndex(object e, int m)
+        {
+            ((DevExpress.XtraBars.BarItem)e).LargeImageIndex = m;
+        }
+
+        internal static void SetOutlineLevel(object e, int m)
+        {
+            ((DevExpress.XtraRichEdit.UI.SetParagraphHeadingLevelItem)e).OutlineLevel = m;
+        }
+
+        internal static void SetPageVisible(object e, bool m)
+        {
+            ((DevExpress.XtraBars.Ribbon.RibbonPage)e).Visible = m;
+        }
+
+        internal static void SetPageName(object e, object m)
+        {
+            ((DevExpress.XtraBars.Ribbon.RibbonPage)e).Name = (string)m;
+        }
+
+        internal static void SetGroupName(object e, object m)
+        {
+            ((DevExpress.XtraBars.Ribbon.RibbonPageGroup)e).Name = (string)m;
+        }
+
+        internal static void SetPopupBorderStyle(object e, DevExpress.XtraEditors.Controls.BorderStyles m)
+        {
+            ((DevExpress.XtraBars.PopupControlContainer)e).BorderStyle = m;
+        }
+
+        internal static void SetPopupRibbon(object e, object m)
+        {
+            ((DevExpress.XtraBars.PopupControlContainer)e).Ribbon = (DevExpress.XtraBars.Ribbon.RibbonControl)m;
+        }
+
+        internal static void SetStatusBarRibbon(object e, object m)
+        {
+            ((DevExpress.XtraBars.Ribbon.RibbonStatusBar)e).Ribbon = (DevExpress.XtraBars.Ribbon.RibbonControl)m;
+        }
+
+        internal static void SetRibbonControlStyle(object e, DevExpress.XtraBars.Ribbon.RibbonControlStyle m)
+        {
+            ((DevExpress.XtraBars.Ribbon.RibbonControl)e).RibbonStyle = m;
+        }
+
+        internal static void SetRibbonStatusBar(object e, object m)
+        {
+            ((DevExpress.XtraBars.Ribbon.RibbonControl)e).StatusBar = (DevExpress.XtraBars.Ribbon.RibbonStatusBar)m;
+        }
+
+        internal static void SetItemImageLocation(object e, DevExpress.Utils.Locations m)
+        {
+            ((DevExpress.XtraBars.Ribbon.Gallery.BaseGallery)e).ItemImageLocation = m;
+        }
+
+        internal static void SetGalleryImageSize(object e, System.Drawing.Size m)
+        {
+            ((DevExpress.XtraBars.Ribbon.Gallery.BaseGallery)e).ImageSize = m;
+        }
+
+        internal static void SetGalleryColumnCount(object e, int m)
+        {
+            ((DevExpress.XtraBars.Ribbon.Gallery.BaseGallery)e).ColumnCount = m;
+        }
+
+        internal static void SetGalleryRowCount(object e, int m)
+        {
+            ((DevExpress.XtraBars.Ribbon.Gallery.BaseGallery)e).RowCount = m;
+        }
+
+        internal static void SetFixedHoverImageSize(object e, bool m)
+        {
+            ((DevExpress.XtraBars.Ribbon.Gallery.BaseGallery)e).FixedHoverImageSize = m;
+        }
+
+        internal static void SetHorizontalAlignment(object e, DevExpress.Utils.HorzAlignment m)
+        {
+            ((DevExpress.Utils.TextOptions)e).HAlignment = m;
+        }
+
+        internal static void SetUseFont(object e, bool m)
+        {
+            ((DevExpress.Utils.AppearanceOptions)e).UseFont = m;
+        }
+
+        internal static void SetUseTextOptions(object e, bool m)
+        {
+            ((DevExpress.Utils.AppearanceOptions)e).UseTextOptions = m;
+        }
+
+        internal static void SetUseBackColor(object e, bool m)
+        {
+            ((DevExpress.Utils.AppearanceOptions)e).UseBackColor = m;
+        }
+
+        internal static void SetBackstageColorScheme(object e, DevExpress.XtraBars.Ribbon.RibbonControlColorScheme m)
+        {
+            ((DevExpress.XtraBars.Ribbon.BackstageViewControl)e).ColorScheme = m;
+        }
+
+        internal static void SetBackstageImages(object e, object m)
+        {
+            ((DevExpress.XtraBars.Ribbon.BackstageViewControl)e).Images = m;
+        }
+
+        internal static void SetBackstageItemName(object e, object m)
+        {
+            ((DevExpress.XtraBars.Ribbon.BackstageViewItemBase)e).Name = (string)m;
+        }
+
+        internal static void SetBackstageItemGlyph(object e, object m)
+        {
+            ((DevExpress.XtraBars.Ribbon.BackstageViewItem)e).Glyph = (System.Drawing.Image)m;
+        }
+
+        internal static void SetBackstageRibbon(object e, object m)
+        {
+            ((DevExpress.XtraBars.Ribbon.BackstageViewControl)e).Ribbon = (DevExpress.XtraBars.Ribbon.RibbonControl)m;
+        }
+
+        internal static void SetBackstageSelectedTab(object e, object m)
+        {
+            ((DevExpress.XtraBars.Ribbon.BackstageViewControl)e).SelectedTab = (DevExpress.XtraBars.Ribbon.BackstageViewTabItem)m;
+        }
+
+        internal static void SetBackstageSelectedTabIndex(object e, int m)
+        {
+            ((DevExpress.XtraBars.Ribbon.BackstageViewControl)e).SelectedTabIndex = m;
+        }
+
+        internal static void SetTabContentControl(object e, object m)
+        {
+            ((DevExpress.XtraBars.Ribbon.BackstageViewTabItem)e).ContentControl = (DevExpress.XtraBars.Ribbon.BackstageViewClientControl)m;
+        }
+
+        internal static void SetTabSelected(object e, bool m)
+        {
+            ((DevExpress.XtraBars.Ribbon.BackstageViewTabItem)e).Selected = m;
+        }
+
+        internal static void SetImageKeyName(object e, int m, object n)
+        {
+            ((DevExpress.Utils.ImageCollection.ImageCollectionImages)e).SetKeyName(m, (string)n);
+        }
+
+        internal static void SetImageStream(object e, object m)
+        {
+            ((DevExpress.Utils.ImageCollection)e).ImageStream = (DevExpress.Utils.ImageCollectionStreamer)m;
+        }
+
+        internal static void SetSaveOptionsFileName(object e, object m)
+        {
+            ((DevExpress.XtraRichEdit.DocumentSaveOptions)e).DefaultFileName = (string)m;
+        }
+
+        internal static void SetCurrentFormat(object e, DevExpress.XtraRichEdit.DocumentFormat m)
+        {
+            ((DevExpress.XtraRichEdit.DocumentSaveOptions)e).CurrentFormat = m;
+        }
+
+        internal static void SetEditorSubOption(object e, bool m)
+        {
+        }
+
+        internal static void SetEditorOtherOption(object e, bool m)
+        {
+        }
+
+        internal static void SetSpellChecker(object e, object m)
+        {
+            ((DevExpress.XtraRichEdit.RichEditControl)e).SpellChecker = (DevExpress.XtraSpellChecker.ISpellChecker)m;
+        }
+
+        internal static void SetSpellCheckerCulture(object e, object m)
+        {
+            ((DevExpress.XtraSpellChecker.SpellChecker)e).Culture = (System.Globalization.CultureInfo)m;
+        }
+
+        internal static void SetSpellCheckerParentContainer(object e, object m)
+        {
+            ((DevExpress.XtraSpellChecker.SpellChecker)e).ParentContainer = (System.Windows.Forms.Control)m;
+        }
+
+        internal static object GetBackstageNewTabGlyph()
+        {
+            return Glyphs.document_48_48_32;
+        }
+
+        internal static object GetBackstageOpenTabGlyph()
+        {
+            return Glyphs.open_48_48_32;
+        }
+
+        internal static object GetBackstageSaveTabGlyph()
+        {
+            return Glyphs.save_as_48_48_32;
+        }
+
+        internal static object GetBackstageOptionsTabGlyph()
+        {
+            return Glyphs.options_48_48_32;
+        }
+
+        internal static object GetPrintGlyph()
+        {
+            return Glyphs.print_16_16_32;
+        }
+
+        internal static object GetPrintLargeGlyph()
+        {
+            return Glyphs.print_32_32_32;
+        }
+
+        internal static object GetNewItemGlyph()
+        {
+            return Glyphs.macros_new_16_16_32;
+        }
+
+        internal static object GetNewItemLargeGlyph()
+        {
+            return Glyphs.macros_new_32_32_32;
+        }
+
+        internal static object GetOpenItemLargeGlyph()
+        {
+            return Glyphs.macros_edit_32_32_32;
+        }
+
+        internal static object GetSaveItemGlyph()
+        {
+            return Glyphs.macros_measure_16_16_32;
+        }
+
+        internal static object GetSaveItemLargeGlyph()
+        {
+            return Glyphs.macros_measure_32_32_32;
+        }
+
+        internal static object GetBackstagePrintGlyph()
+        {
+            return Glyphs.download_16_16_32;
+        }
+
+        internal static object GetBackstagePrintLargeGlyph()
+        {
+            return Glyphs.download_32_32_32;
+        }
+
+        internal static object GetShareGlyph()
+        {
+            return Glyphs.download_find_16_16_32;
+        }
+
+        internal static object GetShareLargeGlyph()
+        {
+            return Glyphs.download_find_32_32_32;
+        }
+
+        internal static object GetCloseGlyph()
+        {
+            return Glyphs.macros_update_16_16_32;
+        }
+
+        internal static object GetCloseLargeGlyph()
+        {
+            return Glyphs.macros_update_32_32_32;
+        }
+
+        internal static object GetReloadLargeGlyph()
+        {
+            return Glyphs.internet_32_32_32;
+        }
+
+        internal static object GetCloseDocumentGlyph()
+        {
+            return Glyphs.email_16_16_32;
+        }
+
+        internal static object GetCloseDocumentLargeGlyph()
+        {
+            return Glyphs.email_32_32_32;
+        }
+
+        internal static object GetRecentDocumentsGlyph()
+        {
+            return Glyphs.key_hand_16_16_32;
+        }
+
+        internal static object GetRecentDocumentsLargeGlyph()
+        {
+            return Glyphs.key_hand_32_32_32;
+        }
+
+        internal static object GetInfoGlyph()
+        {
+            return Glyphs.info_16_16_32;
+        }
+
+        internal static object GetStatusInfoLargeGlyph()
+        {
+            return Glyphs.book_open_32_32_32;
+        }
+
+        internal static object GetLanguageGlyph()
+        {
+            return Glyphs.internet_16_16_32;
+        }
+
+        internal static object GetLanguageLargeGlyph()
+        {
+            return Glyphs.internet_32_32_32;
+        }
+
+        internal static object GetAutoSaveGlyph()
+        {
+            return Glyphs.database_gear_16_16_32;
+        }
+
+        internal static object GetAutoSaveLargeGlyph()
+        {
+            return Glyphs.database_gear_32_32_32;
+        }
+
+        internal static object GetMailMergeFinishLargeGlyph()
+        {
+            return Glyphs.mailing_fields_32_32_32;
+        }
+
+        internal static object GetAboutGlyph()
+        {
+            return Glyphs.mailing_start_merge_execute_16_16_32;
+        }
+
+        internal static object GetAboutLargeGlyph()
+        {
+            return Glyphs.mailing_start_merge_execute_32_32_32;
         }
     }
 }

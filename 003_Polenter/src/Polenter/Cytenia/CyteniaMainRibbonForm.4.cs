@@ -171,7 +171,7 @@ namespace Polenter.Cytenia
         {
             // This returns the checker's error, which is meant to be read after CheckForUpdates
             // has run.
-            return ((UpdateChecker)checker).Error();
+            return ((UpdateChecker)checker).Error;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -248,7 +248,7 @@ namespace Polenter.Cytenia
         internal static object GetLatestUpdateInfo(object checker)
         {
             // Read this only after a check has finished; before that, the response may be missing.
-            return ((UpdateChecker)checker).Response();
+            return ((UpdateChecker)checker).Response;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -843,6 +843,133 @@ namespace Polenter.Cytenia
             // This throws LicenseException when no valid license exists for the type. Nothing is
             // returned on success.
             System.ComponentModel.LicenseManager.Validate(type);
+        }
+
+        /// <summary>
+        /// The options of this program, shared with every other part through GlobalServices.
+        /// </summary>
+        private OptionsStorage Options
+        {
+            get { return GlobalServices.GetOptionsStorage(); }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void PrepareApplication()
+        {
+            // The splash screen closes when the main window is built; OnLoad clears the wait
+            // cursor again.
+            DevExpress.XtraSplashScreen.SplashScreenManager.CloseForm();
+            Application.UseWaitCursor = true;
+        }
+
+        /// <summary>
+        /// Installs the program's own commands (save, print, spell check ...) in the editor.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void AttachSpellChecking(object form)
+        {
+            ((CyteniaMainRibbonForm)form).documentEditor.RegisterRichEditServices();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void CheckSpelling(object control, bool showDialog)
+        {
+            ((DevExpress.XtraSpellChecker.SpellChecker)((CustomRichEditControl)control).SpellChecker).Check((Control)control);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void SaveDocumentOptions(object options)
+        {
+            ((DocumentOptions)options).Save();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void SaveOptions(object storage)
+        {
+            ((OptionsStorage)storage).Save();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetOptionsStorage()
+        {
+            return GlobalServices.GetOptionsStorage();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetGeneralOptions(object storage)
+        {
+            return ((OptionsStorage)storage).System;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetUpdateProductVersion(object options)
+        {
+            return ((SystemOptions)options).UpdateProductVersion;
+        }
+
+        /// <summary>
+        /// True when the given version is later than the running one; no version known yet is
+        /// not later.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static bool IsNewerVersion(object version)
+        {
+            Version available;
+            return Version.TryParse((string)version, out available) && available > new Version(AppHelpers.GetVersion());
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetInstalledVersionText()
+        {
+            return Captions.CurrentVersion;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetAvailableVersionText()
+        {
+            return Captions.LatestVersion;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetProductName()
+        {
+            return Application.ProductName;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetPageCaption()
+        {
+            return Captions.Page;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetWordCaption()
+        {
+            return Captions.Words;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static DialogResult ShowDialogForm(object form)
+        {
+            return ((Form)form).ShowDialog();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void DisposeComponent(object component)
+        {
+            ((IDisposable)component).Dispose();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetCyteniaDocument(object control)
+        {
+            return ((CustomRichEditControl)control).GetOrCreateDocument();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetMailMergeDataSource(object document)
+        {
+            return ((CyteniaDocument)document).MailMergeContext;
         }
     }
 }

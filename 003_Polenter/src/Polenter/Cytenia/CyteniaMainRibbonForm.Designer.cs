@@ -348,6 +348,7 @@ namespace Polenter.Cytenia
         private Polenter.Cytenia.Core.PageInfoProvider pageInfoProvider;
         private Polenter.Cytenia.Core.RibbonLayoutController ribbonLayoutController;
         private bool isUpdatingLayout;
+        private System.Func<Polenter.Cytenia.Data.VariableDefinition, string> variableNameSelector;
 
         /// <summary>
         /// Clean up any resources being used.

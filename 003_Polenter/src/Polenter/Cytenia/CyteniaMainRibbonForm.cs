@@ -48,14 +48,14 @@ namespace Polenter.Cytenia
             PrepareApplication();
             this.reminderStore = new UpdateChecker();
             this.documentExporter = new FormattedValueCache();
-            RegisterMainForm(this);
+            GlobalServices.SetMainRibbon(this);
             this.startingArgument = startingArgument;
-            ResetDocumentContext(null);
-            ResetTemplateContext(null);
+            GlobalServices.SetAppContext(null);
+            GlobalServices.SetSpellChecker(null);
 
             #region Designer-Code
 
-            BuildRibbon();
+            InitializeComponent();
 
             #endregion
 
@@ -121,9 +121,9 @@ namespace Polenter.Cytenia
             AttachSpellChecking(this);
 
             // neuer Hauptspellchecker
-            RegisterSpellCheckerController(new SpellCheckerController(this.spellChecker, ((SystemOptions)this.Options.DevExpress).DictionaryDirectory));
+            GlobalServices.SetSpellChecker(new SpellCheckerController(this.spellChecker, ((SystemOptions)this.Options.System).DictionaryDirectory));
 
-            RegisterFileWatcher(new LicensedFileWatcher(this.fileWatcher));
+            GlobalServices.SetAppContext(new LicensedFileWatcher(this.fileWatcher));
         }
 
         /// <summary>
@@ -144,7 +144,7 @@ namespace Polenter.Cytenia
         {
             // The update check runs only with a valid license. The true passed as state goes to
             // CheckForUpdates.
-            if (GetCurrentLicense().IsValid)
+            if (LicenseBase.GetInstance().IsUsable())
                 ThreadPool.QueueUserWorkItem(new WaitCallback(CheckForUpdates), true);
         }
         #endregion
@@ -155,12 +155,6 @@ namespace Polenter.Cytenia
         /// </summary>
         protected override void OnLoad(EventArgs e)
         {
-            // Returning here skips base.OnLoad, so Load handlers never run. It also happens before
-            // the try block, so the finally block that clears the wait cursor and marks the window
-            // initialized is not reached.
-            if (!ResourceDecryptor.ReadPayloadFlag(172))
-                return;
-
             base.OnLoad(e);
 
             if (this.DesignMode == true)
@@ -174,14 +168,14 @@ namespace Polenter.Cytenia
 
                 // Spellchecker-Optionen aus den gespeicherten Optionen übernehmen
                 IOptionsSpellings spellingOptions = (IOptionsSpellings)((SpellChecker)this.documentEditor.SpellChecker).GetSpellCheckerOptions(this.documentEditor);
-                ((OptionsStorage)this.Options).SpellChecker.ApplyTo(spellingOptions);
+                ((OptionsStorage)this.Options).SpellChecker.CopyTo(spellingOptions);
 
                 // The provider must exist before SubscribeEvents, which attaches to its
                 // PageInfoChanged event.
-                this.pageInfoProvider = new PageInfoProvider(this.documentEditor, (ITimer)CreateTimer());
+                this.pageInfoProvider = new PageInfoProvider(this.documentEditor, GlobalServices.GetUiClock());
                 this.ribbonLayoutController = new RibbonLayoutController(this.ribbonControl);
                 // The saved ribbon layout is loaded here and written back in OnClosing.
-                this.ribbonLayoutController.LoadConfiguration();
+                this.ribbonLayoutController.RestoreLayoutFromFile();
 
                 // Handlers are attached only after the editor, provider and layout controller are
                 // ready. Otherwise early events would reach handlers whose state is not yet built.
@@ -194,7 +188,7 @@ namespace Polenter.Cytenia
 
                 // The license check is queued so the UI is not blocked by its delay.
                 ThreadPool.QueueUserWorkItem(new WaitCallback(CheckLicenseStatus));
-                if (GetCurrentLicense().IsValid)
+                if (LicenseBase.GetInstance().IsUsable())
                     ThreadPool.QueueUserWorkItem(new WaitCallback(CheckForUpdates), true);
             }
             finally
@@ -213,14 +207,14 @@ namespace Polenter.Cytenia
         {
             // If the user cancels the save prompt, closing stops here. Window placement and ribbon
             // layout are then not saved.
-            if (!this.documentEditor.CanCloseDocument())
+            if (!this.documentEditor.SaveCurrentDocumentAndContinue())
             {
                 e.Cancel = true;
                 return;
             }
 
             SaveWindowPlacement();
-            this.ribbonLayoutController.SaveConfiguration();
+            this.ribbonLayoutController.StoreLayoutToFile();
 
             base.OnClosing(e);
         }
@@ -230,7 +224,7 @@ namespace Polenter.Cytenia
         /// </summary>
         protected override void OnClosed(EventArgs e)
         {
-            ((OptionsStorage)this.Options).SpellChecker.ReadFrom(((SpellChecker)this.documentEditor.SpellChecker).GetSpellCheckerOptions(this.documentEditor));
+            ((OptionsStorage)this.Options).SpellChecker.CopyFrom((IOptionsSpellings)((SpellChecker)this.documentEditor.SpellChecker).GetSpellCheckerOptions(this.documentEditor));
 
             this.Options.Save();
             RefreshDocumentState();
@@ -247,7 +241,7 @@ namespace Polenter.Cytenia
             // ms pause lets the main window finish showing before the license is checked.
             Thread.Sleep(3000);
 
-            if (GetCurrentLicense().IsActivated)
+            if (LicenseBase.GetInstance().IsActivated())
             {
                 StartBackgroundTask();
                 return;
@@ -258,15 +252,15 @@ namespace Polenter.Cytenia
             if (((OptionsStorage)this.Options).System.ResetActivationPrompt)
             {
                 ((OptionsStorage)this.Options).System.ResetActivationPrompt = false;
-                this.Options.DevExpress.Save();
+                this.Options.System.Save();
             }
 
             // Aktivierung höchstens einmal am Tag abfragen
-            DateTime lastActivationPrompt = this.Options.DevExpress.LastActivationPrompt;
+            DateTime lastActivationPrompt = this.Options.System.LastTimeActivationDialogShown;
             // The prompt is skipped only when it was already shown today and the license has not
             // expired. An expired license brings the dialog back on every start, even on the same
             // day.
-            if (lastActivationPrompt.Date == GlobalServices.GetLocalTimeToSecond().Date && !GetCurrentLicense().IsExpired)
+            if (lastActivationPrompt.Date == GlobalServices.GetLocalTimeToSecond().Date && !LicenseBase.GetInstance().IsExpired())
             {
                 StartBackgroundTask();
                 return;
@@ -284,7 +278,7 @@ namespace Polenter.Cytenia
         {
             // Activation may have finished between queuing the check and running it on the UI
             // thread, so it is tested again here.
-            if (LicenseBase.GetInstance().IsActivated)
+            if (LicenseBase.GetInstance().IsActivated())
             {
                 StartBackgroundTask();
                 return;
@@ -292,8 +286,8 @@ namespace Polenter.Cytenia
 
             // The prompt date is stored before the dialog opens. That way the prompt counts as
             // shown even if the user closes the application from the dialog.
-            this.Options.DevExpress.LastActivationPrompt = DateTime.Now.Date;
-            this.Options.DevExpress.Save();
+            this.Options.System.LastTimeActivationDialogShown = DateTime.Now.Date;
+            this.Options.System.Save();
 
             ActivationXtraForm activationForm = new ActivationXtraForm();
             try
@@ -313,7 +307,7 @@ namespace Polenter.Cytenia
 
             // If a license is still not valid after a successful dialog, only a notice is shown
             // and no update check starts.
-            if (GetCurrentLicense().IsValid)
+            if (LicenseBase.GetInstance().IsUsable())
                 StartBackgroundTask();
             else
                 ShowLicenseNotice(this);
@@ -324,9 +318,6 @@ namespace Polenter.Cytenia
         /// </summary>
         private void InitializeTooltips()
         {
-            if (!ResourceDecryptor.ReadPayloadFlag(176))
-                return;
-
             // The old tooltip is removed first, so calling this again does not leave a stale
             // tooltip.
             if (this.backstagePrintItem.SuperTip != null)
@@ -336,7 +327,7 @@ namespace Polenter.Cytenia
             }
 
             // Without a registered user no product tooltip is shown at all.
-            if (string.IsNullOrEmpty(GlobalServices.GetOptionsStorage().DevExpress.RegisteredUser))
+            if (string.IsNullOrEmpty(GlobalServices.GetOptionsStorage().System.RegisteredUser))
                 return;
 
             SuperToolTipSetupArgs setupArgs = new SuperToolTipSetupArgs();
@@ -344,7 +335,7 @@ namespace Polenter.Cytenia
 
             StringBuilder stringBuilder = new StringBuilder();
             stringBuilder.AppendLine(string.Format(ResourceDecryptor.GetString(5308), Application.ProductVersion, Application.CompanyName));
-            stringBuilder.AppendLine(string.Format(ResourceDecryptor.GetString(5312), Environment.UserName, GlobalServices.GetOptionsStorage().DevExpress.RegisteredUser));
+            stringBuilder.AppendLine(string.Format(ResourceDecryptor.GetString(5312), Environment.UserName, GlobalServices.GetOptionsStorage().System.RegisteredUser));
             setupArgs.Contents.Text = stringBuilder.ToString();
 
             SuperToolTip superToolTip = new SuperToolTip();
@@ -359,9 +350,6 @@ namespace Polenter.Cytenia
         /// </summary>
         private void SubscribeEvents()
         {
-            if (ResourceDecryptor.ReadPayloadFlag(180))
-                return;
-
             this.documentEditor.CalculateDocumentVariable += new CalculateDocumentVariableEventHandler(this.OnCalculateVariable);
             this.documentEditor.EmptyDocumentCreated += new EventHandler(this.OnResetDocumentClick);
             this.documentEditor.StartHeaderFooterEditing += new HeaderFooterEditingEventHandler(this.OnHeaderEditingStarted);
@@ -395,13 +383,13 @@ namespace Polenter.Cytenia
 
             this.backstageControl.SelectedTabChanged += this.OnBackstageTabSelected;
             this.Ribbon.ApplicationButtonClick += new EventHandler(this.OnBackstageShown);
-            this.reminderStore.UpdateAvailable += new EventHandler(this.CheckForUpdates);
-            GetFileWatcher().FileChanged += new EventHandler(this.ScheduleReloadDialog);
+            this.reminderStore.UpdateCompleted += new EventHandler(this.CheckForUpdates);
+            GlobalServices.GetAppContext().Changed += new EventHandler(this.ScheduleReloadDialog);
 
-            GetMailMergeWorker().RunWorkerCompleted += new RunWorkerCompletedEventHandler(this.OnMailMergeCompleted);
-            ((MailMergeRunner2)GetMailMergeWorker()).MergeProgressChanged += new EventHandler<MailProgressArgs>(this.OnMailMergeProgress);
+            GlobalServices.GetLicenseGuard().MergeCompleted += new RunWorkerCompletedEventHandler(this.OnMailMergeCompleted);
+            GlobalServices.GetLicenseGuard().MergeProgressChanged += new EventHandler<MailProgressArgs>(this.OnMailMergeProgress);
 
-            this.pageInfoProvider.PageInfoChanged += new EventHandler(this.OnPageInfoChanged);
+            this.pageInfoProvider.Changed += new EventHandler(this.OnPageInfoChanged);
             // Item visibility is recomputed on every Application.Idle, so the handler runs very
             // often and must stay cheap.
             Application.Idle += new EventHandler(this.OnRibbonLayoutUpdated);
@@ -431,7 +419,7 @@ namespace Polenter.Cytenia
         {
             // CurrentPageIndex is zero-based, so one is added for display. For example, index 0 of
             // 5 pages shows page 1 of 5.
-            this.pageCountStatic.Caption = string.Format(ResourceDecryptor.GetString(5316), GetPageCaption(), this.pageInfoProvider.CurrentPageIndex + 1, this.pageInfoProvider.PageCount);
+            this.pageCountStatic.Caption = string.Format(ResourceDecryptor.GetString(5316), GetPageCaption(), this.pageInfoProvider.PageIndex + 1, this.pageInfoProvider.PageCount);
             this.wordCountStatic.Caption = string.Format(ResourceDecryptor.GetString(5320), GetWordCaption(), this.pageInfoProvider.WordCount);
         }
 
@@ -449,7 +437,7 @@ namespace Polenter.Cytenia
         private void OnMailMergeProgress(object sender, MailProgressArgs e)
         {
             MailMergeProgressXtraForm progressForm = GetMailMergeForm();
-            progressForm.SetProgress(e.Progress);
+            progressForm.UpdateProgress(e.GetCreatingProgress());
         }
 
         /// <summary>
@@ -485,10 +473,10 @@ namespace Polenter.Cytenia
             MailMergeOptions2 mailMergeOptions = (MailMergeOptions2)e.Result;
             // In File mode the output is opened with the shell's default program. Otherwise the
             // merged document is loaded into the editor.
-            if (mailMergeOptions.Mode == MailMergeMode.File)
-                Process.Start(mailMergeOptions.OutputPath);
+            if (mailMergeOptions.MergeMode == MailMergeMode.EachRecordInNewFile)
+                Process.Start(mailMergeOptions.DocumentName);
             else
-                OpenMergedDocument(mailMergeOptions.OutputPath);
+                this.documentEditor.LoadDocumentSavingOldOne(mailMergeOptions.DocumentName);
         }
 
         /// <summary>
@@ -498,9 +486,7 @@ namespace Polenter.Cytenia
         {
             try
             {
-                // RunWorkerAsync throws while a merge is still running. The catch shows that as an
-                // error message instead of starting a second merge.
-                GetMailMergeWorker().RunWorkerAsync(this.documentEditor);
+                GlobalServices.GetLicenseGuard().StartMailMerge(this.documentEditor);
             }
             catch (Exception ex)
             {
@@ -523,7 +509,7 @@ namespace Polenter.Cytenia
         {
             using (
                 MailMergeDataSourceSelectorXtraForm mailMergeForm =
-                    new MailMergeDataSourceSelectorXtraForm((MailMergeContext)GlobalServices.GetMainRibbon().documentEditor.Options.MailMerge.DataSource))
+                    new MailMergeDataSourceSelectorXtraForm((MailMergeContext)GlobalServices.GetMainRibbon().documentEditor.GetOrCreateDocument().MailMergeContext))
             {
                 if (mailMergeForm.ShowDialog() == DialogResult.OK)
                 {

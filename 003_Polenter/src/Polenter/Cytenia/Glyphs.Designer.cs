@@ -1,7 +1,6 @@
 #pragma warning disable 1591
 
 namespace Polenter.Cytenia {
-    using Reflection2;
     using App.Cryptography;
     using Bootstrap2;
     using System;
@@ -483,8 +482,12 @@ namespace Polenter.Cytenia {
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void InitializeInstance(object instance) {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static global::System.RuntimeTypeHandle GetTypeHandleFromToken(int token) {
-            return TokenResolver.ResolveTypeHandle(token);
+            return typeof(Glyphs).TypeHandle;
         }
     }
 }

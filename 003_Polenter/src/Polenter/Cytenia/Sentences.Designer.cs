@@ -1,8 +1,9 @@
 namespace Polenter.Cytenia {
     using System;
+    using Resources2 = global::App.Cryptography;
     
     
-    [global::System.ComponentModel.LicenseProviderAttribute(typeof(Licensing7.CipherLicenseProvider))]
+    [global::System.ComponentModel.LicenseProviderAttribute(typeof(Licensing6.CipherLicenseProvider))]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
     internal class Sentences {
@@ -28,7 +29,7 @@ namespace Polenter.Cytenia {
         }
         
         [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static System.RuntimeTypeHandle GetTypeHandleFromToken(int token) => Reflection2.TokenResolver.e53w34m968awCm9P85taUZe(token);
+        internal static System.RuntimeTypeHandle GetTypeHandleFromToken(int token) => typeof(Sentences).TypeHandle;
         
         [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object GetResourceManager() => ResourceManager;
@@ -238,6 +239,27 @@ namespace Polenter.Cytenia {
             [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get {
                 return ((string)(GetResourceString(GetResourceManager(), Resources2.ResourceDecryptor.hzf(2504), resourceCulture)));
+            }
+        }
+        
+        internal static string ControlNowUsesCommand {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get {
+                return ((string)(GetResourceString(GetResourceManager(), "ControlNowUsesCommand", resourceCulture)));
+            }
+        }
+        
+        internal static string TheDocument0WasModified {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get {
+                return ((string)(GetResourceString(GetResourceManager(), "TheDocument0WasModified", resourceCulture)));
+            }
+        }
+        
+        internal static string UnknownFileFormat {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get {
+                return ((string)(GetResourceString(GetResourceManager(), "UnknownFileFormat", resourceCulture)));
             }
         }
     }

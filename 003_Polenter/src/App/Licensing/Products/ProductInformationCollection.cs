@@ -5,7 +5,6 @@ using System.Runtime.CompilerServices;
 using Bootstrap2;
 using Licensing6;
 using Polenter.Cytenia.Licensing;
-using Reflection2;
 
 namespace App.Licensing.Products
 {
@@ -29,10 +28,7 @@ namespace App.Licensing.Products
         [MethodImpl(MethodImplOptions.NoInlining)]
         public ProductInformationCollection()
         {
-            // Runs the licence check before ValidateInstance is given the new, still empty
-            // collection.
             InitializeRuntime();
-            ValidateInstance(this);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -40,7 +36,7 @@ namespace App.Licensing.Products
         {
             // Checks the licence once per application domain. A failure here makes every later use
             // of the collection fail with a type initialization error.
-            ValidateLicense(ToType(GetTypeHandle(33554488)));
+            ValidateLicense(typeof(ProductInformationCollection));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -57,12 +53,6 @@ namespace App.Licensing.Products
         internal static bool AlwaysFalse()
         {
             return false;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static RuntimeTypeHandle GetTypeHandle(int token)
-        {
-            return(TokenResolver.ResolveTypeHandle(token));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

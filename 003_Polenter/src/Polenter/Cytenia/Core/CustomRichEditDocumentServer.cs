@@ -27,7 +27,7 @@ namespace Polenter.Cytenia.Core
             DocumentTools.RegisterExporters(documentExportManagerService);
 
             var exporter = new PdfDocumentExporter();
-            PdfDocumentExporterOptions options = exporter.SetupSaving();
+            PdfDocumentExporterOptions options = (PdfDocumentExporterOptions)exporter.SetupSaving();
             // The PDF exporter is given this server, so it renders whatever document this server
             // holds.
             options.Server = this;
@@ -55,11 +55,11 @@ namespace Polenter.Cytenia.Core
                 // saving writes this document; assigning null clears all three.
                 cyteniaDocument = value;
                 var importer = (CyteniaDocumentImporter)documentImportManagerService.GetImporter(CyteniaDocumentStorage.DocumentFormat);
-                CyteniaDocumentImporterOptions importerOptions = importer.SetupLoading();
+                CyteniaDocumentImporterOptions importerOptions = (CyteniaDocumentImporterOptions)importer.SetupLoading();
                 importerOptions.Document = value;
 
                 var exporter = (CyteniaDocumentExporter)documentExportManagerService.GetExporter(CyteniaDocumentStorage.DocumentFormat);
-                CyteniaDocumentExporterOptions options = exporter.SetupSaving();
+                CyteniaDocumentExporterOptions options = (CyteniaDocumentExporterOptions)exporter.SetupSaving();
                 options.Document = value;
             }
         }

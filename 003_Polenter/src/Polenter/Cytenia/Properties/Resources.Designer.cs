@@ -55,5 +55,33 @@ namespace Polenter.Cytenia.Properties {
                 return (System.Drawing.Bitmap) obj2;
             }
         }
+
+        internal static System.Drawing.Bitmap polenter_text_029
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                object obj2 = ResourceManager.GetObject("polenter_text_029", resourceCulture);
+                return (System.Drawing.Bitmap) obj2;
+            }
+        }
+
+        internal static string Version0Full
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return ResourceManager.GetString("Version0Full", resourceCulture);
+            }
+        }
+
+        internal static string Version0Trial
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return ResourceManager.GetString("Version0Trial", resourceCulture);
+            }
+        }
     }
 }

@@ -31,7 +31,7 @@ namespace Polenter.Cytenia.RichEditCommands
         [MethodImpl(MethodImplOptions.NoInlining)]
         public RichEditCommandFactory(IRichEditCommandFactoryService innerService, IRichEditControl richControl)
         {
-            this.log = new Log(new TraceSource(ResourceDecryptor.hzf(0x1728)));
+            this.log = Log.Default;
             this.richEditControl = richControl;
             this.innerService = innerService;
         }

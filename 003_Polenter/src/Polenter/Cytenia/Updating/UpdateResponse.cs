@@ -91,6 +91,12 @@ namespace Polenter.Cytenia.Updating
     {
         private object[] results;
 
+        public GetUpdateInfoCompletedEventArgs(object[] results, Exception exception, bool cancelled, object userState) :
+                base(exception, cancelled, userState)
+        {
+            this.results = results;
+        }
+
         public UpdateResponse Result
         {
             [MethodImpl(MethodImplOptions.NoInlining)]

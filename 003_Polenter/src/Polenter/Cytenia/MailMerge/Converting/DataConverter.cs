@@ -19,7 +19,7 @@ namespace Polenter.Cytenia.MailMerge.Converting
         public void UpdateTarget(DataRow source)
         {
             // Throws if the mapped column name is not in the row's table.
-            object current = source[Mapping.ColumnName];
+            object current = source.IsNull(Mapping.ColumnName) ? null : source[Mapping.ColumnName];
                         
             switch (VariableDefinition.Type)
             {

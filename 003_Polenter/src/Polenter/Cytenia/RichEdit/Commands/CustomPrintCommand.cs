@@ -38,7 +38,7 @@ namespace Polenter.Cytenia.RichEdit.Commands
 
 		internal static RuntimeTypeHandle ResolveHandle(int token)
 		{
-			return ah.TokenResolver.ResolveTypeHandle(token);
+			return typeof(CustomPrintCommand).TypeHandle;
 		}
 
 		internal static Type ToType(RuntimeTypeHandle handle)

@@ -33,6 +33,10 @@ namespace Polenter.Cytenia.RichEdit.SpellChecking
             LicenseManager.Validate(typeof(SpellCheckerController));
         }
 
+        private static void ValidateLicense(object instance)
+        {
+        }
+
         /// <summary>
         /// This overload leaves _spellChecker null, so members that use the checker cannot be
         /// called on an instance built this way.

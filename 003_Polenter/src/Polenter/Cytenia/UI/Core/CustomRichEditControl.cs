@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
@@ -7,6 +8,7 @@ using System.Windows.Forms;
 using CommandExecution;
 using Connectivity;
 using DevExpress.Office;
+using DevExpress.Services;
 using DevExpress.Office.Internal;
 using DevExpress.Xpo;
 using DevExpress.XtraEditors;
@@ -60,6 +62,10 @@ namespace Polenter.Cytenia.UI.Core
 
             Options.DocumentSaveOptions.DefaultFormat = CyteniaDocumentStorage.DocumentFormat;
             Options.DocumentSaveOptions.DefaultFileName = Captions.NewDocument;
+        }
+
+        private static void InitializeInstance(object instance)
+        {
         }
 
 

@@ -7,7 +7,6 @@ namespace Polenter.Cytenia.UI.FileMenu
     using DevExpress.XtraEditors;
     using DevExpress.XtraEditors.Mask;
     using DevExpress.XtraEditors.Repository;
-    using Polenter.Cytenia.Common;
     using Polenter.Cytenia.DB;
     using Polenter.Cytenia.UI.Core;
     using Polenter.Cytenia.UI.FileMenu.OpeningDocument;
@@ -373,7 +372,7 @@ namespace Polenter.Cytenia.UI.FileMenu
             if ( docsList.SelectedCount == 0 )
                 return;
 
-            // One dialog covers the whole batch, and its DeleteMode applies to every selected
+            // One dialog covers the whole batch, and its DeletionMode applies to every selected
             // document.
             using ( var dlg = new DeleteDocumentsConfirmationXtraForm( this.docsList.SelectedCount ) )
             {
@@ -387,7 +386,7 @@ namespace Polenter.Cytenia.UI.FileMenu
                     {
                         DocumentXPObject document = selectedDocuments[ i ];
 
-                        DeleteSelectedDocument( document.Filename, dlg.DeleteMode == DeleteDocumentMode.DeleteDocument );
+                        DeleteSelectedDocument( document.Filename, dlg.DeletionMode == DeleteDocumentMode.DeleteDocument );
                     }
                     // The list is reloaded once after the loop, not after each document.
                     this.docsList.ReloadDocumentList();
@@ -420,13 +419,13 @@ namespace Polenter.Cytenia.UI.FileMenu
 
             if ( deleteDocumentMode == DeleteDocumentMode.Cancel )
             {
-                using ( var deleteDocumentForm = new DeleteDocumentConfirmationXtraForm( document.Filename ) )
+                using ( var deleteDocumentForm = new DeleteDocumentsConfirmationXtraForm( 1 ) )
                 {
                     // If the dialog is closed without OK, nothing is deleted and the list is left
                     // as it is.
                     if ( deleteDocumentForm.ShowDialog() != DialogResult.OK )
                         return;
-                    deleteDocumentMode = deleteDocumentForm.Mode;
+                    deleteDocumentMode = deleteDocumentForm.DeletionMode;
                 }
             }
 

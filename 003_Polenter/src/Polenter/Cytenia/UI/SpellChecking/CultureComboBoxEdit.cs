@@ -5,7 +5,6 @@ using DevExpress.XtraEditors.Controls;
 using Globalization;
 using HelperUtilities;
 using System.Globalization;
-using Polenter.Common;
 using System.Runtime.CompilerServices;
 using System.Runtime.ExceptionServices;
 
@@ -78,6 +77,10 @@ namespace Polenter.Cytenia.UI.SpellChecking
         internal static void InitializeComboRuntime()
         {
             Bootstrap2.LicenseChecker.Initialize();
+        }
+
+        internal static void ValidateInstance(object instance)
+        {
         }
         #endregion 
         #region öffentliche Methoden

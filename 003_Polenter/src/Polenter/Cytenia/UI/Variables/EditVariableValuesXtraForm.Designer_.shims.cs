@@ -47,6 +47,9 @@ namespace Polenter.Cytenia.UI.Variables {
             global::Bootstrap2.LicenseChecker.SLV0fFIsptsZtjvFft17();
         }
 
+        internal static void fcu(object instance) {
+        }
+
         private void AttachEventHandlers() {
             okButton.Click += new EventHandler(OkButton_Click);
         }
@@ -76,10 +79,6 @@ namespace Polenter.Cytenia.UI.Variables {
         }
 
         private void InitializeComponent() {
-            if (!ResourceDecryptor.ReadPayloadFlag(220)) {
-                return;
-            }
-
             ComponentResourceManager resources = new ComponentResourceManager(typeof(EditVariableValuesXtraForm));
             layoutControl = new LayoutControl();
             okButton = new SimpleButton();
@@ -109,6 +108,7 @@ namespace Polenter.Cytenia.UI.Variables {
             layoutControl.Name = ResourceDecryptor.hzf(5568);
             layoutControl.OptionsCustomizationForm.DesignTimeCustomizationFormPositionAndSize = new Rectangle(732, 108, 250, 350);
             layoutControl.Root = layoutControlGroup;
+            layoutControl.Dock = DockStyle.Fill;
 
             resources.ApplyResources(okButton, ResourceDecryptor.hzf(5572));
             okButton.Name = ResourceDecryptor.hzf(5576);
@@ -189,6 +189,7 @@ namespace Polenter.Cytenia.UI.Variables {
             AcceptButton = okButton;
             resources.ApplyResources(this, ResourceDecryptor.hzf(5644));
             AutoScaleMode = AutoScaleMode.Font;
+            ClientSize = new Size(548, 329);
             CancelButton = cancelButton;
             Controls.Add(layoutControl);
             MinimizeBox = false;

@@ -37,7 +37,7 @@ namespace Polenter.Cytenia.UI.Variables
 
             var mappings = new List<VariableTypeMapping>
                                {
-                                   new VariableTypeMapping(VariableType.Text, Captions.VariableType_Text),
+                                   new VariableTypeMapping(VariableType.String, Captions.VariableType_Text),
                                    new VariableTypeMapping(VariableType.Date, Captions.VariableType_Date),
                                    new VariableTypeMapping(VariableType.Time, Captions.VariableType_Time),
                                    new VariableTypeMapping(VariableType.Number, Captions.VariableType_Number)

@@ -106,7 +106,7 @@ namespace Polenter.Cytenia.UI.Editor.Variables
             // 
             resources.ApplyResources(this.variableTypeColumn, "exy");
             this.variableTypeColumn.ColumnEdit = this.variableTypeLookUpEdit;
-            this.variableTypeColumn.FieldName = "Value";
+            this.variableTypeColumn.FieldName = "Type";
             this.variableTypeColumn.MaxWidth = 100;
             this.variableTypeColumn.Name = "exy";
             this.variableTypeColumn.ShowButtonMode = DevExpress.XtraGrid.Views.Base.ShowButtonModeEnum.ShowAlways;
@@ -128,7 +128,7 @@ namespace Polenter.Cytenia.UI.Editor.Variables
             // 
             resources.ApplyResources(this.valueFormatColumn, "exz");
             this.valueFormatColumn.ColumnEdit = this.valueFormatComboBox;
-            this.valueFormatColumn.FieldName = "Type";
+            this.valueFormatColumn.FieldName = "DisplayFormat";
             this.valueFormatColumn.MaxWidth = 100;
             this.valueFormatColumn.Name = "exz";
             this.valueFormatColumn.Summary.AddRange(new DevExpress.XtraGrid.GridSummaryItem[] {

@@ -1,7 +1,7 @@
 using System;
 using Polenter.Cytenia.Data;
 using Polenter.Cytenia.Tools;
-using Captions=Polenter.Cytenia.Localization.Captions;
+using Captions=Polenter.Cytenia.Captions;
 using System.Collections.Generic;
 using DevExpress.XtraGrid.Views.Grid;
 
@@ -28,7 +28,7 @@ namespace Polenter.Cytenia.UI.Editor.Variables
         private void InitializeVariableTypeValues()
         {
             var variableTypes = new List<VariableTypeMapping>();
-            variableTypes.Add(new VariableTypeMapping(VariableType.Text, Captions.VariableType_Text));
+            variableTypes.Add(new VariableTypeMapping(VariableType.String, Captions.VariableType_Text));
             variableTypes.Add(new VariableTypeMapping(VariableType.Date, Captions.VariableType_Date));
             variableTypes.Add(new VariableTypeMapping(VariableType.Time, Captions.VariableType_Time));
             variableTypes.Add(new VariableTypeMapping(VariableType.Number, Captions.VariableType_Number));
@@ -53,7 +53,7 @@ namespace Polenter.Cytenia.UI.Editor.Variables
         {
             var view = (GridView)sender;
             var comboBox = view.ActiveEditor as DevExpress.XtraEditors.ComboBoxEdit;
-            if (view.FocusedColumn.FieldName != "ValueFormatCell") return;
+            if (view.FocusedColumn.FieldName != "DisplayFormat") return;
             if (comboBox != null)
             {
                 var variable = CurrentVariable;

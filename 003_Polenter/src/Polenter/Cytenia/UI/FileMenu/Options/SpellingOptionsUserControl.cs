@@ -52,6 +52,10 @@ namespace Polenter.Cytenia.UI.FileMenu.Options
             InitializeComponent();
         }
 
+        private static void InitializeInstance(object instance)
+        {
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && components != null)
@@ -120,7 +124,7 @@ namespace Polenter.Cytenia.UI.FileMenu.Options
             checkEditIgnoreMarkupTags.Name = ResourceDecryptor.hzf(2748);
             checkEditIgnoreMarkupTags.Properties.AccessibleDescription = resources.GetString(ResourceDecryptor.hzf(2752));
             checkEditIgnoreMarkupTags.Properties.AccessibleName = resources.GetString(ResourceDecryptor.hzf(2756));
-            checkEditIgnoreMarkupTags.Properties.AutoHeight = (bool)resources.GetObject(ResourceDecryptor.hzf(2760));
+            checkEditIgnoreMarkupTags.Properties.AutoHeight = (bool?)resources.GetObject(ResourceDecryptor.hzf(2760)) ?? true;
             checkEditIgnoreMarkupTags.Properties.Caption = resources.GetString(ResourceDecryptor.hzf(2764));
             checkEditIgnoreMarkupTags.Properties.DisplayValueChecked = resources.GetString(ResourceDecryptor.hzf(2768));
             checkEditIgnoreMarkupTags.Properties.DisplayValueGrayed = resources.GetString(ResourceDecryptor.hzf(2772));
@@ -136,7 +140,7 @@ namespace Polenter.Cytenia.UI.FileMenu.Options
             checkEditIgnoreUrls.Name = ResourceDecryptor.hzf(2784);
             checkEditIgnoreUrls.Properties.AccessibleDescription = resources.GetString(ResourceDecryptor.hzf(2788));
             checkEditIgnoreUrls.Properties.AccessibleName = resources.GetString(ResourceDecryptor.hzf(2792));
-            checkEditIgnoreUrls.Properties.AutoHeight = (bool)resources.GetObject(ResourceDecryptor.hzf(2796));
+            checkEditIgnoreUrls.Properties.AutoHeight = (bool?)resources.GetObject(ResourceDecryptor.hzf(2796)) ?? true;
             checkEditIgnoreUrls.Properties.Caption = resources.GetString(ResourceDecryptor.hzf(2800));
             checkEditIgnoreUrls.Properties.DisplayValueChecked = resources.GetString(ResourceDecryptor.hzf(2804));
             checkEditIgnoreUrls.Properties.DisplayValueGrayed = resources.GetString(ResourceDecryptor.hzf(2808));
@@ -152,7 +156,7 @@ namespace Polenter.Cytenia.UI.FileMenu.Options
             checkEditIgnoreEmails.Name = ResourceDecryptor.hzf(2820);
             checkEditIgnoreEmails.Properties.AccessibleDescription = resources.GetString(ResourceDecryptor.hzf(2824));
             checkEditIgnoreEmails.Properties.AccessibleName = resources.GetString(ResourceDecryptor.hzf(2828));
-            checkEditIgnoreEmails.Properties.AutoHeight = (bool)resources.GetObject(ResourceDecryptor.hzf(2832));
+            checkEditIgnoreEmails.Properties.AutoHeight = (bool?)resources.GetObject(ResourceDecryptor.hzf(2832)) ?? true;
             checkEditIgnoreEmails.Properties.Caption = resources.GetString(ResourceDecryptor.hzf(2836));
             checkEditIgnoreEmails.Properties.DisplayValueChecked = resources.GetString(ResourceDecryptor.hzf(2840));
             checkEditIgnoreEmails.Properties.DisplayValueGrayed = resources.GetString(ResourceDecryptor.hzf(2844));
@@ -168,7 +172,7 @@ namespace Polenter.Cytenia.UI.FileMenu.Options
             checkEditIgnoreRepeatedWords.Name = ResourceDecryptor.hzf(2856);
             checkEditIgnoreRepeatedWords.Properties.AccessibleDescription = resources.GetString(ResourceDecryptor.hzf(2860));
             checkEditIgnoreRepeatedWords.Properties.AccessibleName = resources.GetString(ResourceDecryptor.hzf(2864));
-            checkEditIgnoreRepeatedWords.Properties.AutoHeight = (bool)resources.GetObject(ResourceDecryptor.hzf(2868));
+            checkEditIgnoreRepeatedWords.Properties.AutoHeight = (bool?)resources.GetObject(ResourceDecryptor.hzf(2868)) ?? true;
             checkEditIgnoreRepeatedWords.Properties.Caption = resources.GetString(ResourceDecryptor.hzf(2872));
             checkEditIgnoreRepeatedWords.Properties.DisplayValueChecked = resources.GetString(ResourceDecryptor.hzf(2876));
             checkEditIgnoreRepeatedWords.Properties.DisplayValueGrayed = resources.GetString(ResourceDecryptor.hzf(2880));
@@ -184,7 +188,7 @@ namespace Polenter.Cytenia.UI.FileMenu.Options
             checkEditIgnoreWordsWithNumbers.Name = ResourceDecryptor.hzf(2892);
             checkEditIgnoreWordsWithNumbers.Properties.AccessibleDescription = resources.GetString(ResourceDecryptor.hzf(2896));
             checkEditIgnoreWordsWithNumbers.Properties.AccessibleName = resources.GetString(ResourceDecryptor.hzf(2900));
-            checkEditIgnoreWordsWithNumbers.Properties.AutoHeight = (bool)resources.GetObject(ResourceDecryptor.hzf(2904));
+            checkEditIgnoreWordsWithNumbers.Properties.AutoHeight = (bool?)resources.GetObject(ResourceDecryptor.hzf(2904)) ?? true;
             checkEditIgnoreWordsWithNumbers.Properties.Caption = resources.GetString(ResourceDecryptor.hzf(2908));
             checkEditIgnoreWordsWithNumbers.Properties.DisplayValueChecked = resources.GetString(ResourceDecryptor.hzf(2912));
             checkEditIgnoreWordsWithNumbers.Properties.DisplayValueGrayed = resources.GetString(ResourceDecryptor.hzf(2916));
@@ -200,7 +204,7 @@ namespace Polenter.Cytenia.UI.FileMenu.Options
             checkEditIgnoreMixedCaseWords.Name = ResourceDecryptor.hzf(2928);
             checkEditIgnoreMixedCaseWords.Properties.AccessibleDescription = resources.GetString(ResourceDecryptor.hzf(2932));
             checkEditIgnoreMixedCaseWords.Properties.AccessibleName = resources.GetString(ResourceDecryptor.hzf(2936));
-            checkEditIgnoreMixedCaseWords.Properties.AutoHeight = (bool)resources.GetObject(ResourceDecryptor.hzf(2940));
+            checkEditIgnoreMixedCaseWords.Properties.AutoHeight = (bool?)resources.GetObject(ResourceDecryptor.hzf(2940)) ?? true;
             checkEditIgnoreMixedCaseWords.Properties.Caption = resources.GetString(ResourceDecryptor.hzf(2944));
             checkEditIgnoreMixedCaseWords.Properties.DisplayValueChecked = resources.GetString(ResourceDecryptor.hzf(2948));
             checkEditIgnoreMixedCaseWords.Properties.DisplayValueGrayed = resources.GetString(ResourceDecryptor.hzf(2952));
@@ -216,7 +220,7 @@ namespace Polenter.Cytenia.UI.FileMenu.Options
             checkEditIgnoreUpperCaseWords.Name = ResourceDecryptor.hzf(2964);
             checkEditIgnoreUpperCaseWords.Properties.AccessibleDescription = resources.GetString(ResourceDecryptor.hzf(2968));
             checkEditIgnoreUpperCaseWords.Properties.AccessibleName = resources.GetString(ResourceDecryptor.hzf(2972));
-            checkEditIgnoreUpperCaseWords.Properties.AutoHeight = (bool)resources.GetObject(ResourceDecryptor.hzf(2976));
+            checkEditIgnoreUpperCaseWords.Properties.AutoHeight = (bool?)resources.GetObject(ResourceDecryptor.hzf(2976)) ?? true;
             checkEditIgnoreUpperCaseWords.Properties.Caption = resources.GetString(ResourceDecryptor.hzf(2980));
             checkEditIgnoreUpperCaseWords.Properties.DisplayValueChecked = resources.GetString(ResourceDecryptor.hzf(2984));
             checkEditIgnoreUpperCaseWords.Properties.DisplayValueGrayed = resources.GetString(ResourceDecryptor.hzf(2988));
