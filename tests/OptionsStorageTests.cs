@@ -95,8 +95,8 @@ namespace Polenter.Cytenia.Tests
             var storage = new OptionsStorage(_folder);
             change(storage, _folder);
 
-            string expected = persisted(storage);
-            string loaded = persisted(new OptionsStorage(_folder));
+            string expected = name + ": " + persisted(storage);
+            string loaded = name + ": " + persisted(new OptionsStorage(_folder));
 
             Assert.Equal(expected, loaded);
         }

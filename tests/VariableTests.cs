@@ -152,6 +152,7 @@ namespace Polenter.Cytenia.Tests
                 saved.Document.Fields.Add(saved.Document.CreatePosition(0), "DOCVARIABLE City");
                 saved.CyteniaDocument = new CyteniaDocument();
                 saved.CyteniaDocument.VariableDefinitions.Add(new VariableDefinition { Name = "City", Type = VariableType.String });
+                saved.CyteniaDocument.VariableValues.Add(new VariableValue { Name = "City", Value = "Bonn" });
                 saved.SaveDocument(file, CyteniaDocumentStorage.DocumentFormat);
 
                 // The steps of CustomRichEditControl.CreateDocumentFromTemplate.
@@ -161,6 +162,7 @@ namespace Polenter.Cytenia.Tests
                 using (var form = new EditTemplateVariablesXtraForm(template, file))
                 {
                     form.Show();
+                    Assert.Equal("Bonn", Editor<MemoExEdit>(form, "City").Text);
                     Editor<MemoExEdit>(form, "City").Text = "Berlin";
                     ((Button)form.AcceptButton).PerformClick();
                     Assert.Equal(DialogResult.OK, form.DialogResult);

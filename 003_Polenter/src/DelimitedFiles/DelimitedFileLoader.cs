@@ -168,7 +168,7 @@ namespace DelimitedFiles
             {
                 return false;
             }
-            if (line.StartsWith(Polenter.Cytenia.Captions.Table))
+            if (!string.IsNullOrEmpty(Polenter.Cytenia.Captions.Table) && line.StartsWith(Polenter.Cytenia.Captions.Table))
             {
                 return false;
             }

@@ -18,7 +18,6 @@ namespace FileWatching
 		{
 			// The host check runs before any field is assigned.
 			ValidateHost();
-			hxw( this );
 			watcher = e;
 			SetIncludeSubdirectories( e, false );
 			e.Changed += new FileSystemEventHandler(OnWatcherChanged);
@@ -122,10 +121,6 @@ namespace FileWatching
 			Bootstrap2.LicenseChecker.SLV0fFIsptsZtjvFft17();
 		}
 		[MethodImpl( MethodImplOptions.NoInlining )]
-		internal static void hxw( object e )
-		{
-		}
-		[MethodImpl( MethodImplOptions.NoInlining )]
 		internal static void SetIncludeSubdirectories( object e, bool m )
 		{
 			((FileSystemWatcher)e).IncludeSubdirectories = m;
@@ -199,15 +194,10 @@ internal partial class ILLicenseModule
 	public ILLicenseModule()
 	{
 		InitializeLicense();
-		hyn( this );
 	}
 	[MethodImpl( MethodImplOptions.NoInlining )]
 	internal static void InitializeLicense()
 	{
 		Bootstrap2.LicenseChecker.SLV0fFIsptsZtjvFft17();
-	}
-	[MethodImpl( MethodImplOptions.NoInlining )]
-	internal static void hyn( object e )
-	{
 	}
 }

@@ -60,7 +60,7 @@ namespace Formatting2
                 string message;
 
                 // The message is read by a hidden resource name; without its text the field stays empty.
-                message = string.Format(Sentences.InvalidValue0 ?? string.Empty, value);
+                message = string.Format(Sentences.InvalidValue0, value);
                 return message;
             }
             catch (System.FormatException)

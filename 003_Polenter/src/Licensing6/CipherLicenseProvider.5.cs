@@ -46,8 +46,8 @@ namespace Licensing6
             {
                 // Runs before any field is set, the same as the static constructor does.
                 EnsureInitialized();
-                // Both byte fields hold empty arrays, never null, while jff runs; they are given
-                // the caller's arrays only afterwards.
+                // Both byte fields hold empty arrays, never null, before they are given the
+                // caller's arrays.
                 keyBytes = new byte[0];
                 valueBytes = new byte[0];
                 options = info;
@@ -221,8 +221,8 @@ namespace Licensing6
                                     }
                                     ShowNotice(message);
                                 }
-                                // With Alert set, ihh runs even when no notice is shown; its
-                                // failure is ignored.
+                                // With Alert set, TerminateProcess runs even when no notice is
+                                // shown; its failure is ignored.
                                 if (options.Alert)
                                 {
                                     try

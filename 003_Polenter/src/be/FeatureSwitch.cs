@@ -116,11 +116,6 @@ namespace be
             useCount = count;
         }
 
-        internal int GetUseCount()
-        {
-            return useCount;
-        }
-
         /// <summary>
         /// Sets the trial length in days.
         /// </summary>
@@ -143,16 +138,6 @@ namespace be
         public void jvd(bool value)
         {
             trialRunning = value;
-        }
-
-        internal bool IsKeyVerified()
-        {
-            return keyVerified;
-        }
-
-        internal bool IsTrialRunning()
-        {
-            return trialRunning;
         }
     }
 }

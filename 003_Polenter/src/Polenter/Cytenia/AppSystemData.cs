@@ -9,7 +9,9 @@ internal static class AppSystemData
     public const string TemplateFileExtensionNoDot = "cytenia";
 
     /// <summary>
-    /// A dictionary package is a ZIP archive holding a .dic/.aff pair.
+    /// A dictionary package is a ZIP archive holding a .dic/.aff pair and description.xml. It
+    /// unpacks into a folder named after it without ".zip", and the dictionary list shows only
+    /// folders ending in ".es".
     /// </summary>
-    public const string DictonaryFileExtensionWithDot = ".zip";
+    public const string DictonaryFileExtensionWithDot = ".es.zip";
 }

@@ -526,6 +526,8 @@ namespace Polenter.Cytenia
             SetRepositoryItemName(this.outlineWeightRepository, ResourceDecryptor.GetString(3896));
             SetEditorBorderStyle(this.documentEditor, BorderStyles.NoBorder);
             ApplyResources2(resources, this.documentEditor, ResourceDecryptor.GetString(3900));
+            // The editor's layout sits under a hidden resource key; it fills the window between ribbon and status bar.
+            this.documentEditor.Dock = System.Windows.Forms.DockStyle.Fill;
             SetEditorMenuManager(this.documentEditor, this.ribbonControl);
             SetControlName(this.documentEditor, ResourceDecryptor.GetString(3904));
             SetSaveOptionsFileName(GetEditorOptions(this.documentEditor).DocumentSaveOptions, ResourceDecryptor.GetString(3908));

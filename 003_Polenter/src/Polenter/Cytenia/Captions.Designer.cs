@@ -23,7 +23,6 @@ namespace Polenter.Cytenia {
         [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
         internal Captions() {
             InitializeRuntime();
-            ValidateInstance(this);
         }
         
         /// <summary>
@@ -348,9 +347,6 @@ namespace Polenter.Cytenia {
         
         internal static void ValidateLicense(global::System.Type type) {
             global::System.ComponentModel.LicenseManager.Validate(type);
-        }
-        
-        internal static void ValidateInstance(object instance) {
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -320,6 +321,8 @@ namespace Polenter.Cytenia
 
             SetApplicationDocumentCaption(Ribbon, caption);
             SetItemCaption(statusInfoItem, statusText);
+            // Clicking the file path opens the document's folder (OnDsaItemClicked starts the Hint).
+            statusInfoItem.Hint = Path.IsPathRooted(statusText) ? Path.GetDirectoryName(statusText) : string.Empty;
         }
 
         #endregion

@@ -135,6 +135,9 @@ namespace Polenter.Cytenia
             DevExpress.XtraRichEdit.API.Native.SubDocument footer = (DevExpress.XtraRichEdit.API.Native.SubDocument)BeginFooterUpdate(section);
             UpdateAllFields(footer.Fields);
             EndFooterUpdate(section, footer);
+            // Updated fields show their values, also those that InsertVariable left showing their
+            // code while they had no result.
+            ShowFieldResults();
             // Re-evaluates command states because the field presence may have changed.
             UpdateItemVisibility();
         }
@@ -257,7 +260,7 @@ namespace Polenter.Cytenia
             }
             try
             {
-                if (((string)GetStartupOpenFile(startingArgument)).EndsWith(ResourceDecryptor.GetString(5352), StringComparison.CurrentCultureIgnoreCase))
+                if (((string)GetStartupOpenFile(startingArgument)).EndsWith(".ASKI", StringComparison.CurrentCultureIgnoreCase))
                 {
                     CheckActivationKey(Licensing3.LicenseBase.GetInstance(), GetStartupOpenFile(startingArgument));
                     return;

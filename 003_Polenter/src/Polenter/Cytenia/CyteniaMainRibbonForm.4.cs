@@ -971,5 +971,18 @@ namespace Polenter.Cytenia
         {
             return ((CyteniaDocument)document).MailMergeContext;
         }
+
+        /// <summary>
+        /// The licence notice after an activation dialog that left no usable licence: the expiry
+        /// notice once the trial is over, the trial notice before.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void ShowLicenseNotice(object owner)
+        {
+            if (LicenseBase.GetInstance().IsExpired())
+                Notifications.LicenseNotifier.ShowExpiredNotice();
+            else
+                Notifications.LicenseNotifier.ShowTrialNotice();
+        }
     }
 }

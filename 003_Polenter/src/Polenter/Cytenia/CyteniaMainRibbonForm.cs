@@ -62,7 +62,7 @@ namespace Polenter.Cytenia
             OnDocumentReady();
             OnDocumentClosed();
             InitializeSpellChecker();
-            // The home page and the first backstage tab are selected only after BuildRibbon has
+            // The home page and the first backstage tab are selected only after InitializeComponent has
             // created them.
             this.ribbonControl.SelectedPage = this.homePage;
             this.backstageControl.SelectedTabIndex = 0;

@@ -20,7 +20,6 @@ namespace Polenter.Cytenia {
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal Glyphs() {
             InitializeEnvironment();
-            InitializeInstance(this);
         }
         
         [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
@@ -479,10 +478,6 @@ namespace Polenter.Cytenia {
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void InitializeEnvironment() {
             LicenseChecker.Initialize();
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void InitializeInstance(object instance) {
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -33,10 +33,6 @@ namespace Polenter.Cytenia.RichEdit.SpellChecking
             LicenseManager.Validate(typeof(SpellCheckerController));
         }
 
-        private static void ValidateLicense(object instance)
-        {
-        }
-
         /// <summary>
         /// This overload leaves _spellChecker null, so members that use the checker cannot be
         /// called on an instance built this way.
@@ -45,7 +41,6 @@ namespace Polenter.Cytenia.RichEdit.SpellChecking
         {
             LicenseChecker.Check();
             _log = new Log(new TraceSource(typeof (SpellCheckerController).FullName));
-            ValidateLicense(this);
             _dictionariesPath = dictionariesPath;
         }
 
@@ -53,7 +48,6 @@ namespace Polenter.Cytenia.RichEdit.SpellChecking
         {
             LicenseChecker.Check();
             _log = new Log(new TraceSource(typeof(SpellCheckerController).FullName));
-            ValidateLicense(this);
             _spellChecker = spellChecker;
             _spellChecker.Culture = CultureInfo.CurrentUICulture;
             _spellChecker.SpellCheckMode = SpellCheckMode.AsYouType;
@@ -207,7 +201,7 @@ namespace Polenter.Cytenia.RichEdit.SpellChecking
             // e.g. "C:\D\en_US\sub\en.dic" with folder "C:\D\en_US" becomes "sub\en.dic" once the
             // leading backslash is trimmed.
             var relative = longest.FullName.Remove(0, folder.Length);
-            return relative.TrimStart('\\');
+            return relative.TrimStart('\\', '/');
         }
 
         private static string ReadDictionaryName(string path)

@@ -56,16 +56,11 @@ namespace Polenter.Cytenia.UI.Core
         public CustomRichEditControl()
             : base()
         {
-            InitializeInstance(this);
             RegisterImporters();
             RegisterExporters();
 
             Options.DocumentSaveOptions.DefaultFormat = CyteniaDocumentStorage.DocumentFormat;
             Options.DocumentSaveOptions.DefaultFileName = Captions.NewDocument;
-        }
-
-        private static void InitializeInstance(object instance)
-        {
         }
 
 

@@ -49,6 +49,7 @@ namespace Polenter.Cytenia.UI.FileMenu
             // NewDocumentXtraUserControl
             // 
             this.Controls.Add(this.newDocumentButton);
+            this.Dock = DockStyle.Fill;
             this.Name = "NewDocumentXtraUserControl";
             this.Size = new System.Drawing.Size(600, 400);
             this.ResumeLayout(false);

@@ -97,6 +97,7 @@ namespace Polenter.Cytenia.UI.FileMenu
             this.Controls.Add(this.authorLabel);
             this.Controls.Add(this.authorEdit);
             this.Controls.Add(this.saveAsButton);
+            this.Dock = DockStyle.Fill;
             this.Name = "SaveDocumentXtraUserControl";
             this.Size = new System.Drawing.Size(600, 400);
             this.ResumeLayout(false);

@@ -26,10 +26,7 @@ namespace Polenter.Cytenia.UI.SpellChecking
 
         public CultureComboBoxEdit()
         {
-            // The runtime is initialised before the per-instance check, which presumably depends
-            // on it.
             InitializeComboRuntime();
-            ValidateInstance(this);
             var p = this.Properties;
             // Without a text editor the user can only pick from the list, so the selected item is
             // always a CultureKey or nothing.
@@ -77,10 +74,6 @@ namespace Polenter.Cytenia.UI.SpellChecking
         internal static void InitializeComboRuntime()
         {
             Bootstrap2.LicenseChecker.Initialize();
-        }
-
-        internal static void ValidateInstance(object instance)
-        {
         }
         #endregion 
         #region öffentliche Methoden

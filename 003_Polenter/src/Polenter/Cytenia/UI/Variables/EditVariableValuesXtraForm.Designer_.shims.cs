@@ -35,7 +35,6 @@ namespace Polenter.Cytenia.UI.Variables {
 
         public EditVariableValuesXtraForm(VariableValueCollection variableValues, VariableDefinitionCollection variableDefinitions) {
             InitializeEnvironment();
-            fcu(this);
             this.variableValues = variableValues;
             this.variableDefinitions = variableDefinitions;
             // Must run before AttachEventHandlers, which needs okButton to exist.
@@ -46,10 +45,6 @@ namespace Polenter.Cytenia.UI.Variables {
         internal static void InitializeEnvironment() {
             global::Bootstrap2.LicenseChecker.SLV0fFIsptsZtjvFft17();
         }
-
-        internal static void fcu(object instance) {
-        }
-
         private void AttachEventHandlers() {
             okButton.Click += new EventHandler(OkButton_Click);
         }

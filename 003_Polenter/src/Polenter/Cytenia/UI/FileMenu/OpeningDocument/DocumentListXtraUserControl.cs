@@ -138,6 +138,7 @@ namespace Polenter.Cytenia.UI.FileMenu.OpeningDocument
             // DocumentListXtraUserControl
             // 
             this.Controls.Add(this.documentListView);
+            this.Dock = DockStyle.Fill;
             this.Name = "DocumentListXtraUserControl";
             this.Size = new System.Drawing.Size(600, 400);
             this.ResumeLayout(false);

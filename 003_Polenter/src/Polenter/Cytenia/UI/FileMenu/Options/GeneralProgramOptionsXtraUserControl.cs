@@ -254,6 +254,12 @@ namespace Polenter.Cytenia.UI.FileMenu.Options
             private String mKey;
             private String mTitle;
 
+            public CultureEntry(String key, String title)
+            {
+                mKey = key;
+                mTitle = title;
+            }
+
             public String Key
             {
                 get { return mKey; }

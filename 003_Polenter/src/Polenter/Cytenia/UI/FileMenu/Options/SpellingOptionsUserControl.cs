@@ -48,12 +48,7 @@ namespace Polenter.Cytenia.UI.FileMenu.Options
 
         public SpellingOptionsUserControl()
         {
-            InitializeInstance(this);
             InitializeComponent();
-        }
-
-        private static void InitializeInstance(object instance)
-        {
         }
 
         protected override void Dispose(bool disposing)
