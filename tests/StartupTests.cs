@@ -11,60 +11,77 @@ using Xunit;
 namespace Polenter.Cytenia.Tests
 {
     /// <summary>
-    /// The main window as the starter opens it. The window keeps its options in the user's options
-    /// folder, as the program does. Each window stays open past the licence check that OnLoad
-    /// queues (3 s); an activation prompt shown by it is cancelled, which closes the window as the
-    /// program's code says.
+    /// The main window as the starter opens it. It runs in an application domain and on a thread of
+    /// its own: the window registers itself in the program's global services and static events
+    /// for the lifetime of the program, which would reach into the other tests. The window keeps its
+    /// options in the user's options folder, as the program does. It stays open past the licence
+    /// check that OnLoad queues (3 s); an activation prompt shown by it is cancelled, which closes
+    /// the window as the program's code says.
     /// </summary>
+    [Collection("MainWindow")]
     public class StartupTests
     {
         [Fact]
         public void MissingFileArgument_OpensMainWindowWithEmptyDocument_AndPlacementRoundTrips()
         {
-            string missingFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".rtf");
+            AppDomain domain = AppDomain.CreateDomain("startup", null, AppDomain.CurrentDomain.SetupInformation);
+            var window = (MainWindowRun)domain.CreateInstanceAndUnwrap(typeof(MainWindowRun).Assembly.FullName, typeof(MainWindowRun).FullName);
+
+            // A thread of its own runs the window, so no window state stays on the test's thread.
+            string[] results = null;
+            var thread = new System.Threading.Thread(() => results = window.OpenCloseAndReopen(Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".rtf")));
+            thread.SetApartmentState(System.Threading.ApartmentState.STA);
+            thread.Start();
+            thread.Join();
+
+            Assert.Equal(new[] { "True", string.Empty, "True", "{X=30,Y=20}", "{Width=500, Height=400}", "{X=30,Y=20,Width=500,Height=400}" }, results);
+        }
+    }
+
+    /// <summary>
+    /// The window's message loop runs alone, not beside the other tests' editors and workers.
+    /// </summary>
+    [CollectionDefinition("MainWindow", DisableParallelization = true)]
+    public class MainWindowCollection
+    {
+    }
+
+    public class MainWindowRun : MarshalByRefObject
+    {
+        /// <summary>
+        /// Visible, document text, title set, stored location and size, bounds of the next window.
+        /// </summary>
+        public string[] OpenCloseAndReopen(string missingFile)
+        {
             // The user's placement is put back afterwards.
             var before = new OptionsStorage(ClientSystemTools.GetApplicationDataFolder()).UI;
             try
             {
-                OpenCloseAndReopen(missingFile);
+                var form = new CyteniaMainRibbonForm(new StartingArgument { OpenFile = missingFile });
+                form.Show();
+                Pump(form, 500);
+                string visible = form.Visible.ToString();
+                string text = form.RichEditControl.Document.Text.Trim();
+                string titled = (!string.IsNullOrEmpty(form.Text)).ToString();
+
+                // Closing writes the placement (SaveWindowPlacement) to the options folder.
+                form.Location = new Point(30, 20);
+                form.Size = new Size(500, 400);
+                Pump(form, 4000);
+                if (!form.IsDisposed)
+                    form.Close();
+                Application.DoEvents();
+                var stored = new OptionsStorage(ClientSystemTools.GetApplicationDataFolder()).UI.MainForm;
+
+                // The next window takes it back (RestoreWindowPlacement).
+                using (var next = new CyteniaMainRibbonForm(new StartingArgument()))
+                {
+                    return new[] { visible, text, titled, stored.Location.ToString(), stored.Size.ToString(), next.Bounds.ToString() };
+                }
             }
             finally
             {
                 before.Save();
-            }
-        }
-
-        private static void OpenCloseAndReopen(string missingFile)
-        {
-            var form = new CyteniaMainRibbonForm(new StartingArgument { OpenFile = missingFile });
-            form.Show();
-            Pump(form, 500);
-
-            Assert.True(form.Visible);
-            Assert.Equal(string.Empty, form.RichEditControl.Document.Text.Trim());
-            Assert.False(string.IsNullOrEmpty(form.Text));
-
-            // Closing writes the placement (SaveWindowPlacement) to the options folder.
-            form.Location = new Point(30, 20);
-            form.Size = new Size(500, 400);
-            Pump(form, 4000);
-            if (!form.IsDisposed)
-                form.Close();
-            Application.DoEvents();
-
-            var stored = new OptionsStorage(ClientSystemTools.GetApplicationDataFolder()).UI.MainForm;
-            Assert.Equal(new Point(30, 20), stored.Location);
-            Assert.Equal(new Size(500, 400), stored.Size);
-
-            // The next window takes it back (RestoreWindowPlacement).
-            var next = new CyteniaMainRibbonForm(new StartingArgument());
-            try
-            {
-                Assert.Equal(new Rectangle(30, 20, 500, 400), next.Bounds);
-            }
-            finally
-            {
-                next.Dispose();
             }
         }
 
