@@ -19,8 +19,10 @@ namespace Polenter.Cytenia.Tests
 {
     /// <summary>
     /// The mail merge jobs: a delimited file as data source, variables mapped to its columns, and
-    /// the merge run by the background worker as the mail-merge runner starts it.
+    /// the merge run by the background worker as the mail-merge runner starts it. The worker reads
+    /// the editor through its message loop, which runs alone, as the main window's does.
     /// </summary>
+    [Collection("MainWindow")]
     public class MailMergeTests : IDisposable
     {
         private readonly string _folder = Path.Combine(Path.GetTempPath(), "cytenia-mailmerge-" + Guid.NewGuid());
@@ -124,6 +126,7 @@ namespace Polenter.Cytenia.Tests
                 GlobalServices.GetLicenseGuard().MergeCompleted += onCompleted;
                 try
                 {
+                    System.IO.File.AppendAllText("/tmp/mm-diag.log", DateTime.Now.ToString("HH:mm:ss ") + "start pid=" + System.Diagnostics.Process.GetCurrentProcess().Id + "\n");
                     GlobalServices.GetLicenseGuard().BeginMergeAsync(state);
                     // The worker reads the editor through Invoke, so this thread keeps pumping.
                     DateTime deadline = DateTime.Now.AddSeconds(60);

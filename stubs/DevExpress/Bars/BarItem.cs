@@ -52,9 +52,9 @@ namespace DevExpress.XtraBars
 
         public string Hint { get => hint; set { hint = value; OnChanged(); } }
 
-        public bool Enabled { get => enabled; set { enabled = value; OnChanged(); } }
+        public bool Enabled { get => enabled; set { if (enabled == value) return; enabled = value; OnChanged(); } }
 
-        public BarItemVisibility Visibility { get => visibility; set { visibility = value; OnChanged(); } }
+        public BarItemVisibility Visibility { get => visibility; set { if (visibility == value) return; visibility = value; OnChanged(); } }
 
         public Image Glyph { get => glyph; set { glyph = value; OnChanged(); } }
 
@@ -77,7 +77,20 @@ namespace DevExpress.XtraBars
         /// <summary>Runs the item's action: raises <see cref="ItemClick"/>. Called for every click, on screen or by code.</summary>
         protected virtual void OnClick(ItemClickEventArgs e) => ItemClick?.Invoke(this, e);
 
-        internal void ClickFromLink(BarItemLink link) => OnClick(new ItemClickEventArgs(this, link));
+        /// <summary>
+        /// An exception from a click goes where Windows Forms sends those of event handlers.
+        /// </summary>
+        internal void ClickFromLink(BarItemLink link)
+        {
+            try
+            {
+                OnClick(new ItemClickEventArgs(this, link));
+            }
+            catch (Exception ex)
+            {
+                System.Windows.Forms.Application.OnThreadException(ex);
+            }
+        }
 
         /// <summary>Tells the buttons showing this item to refresh (for subclasses whose shown state changes).</summary>
         protected void OnChanged() => Changed?.Invoke(this, EventArgs.Empty);

@@ -50,7 +50,7 @@ namespace DevExpress.XtraRichEdit
     /// Shows one story of the document (the body, or a header/footer while it is edited) with field results (or
     /// codes); typing is carried back into the model by comparing the text before and after each change.
     /// </summary>
-    public class RichEditControl : RichTextBox, IRichEditControl
+    public partial class RichEditControl : RichTextBox, IRichEditControl
     {
         private readonly RichEditCore core;
         private SubDocument active;
@@ -337,6 +337,7 @@ namespace DevExpress.XtraRichEdit
         protected override void OnTextChanged(EventArgs e)
         {
             base.OnTextChanged(e);
+            Invalidate();
             if (rendering || active == null)
                 return;
             string now = base.Text;

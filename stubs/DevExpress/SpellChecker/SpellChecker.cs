@@ -193,6 +193,7 @@ namespace DevExpress.XtraSpellChecker
                             break;
                         case DialogResult.Yes:
                             AddWord(error.Word);
+                            box.Invalidate();
                             offset = error.Start + error.Length;
                             break;
                         default:

@@ -596,13 +596,14 @@ namespace DevExpress.XtraEditors
 
     public class DateEdit : DateTimePicker
     {
-        public DateEdit() { Format = DateTimePickerFormat.Short; }
+        public DateEdit() { Format = DateTimePickerFormat.Short; ShowCheckBox = true; Checked = false; }
 
         public event EventHandler EditValueChanged;
 
         public RepositoryItemDateEdit Properties { get; } = new RepositoryItemDateEdit();
 
-        public object EditValue { get => Value; set => Value = value == null ? DateTime.Today : Convert.ToDateTime(value); }
+        /// <summary>The date picked (midnight), or null while the check box is cleared.</summary>
+        public object EditValue { get => Checked ? (object)Value.Date : null; set { Checked = value != null; if (value != null) Value = Convert.ToDateTime(value); } }
 
         protected override void OnValueChanged(EventArgs eventargs)
         {
@@ -617,13 +618,16 @@ namespace DevExpress.XtraEditors
         {
             Format = DateTimePickerFormat.Time;
             ShowUpDown = true;
+            ShowCheckBox = true;
+            Checked = false;
         }
 
         public event EventHandler EditValueChanged;
 
         public RepositoryItemTimeEdit Properties { get; } = new RepositoryItemTimeEdit();
 
-        public object EditValue { get => Value; set => Value = value == null ? DateTime.Now : Convert.ToDateTime(value); }
+        /// <summary>The time picked, or null while the check box is cleared.</summary>
+        public object EditValue { get => Checked ? (object)Value : null; set { Checked = value != null; if (value != null) Value = Convert.ToDateTime(value); } }
 
         protected override void OnValueChanged(EventArgs eventargs)
         {

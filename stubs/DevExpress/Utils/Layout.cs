@@ -139,15 +139,24 @@ namespace DevExpress.XtraLayout
                     default:
                         int w = TextSize.Width > 0 ? TextSize.Width : measured.Width;
                         int dw = Math.Min(inner.Width, w + TextToControlDistance);
-                        captionBounds = TextLocation == Locations.Right ? new Rectangle(inner.Right - w, inner.Y, w, inner.Height) : new Rectangle(inner.X, inner.Y, w, inner.Height);
                         controlBounds = new Rectangle(TextLocation == Locations.Right ? inner.X : inner.X + dw, inner.Y, inner.Width - dw, inner.Height);
+                        // A control of fixed height (a combo box) stays at the top of a taller item; its caption stays beside it.
+                        int ch = control == null ? inner.Height : Math.Min(inner.Height, Math.Max(measured.Height, PlaceControl(controlBounds)));
+                        captionBounds = TextLocation == Locations.Right ? new Rectangle(inner.Right - w, inner.Y, w, ch) : new Rectangle(inner.X, inner.Y, w, ch);
                         break;
                 }
                 captions.Add(new LayoutControl.Caption(this, captionBounds, Text, TextLocation == Locations.Top || TextLocation == Locations.Bottom ? ContentAlignment.BottomLeft : ContentAlignment.MiddleLeft));
             }
             if (control == null) return;
+            PlaceControl(controlBounds);
+        }
+
+        /// <summary>Puts the control in its bounds and answers the height it took.</summary>
+        private int PlaceControl(Rectangle controlBounds)
+        {
             if (control.Parent != Owner) Owner.Controls.Add(control);
             control.Bounds = controlBounds;
+            return control.Height;
         }
     }
 

@@ -122,9 +122,9 @@ namespace Polenter.Cytenia.Tools {
             StringBuilder dialogFilter = new StringBuilder();
             // Entry one is all files and entry two is every importer extension combined, so
             // importers start at filter entry three.
-            dialogFilter.AppendLine(string.Format("{0} (*.*)|*.*|", Polenter.Cytenia.Captions.AllFiles));
+            dialogFilter.Append(string.Format("{0} (*.*)|*.*|", Polenter.Cytenia.Captions.AllFiles));
             string combinedExtensions = CombineExtensions(importManager.GetImporters());
-            dialogFilter.AppendLine(string.Format("{0} ({1})|{1}|", Polenter.Cytenia.Captions.AllSupportedFiles, combinedExtensions));
+            dialogFilter.Append(string.Format("{0} ({1})|{1}|", Polenter.Cytenia.Captions.AllSupportedFiles, combinedExtensions));
             foreach (IImporter<DocumentFormat, bool> importer in importManager.GetImporters()) {
                 string filterString = StringFilter(importer.Filter);
                 dialogFilter.Append(filterString);
