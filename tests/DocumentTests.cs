@@ -25,6 +25,7 @@ namespace Polenter.Cytenia.Tests
     /// The document jobs through the editor, the document server and the document library, with
     /// the folders the program reads from its options pointed at a temporary folder.
     /// </summary>
+    [Collection("GlobalOptions")]
     public class DocumentTests : IDisposable
     {
         private readonly string _folder = Path.Combine(Path.GetTempPath(), "cytenia-documents-" + Guid.NewGuid());

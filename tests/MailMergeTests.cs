@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using DevExpress.XtraRichEdit;
 using MailMerge2;
@@ -124,9 +125,13 @@ namespace Polenter.Cytenia.Tests
                 RunWorkerCompletedEventArgs completed = null;
                 RunWorkerCompletedEventHandler onCompleted = (sender, e) => completed = e;
                 GlobalServices.GetLicenseGuard().MergeCompleted += onCompleted;
+                // The worker reports back through the context current when it starts. Mono's
+                // WinForms context belongs to the first window thread of the run, which another
+                // test may have ended, so here the reports go to the thread pool.
+                SynchronizationContext previousContext = SynchronizationContext.Current;
+                SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
                 try
                 {
-                    System.IO.File.AppendAllText("/tmp/mm-diag.log", DateTime.Now.ToString("HH:mm:ss ") + "start pid=" + System.Diagnostics.Process.GetCurrentProcess().Id + "\n");
                     GlobalServices.GetLicenseGuard().BeginMergeAsync(state);
                     // The worker reads the editor through Invoke, so this thread keeps pumping.
                     DateTime deadline = DateTime.Now.AddSeconds(60);
@@ -135,6 +140,7 @@ namespace Polenter.Cytenia.Tests
                 }
                 finally
                 {
+                    SynchronizationContext.SetSynchronizationContext(previousContext);
                     GlobalServices.GetLicenseGuard().MergeCompleted -= onCompleted;
                 }
                 Assert.NotNull(completed);
