@@ -78,7 +78,8 @@ namespace DevExpress.XtraBars
         protected virtual void OnClick(ItemClickEventArgs e) => ItemClick?.Invoke(this, e);
 
         /// <summary>
-        /// An exception from a click goes where Windows Forms sends those of event handlers.
+        /// An exception from a click is shown the way Windows Forms shows an event handler's
+        /// exception when the program sets no handler (Mono would end the program instead).
         /// </summary>
         internal void ClickFromLink(BarItemLink link)
         {
@@ -88,7 +89,11 @@ namespace DevExpress.XtraBars
             }
             catch (Exception ex)
             {
-                System.Windows.Forms.Application.OnThreadException(ex);
+                using (var dialog = new System.Windows.Forms.ThreadExceptionDialog(ex))
+                {
+                    if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.Abort)
+                        System.Windows.Forms.Application.Exit();
+                }
             }
         }
 
