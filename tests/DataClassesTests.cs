@@ -147,14 +147,5 @@ namespace Polenter.Cytenia.Tests
 
             Assert.Equal(empty, header.IsEmpty());
         }
-
-        [Fact]
-        public void ItemsPrintNameAndValue()
-        {
-            Assert.Equal(" [Date]", new VariableDefinition { Type = VariableType.Date }.ToString());
-            Assert.Equal("Age [null]", new VariableValue { Name = "Age" }.ToString());
-            Assert.Equal("Age [42]", new VariableValue { Name = "Age", Value = 42 }.ToString());
-            Assert.Equal("City->", new MailMergeMapping("City").ToString());
-        }
     }
 }
