@@ -1598,7 +1598,7 @@ namespace Polenter.Cytenia
             this.richEditBarController.BarItems.Add(this.undoItem);
             this.richEditBarController.BarItems.Add(this.redoItem);
             this.richEditBarController.Control = this.documentEditor;
-            SetEnableRaisingEvents(this.fileWatcher, true);
+            FileWatching.LicensedFileWatcher.SetEnableRaisingEvents(this.fileWatcher, true);
             SetSynchronizingObject(this.fileWatcher, this);
             SetAllowFormGlass(this, DefaultBoolean.False);
             ApplyResources2(resources, this, ResourceDecryptor.GetString(5300));

@@ -739,11 +739,6 @@ namespace Polenter.Cytenia
             ((DevExpress.XtraRichEdit.RichEditControl)e).BorderStyle = m;
         }
 
-        internal static void SetEnableRaisingEvents(object e, bool m)
-        {
-            ((System.IO.FileSystemWatcher)e).EnableRaisingEvents = m;
-        }
-
         internal static void SetSynchronizingObject(object e, object m)
         {
             ((System.IO.FileSystemWatcher)e).SynchronizingObject = (System.ComponentModel.ISynchronizeInvoke)m;
