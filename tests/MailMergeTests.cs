@@ -6,6 +6,7 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using DevExpress.XtraRichEdit;
+using DevExpress.XtraRichEdit.API.Native;
 using MailMerge2;
 using MailMergeSupport2;
 using Polenter.Cytenia.Core;
@@ -80,6 +81,7 @@ namespace Polenter.Cytenia.Tests
             var result = new CustomRichEditDocumentServer();
             result.LoadDocument(target, DocumentFormat.Rtf);
             Assert.Equal(3, result.Document.Sections.Count);
+            Assert.All(result.Document.Sections.Skip(1), section => Assert.Equal(SectionStartType.NextPage, section.StartType));
             Assert.Equal(new[] { "Dear Ada from Berlin,", "Dear Bob from Paris,", "Dear Cy from Rome," },
                 result.Document.Text.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries).Select(line => line.Trim()).Where(line => line.Length > 0));
         }

@@ -73,11 +73,15 @@ namespace Polenter.Cytenia.Tests
                 Application.DoEvents();
                 var stored = new OptionsStorage(ClientSystemTools.GetApplicationDataFolder()).UI.MainForm;
 
-                // The next window takes it back (RestoreWindowPlacement).
-                using (var next = new CyteniaMainRibbonForm(new StartingArgument()))
-                {
-                    return new[] { visible, text, titled, stored.Location.ToString(), stored.Size.ToString(), next.Bounds.ToString() };
-                }
+                // The next window takes it back (RestoreWindowPlacement) and is shown there.
+                var next = new CyteniaMainRibbonForm(new StartingArgument());
+                next.Show();
+                Pump(next, 500);
+                string bounds = next.Bounds.ToString();
+                Pump(next, 4000);
+                if (!next.IsDisposed)
+                    next.Close();
+                return new[] { visible, text, titled, stored.Location.ToString(), stored.Size.ToString(), bounds };
             }
             finally
             {

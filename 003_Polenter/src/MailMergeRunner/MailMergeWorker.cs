@@ -278,10 +278,7 @@ namespace MailMergeRunner
         {
             if (startNewPage)
             {
-                // The current last section is set to continuous before a new section is appended
-                // for this record.
-                Section lastSection = target.Document.Sections[target.Document.Sections.Count - 1];
-                lastSection.StartType = SectionStartType.Continuous;
+                // The section appended for this record starts on a new page.
                 target.Document.AppendSection();
             }
 

@@ -178,6 +178,8 @@ namespace DevExpress.XtraBars
             changed(null, EventArgs.Empty);
             item.Changed += changed;
             view.Disposed += (s, e) => item.Changed -= changed;
+            // Mono's ToolStrip does not lay itself out again when an item is shown or hidden.
+            view.AvailableChanged += (s, e) => view.Owner?.PerformLayout();
         }
 
         private static bool IsLargeStyle(BarItem item) =>

@@ -650,17 +650,19 @@ namespace DevExpress.XtraRichEdit.API.Native
             get { return RtfWriter.Write(this); }
         }
 
-        /// <summary>Appends RTF content: its first section continues the last section, each further section is added.</summary>
+        /// <summary>Appends RTF content in a new paragraph: its first section continues the last section, each further section is added.</summary>
         public void AppendRtfText(string rtfText)
         {
             AppendDocument(RtfReader.Read(rtfText));
             OnChanged();
         }
 
+        /// <summary>Adds a section that starts on a new page, with the other properties of the last section.</summary>
         public Section AppendSection()
         {
             Section last = Sections[Sections.Count - 1];
             var section = last.Clone(this);
+            section.StartType = SectionStartType.NextPage;
             Items.Add(new SectionBreak(section));
             OnChanged();
             return section;
@@ -718,6 +720,9 @@ namespace DevExpress.XtraRichEdit.API.Native
 
         internal void AppendDocument(Document source)
         {
+            // The content starts a paragraph of its own: the last paragraph is ended first.
+            if (Length > 0 && !DisplayText.EndsWith("\n"))
+                AddItem(new TextRun("\n", CharFormat.Default));
             foreach (object item in source.Items)
             {
                 var brk = item as SectionBreak;

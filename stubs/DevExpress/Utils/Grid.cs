@@ -260,6 +260,7 @@ namespace DevExpress.XtraGrid.Columns
                 case RepositoryItemLookUpEdit lookUp:
                     var lookUpColumn = new DataGridViewComboBoxColumn
                     {
+                        CellTemplate = new GridLookUpCell(),
                         DisplayStyle = ShowButtonMode == ShowButtonModeEnum.ShowAlways ? DataGridViewComboBoxDisplayStyle.DropDownButton : DataGridViewComboBoxDisplayStyle.Nothing
                     };
                     var rows = lookUp.DataSource as IList ?? lookUp.GetRows();
@@ -291,6 +292,17 @@ namespace DevExpress.XtraGrid.Columns
                 column.Width = MaxWidth;
             }
             return column;
+        }
+    }
+
+    /// <summary>A lookup cell that commits the value member of the row chosen in its editor (Mono's cell would parse the shown text).</summary>
+    internal sealed class GridLookUpCell : DataGridViewComboBoxCell
+    {
+        public override object ParseFormattedValue(object formattedValue, DataGridViewCellStyle cellStyle, TypeConverter formattedValueTypeConverter, TypeConverter valueTypeConverter)
+        {
+            object row = (DataGridView?.EditingControl as ComboBox)?.SelectedItem;
+            if (row == null) return base.ParseFormattedValue(formattedValue, cellStyle, formattedValueTypeConverter, valueTypeConverter);
+            return ((RepositoryItemLookUpEdit)((GridColumn)OwningColumn.Tag).ColumnEdit).GetValue(row);
         }
     }
 

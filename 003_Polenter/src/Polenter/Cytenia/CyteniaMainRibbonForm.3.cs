@@ -287,6 +287,7 @@ namespace Polenter.Cytenia
         private void RestoreWindowPlacement()
         {
             FormPlacement placement = (FormPlacement)GetMainFormOptions(GetUIOptions(GetOptionsStorage()));
+            base.StartPosition = FormStartPosition.Manual;
             if (CorrectFormPlacement(this, GetFormPlacementSize(GetMainFormOptions(GetUIOptions(GetOptionsStorage()))), placement.Location))
             {
                 SetFormPlacementLocation(GetMainFormOptions(((OptionsStorage)GetOptionsStorage()).UI), GetFormLocation(this));

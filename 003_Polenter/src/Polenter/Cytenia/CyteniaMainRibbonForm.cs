@@ -358,7 +358,8 @@ namespace Polenter.Cytenia
             this.documentEditor.ModifiedChanged += new EventHandler(this.UpdateDocumentStatus);
             this.documentEditor.ContentChanged += new EventHandler(this.OnDocumentChanged);
             this.documentEditor.DocumentLoaded += new EventHandler(this.OnRefreshTimer);
-            this.documentEditor.ReadOnlyChanged += new EventHandler(this.OnRichEditFinishedEditing);
+            this.documentEditor.DictionariesChanged += new EventHandler(this.OnRichEditFinishedEditing);
+            this.documentEditor.DocumentSaved += new EventHandler(this.UpdateDocumentStatus);
 
             this.backstageNewItem.ItemClick += this.InsertVariable;
             this.backstageSaveItem.ItemClick += this.OnEditVariableSchemasClick;

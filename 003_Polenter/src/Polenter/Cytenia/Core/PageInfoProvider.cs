@@ -53,7 +53,7 @@ namespace Polenter.Cytenia.Core
 
 		private readonly ITimer myTimer;
 
-		private string[] mySeparator = new string[] {Environment.NewLine};
+		private string[] mySeparator = new string[] {Environment.NewLine, " ", "\t", "\r", "\n"};
 		
 		private int myPageIndex;
 		private int myPageCount;

@@ -54,8 +54,8 @@ namespace Polenter.Cytenia.UI.FileMenu.Options
         /// </summary>
         public void EnterPage()
         {
-            // Options are reloaded every time the page appears. Because Rollback does nothing,
-            // choices that were never confirmed are dropped this way.
+            // Options are reloaded every time the page appears, so choices that were never
+            // confirmed are dropped this way.
             LoadOptions();
         }
 
@@ -91,10 +91,15 @@ namespace Polenter.Cytenia.UI.FileMenu.Options
         }
 
         /// <summary>
-        ///     Called when the user clicks cancel button.
+        ///     Called when the user clicks cancel button, or when a later page's Commit failed:
+        ///     writes back the unit and cultures the page was entered with.
         /// </summary>
         public void Rollback()
         {
+            GlobalServices.GetOptionsStorage().Document.Unit = enteredUnit;
+            GlobalServices.GetMainRibbon().RichEditControl.Document.Unit = enteredUnit;
+            GlobalServices.GetOptionsStorage().Document.Culture = enteredCulture;
+            Thread.CurrentThread.CurrentCulture = enteredThreadCulture;
         }
 
         #endregion
@@ -104,6 +109,10 @@ namespace Polenter.Cytenia.UI.FileMenu.Options
         /// </summary>
         private void LoadOptions()
         {
+            enteredUnit = GlobalServices.GetOptionsStorage().Document.Unit;
+            enteredCulture = GlobalServices.GetOptionsStorage().Document.Culture;
+            enteredThreadCulture = Thread.CurrentThread.CurrentCulture;
+
             // get document unit
             SetMeasuringUnitValue(GlobalServices.GetOptionsStorage().Document.Unit);
 
@@ -308,6 +317,10 @@ namespace Polenter.Cytenia.UI.FileMenu.Options
         /// CultureKey objects rather than reusing those added to the combo box.
         /// </summary>
         private IEnumerable<CultureKey> displayCultures;
+
+        private DocumentUnit enteredUnit;
+        private string enteredCulture;
+        private CultureInfo enteredThreadCulture;
 
         private IContainer components;
         private LayoutControl layoutControl1;

@@ -36,6 +36,7 @@ namespace Polenter.Cytenia.UI.FileMenu.Options
         private LayoutControlItem layoutItemIgnoreUrls;
         private CheckEdit checkEditIgnoreMarkupTags;
         private LayoutControlItem layoutItemIgnoreMarkupTags;
+        private readonly Polenter.Cytenia.Options.SpellChecker.SpellCheckerOptions enteredOptions = new Polenter.Cytenia.Options.SpellChecker.SpellCheckerOptions();
 
         /// <summary>
         /// Runs once per type, before the first instance is created, so a failed license check
@@ -389,10 +390,17 @@ namespace Polenter.Cytenia.UI.FileMenu.Options
         }
 
         /// <summary>
-        /// Nothing reaches the checker before Commit, so there is nothing to undo.
+        /// Writes the options the page was entered with back to the live checker and to storage,
+        /// undoing a Commit whose confirmation failed on a later page.
         /// </summary>
         public void Rollback()
         {
+            var IOptionsSpellings= (DevExpress.XtraSpellChecker.IOptionsSpellings)
+                ((CyteniaMainRibbonForm)GlobalServices.GetMainRibbon()).RichEditControl.SpellChecker.GetOptions(
+                ((CyteniaMainRibbonForm)GlobalServices.GetMainRibbon()).RichEditControl);
+            enteredOptions.CopyTo(IOptionsSpellings);
+            ((Polenter.Cytenia.Options.OptionsStorage)GlobalServices.GetOptionsStorage()).SpellChecker.CopyFrom(
+                IOptionsSpellings);
         }
 
         private void GetData()
@@ -409,6 +417,7 @@ namespace Polenter.Cytenia.UI.FileMenu.Options
             checkEditIgnoreEmails.EditValue = (int)IOptionsSpellings.IgnoreEmails;
             checkEditIgnoreUrls.EditValue = (int)IOptionsSpellings.IgnoreUrls;
             checkEditIgnoreMarkupTags.EditValue = (int)IOptionsSpellings.IgnoreMarkupTags;
+            enteredOptions.CopyFrom(IOptionsSpellings);
         }
     }
 }
