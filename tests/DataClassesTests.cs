@@ -1,6 +1,9 @@
 using System;
+using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
 using Polenter.Cytenia.Data;
+using Polenter.Cytenia.Transfer;
 using Xunit;
 
 namespace Polenter.Cytenia.Tests
@@ -90,6 +93,20 @@ namespace Polenter.Cytenia.Tests
             Assert.Empty(mappings);
             Assert.Null(target.DataSourceName);
             Assert.False(target.ImportAsText);
+        }
+
+        [Fact]
+        public void TemplateResponseSentThroughItsDataContractKeepsItsTemplates()
+        {
+            var response = new TemplateResponse { Templates = new[] { new TemplateDownloadInfo { Name = "Letter" } } };
+            var serializer = new DataContractSerializer(typeof(TemplateResponse));
+            using (var stream = new MemoryStream())
+            {
+                serializer.WriteObject(stream, response);
+                stream.Position = 0;
+
+                Assert.Equal("Letter", Assert.Single(((TemplateResponse)serializer.ReadObject(stream)).Templates).Name);
+            }
         }
 
         [Fact]

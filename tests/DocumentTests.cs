@@ -16,6 +16,7 @@ using Polenter.Cytenia.Storage;
 using Polenter.Cytenia.Tools;
 using Polenter.Cytenia.UI.Core;
 using Polenter.Cytenia.UI.FileMenu;
+using Polenter.Serialization;
 using ServiceLocation;
 using Xunit;
 
@@ -90,6 +91,34 @@ namespace Polenter.Cytenia.Tests
                 Assert.Equal("Ada", loaded.GetVariableValue("Name").Value);
                 Assert.Equal("people", loaded.MailMergeContext.TableName);
                 Assert.Equal("Name", loaded.MailMergeContext.Mappings.Single().ColumnName);
+            }
+        }
+
+        [Fact]
+        public void OwnFormatFileNamingAnotherTypeIsRefusedBeforeThatTypeIsCreated()
+        {
+            string file = Path.Combine(_folder, "other.cytenia");
+            using (var stream = File.Create(file))
+            {
+                // One document whose header holds another type.
+                stream.WriteByte(1);
+                stream.WriteByte(10);
+                new SharpSerializer(true).Serialize(new CountedObject(), stream);
+            }
+            CountedObject.Created = 0;
+
+            using (var editor = new CustomRichEditControl())
+                Assert.Throws<InvalidOperationException>(() => editor.LoadDocument(file));
+            Assert.Equal(0, CountedObject.Created);
+        }
+
+        public class CountedObject
+        {
+            public static int Created;
+
+            public CountedObject()
+            {
+                Created++;
             }
         }
 

@@ -100,22 +100,54 @@ namespace Polenter.Cytenia.Tests
             Assert.Equal(new object[] { "Bob", "Paris" }, error.Items[1].DataRow.ItemArray);
         }
 
+        [Fact]
+        public void StartWithAVariableStillUnmappedAfterTheDialogsStopsBeforeTheMerge()
+        {
+            File.WriteAllText(Path.Combine(_folder, "people.csv"), "Name;Town\r\nAda;Berlin\r\n");
+            using (var editor = CreateLetter())
+            using (var answer = new System.Windows.Forms.Timer { Interval = 200 })
+            {
+                // The start options and the mappings are answered with OK as they are, so City
+                // keeps no column.
+                answer.Tick += (sender, e) =>
+                {
+                    Form open = Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.Modal);
+                    if (open != null)
+                        open.DialogResult = DialogResult.OK;
+                };
+                answer.Start();
+
+                Assert.Throws<InvalidOperationException>(() => GlobalServices.GetLicenseGuard().StartMailMerge(editor));
+                Assert.False(GlobalServices.GetLicenseGuard().HasWorker);
+            }
+        }
+
         /// <summary>
-        /// A letter with the variables Name and City over people.csv, merged into one document as
-        /// MailMergeRunner2.StartMailMerge sets it up once its dialogs are answered.
+        /// A letter with the variables Name and City over people.csv.
+        /// </summary>
+        private CustomRichEditControl CreateLetter()
+        {
+            var editor = new CustomRichEditControl();
+            editor.CreateControl();
+            editor.Document.AppendRtfText(@"{\rtf1 Dear {\field{\*\fldinst DOCVARIABLE Name}{\fldrslt }} from {\field{\*\fldinst DOCVARIABLE City}{\fldrslt }},\par}");
+            CyteniaDocument document = editor.GetOrCreateDocument();
+            document.VariableDefinitions.Add(new VariableDefinition { Name = "Name", Type = VariableType.String });
+            document.VariableDefinitions.Add(new VariableDefinition { Name = "City", Type = VariableType.String });
+            document.MailMergeContext.DataSourceName = Path.Combine(_folder, "people.csv");
+            document.MailMergeContext.TableName = "people";
+            document.MailMergeContext.FirstRowIsColumnHeader = true;
+            return editor;
+        }
+
+        /// <summary>
+        /// The letter merged into one document as MailMergeRunner2.StartMailMerge sets it up once
+        /// its dialogs are answered.
         /// </summary>
         private RunWorkerCompletedEventArgs Merge(MailMergeMapping cityMapping, string target)
         {
-            using (var editor = new CustomRichEditControl())
+            using (var editor = CreateLetter())
             {
-                editor.CreateControl();
-                editor.Document.AppendRtfText(@"{\rtf1 Dear {\field{\*\fldinst DOCVARIABLE Name}{\fldrslt }} from {\field{\*\fldinst DOCVARIABLE City}{\fldrslt }},\par}");
                 CyteniaDocument document = editor.GetOrCreateDocument();
-                document.VariableDefinitions.Add(new VariableDefinition { Name = "Name", Type = VariableType.String });
-                document.VariableDefinitions.Add(new VariableDefinition { Name = "City", Type = VariableType.String });
-                document.MailMergeContext.DataSourceName = Path.Combine(_folder, "people.csv");
-                document.MailMergeContext.TableName = "people";
-                document.MailMergeContext.FirstRowIsColumnHeader = true;
                 document.MailMergeContext.Mappings.Add(new MailMergeMapping("Name", "Name"));
                 document.MailMergeContext.Mappings.Add(cityMapping);
 

@@ -46,6 +46,8 @@ namespace Polenter.Cytenia.Tests
 
             var storage = new DictionaryInfoStorage(_dictionaries);
             Assert.Equal(new[] { "en_TEST.es" }, storage.GetDictionaryIds());
+            // A dictionaries folder given with a closing separator lists the same ids.
+            Assert.Equal(new[] { "en_TEST.es" }, new DictionaryInfoStorage(_dictionaries + Path.DirectorySeparatorChar).GetDictionaryIds());
             Assert.Equal("Test English", storage.LoadDictionary(info.Id).Name);
         }
 

@@ -71,7 +71,7 @@ namespace Polenter.Serialization
             if (node.Kind == NodeKind.Null)
                 return null;
 
-            Type type = node.TypeName != null ? resolveType(node.TypeName) : declaredType;
+            Type type = node.TypeName != null ? resolveType(node.TypeName, declaredType) : declaredType;
             type = Nullable.GetUnderlyingType(type) ?? type;
             if (node.Kind == NodeKind.Simple)
                 return toSimple(node.Value, type);
@@ -137,11 +137,15 @@ namespace Polenter.Serialization
         }
 
         /// <summary>
-        /// Names without version, culture or key are looked up among the loaded assemblies.
+        /// Names without version, culture or key are looked up among the loaded assemblies. The type
+        /// is refused before anything is created when it does not fit the declared type.
         /// </summary>
-        private static Type resolveType(string typeName)
+        private static Type resolveType(string typeName, Type declaredType)
         {
-            return Type.GetType(typeName, false) ?? Type.GetType(typeName, findAssembly, null, true);
+            Type type = Type.GetType(typeName, false) ?? Type.GetType(typeName, findAssembly, null, true);
+            if (!declaredType.IsAssignableFrom(type) || (declaredType == typeof(object) && !isSimple(type)))
+                throw new InvalidDataException("Unexpected type " + typeName);
+            return type;
         }
 
         private static Assembly findAssembly(AssemblyName name)

@@ -88,8 +88,10 @@ namespace Polenter.Serialization
 
         /// <summary>
         /// The binary form reads exactly the bytes of one object, so callers can read what follows.
+        /// A type named in the data is created only where it fits: the given type at the root, the
+        /// property's or collection's type below it, and a simple value where that type is object.
         /// </summary>
-        public object Deserialize(Stream stream)
+        public object Deserialize(Stream stream, Type type)
         {
             Node root;
 
@@ -105,7 +107,7 @@ namespace Polenter.Serialization
                 root = XmlNodeFormat.Read(XDocument.Load(stream).Root);
             }
 
-            return ObjectTree.FromNode(root, typeof(object));
+            return ObjectTree.FromNode(root, type);
         }
     }
 }

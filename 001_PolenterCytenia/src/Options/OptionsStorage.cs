@@ -190,9 +190,9 @@ namespace Polenter.Cytenia.Options
                 var serializer = new SharpSerializer();
                 using (var fileStream = new FileStream(filename, FileMode.Open, FileAccess.Read, FileShare.Read))
                 {
-                    // The stored type name decides what is created; the cast throws if the file
-                    // holds another type, and that is caught above.
-                    return (T)serializer.Deserialize(fileStream);
+                    // A file that names another type is refused before anything is created, and
+                    // that is caught above.
+                    return (T)serializer.Deserialize(fileStream, typeof(T));
                 }
             }
             catch (Exception ex)

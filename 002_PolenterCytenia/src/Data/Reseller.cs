@@ -13,7 +13,7 @@ namespace Polenter.Cytenia.Data
         {
             SharpSerializer serializer = new SharpSerializer(true);
 
-            return (Reseller)serializer.Deserialize(stream);
+            return (Reseller)serializer.Deserialize(stream, typeof(Reseller));
         }
 
         public void Save(Stream stream)

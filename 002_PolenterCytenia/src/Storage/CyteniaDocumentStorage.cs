@@ -183,7 +183,7 @@ namespace Polenter.Cytenia.Storage
             if (tag != Tags.MailMergeContext)
                 return false;
 
-            document.MailMergeContext = (MailMergeContext) serializer.Deserialize(source);
+            document.MailMergeContext = (MailMergeContext) serializer.Deserialize(source, typeof(MailMergeContext));
 
             return true;
         }
@@ -193,7 +193,7 @@ namespace Polenter.Cytenia.Storage
             if (tag != Tags.ValueContexts)
                 return false;
 
-            document.ValueContexts = (ValueContextCollection) serializer.Deserialize(source);
+            document.ValueContexts = (ValueContextCollection) serializer.Deserialize(source, typeof(ValueContextCollection));
             return true;
         }
 
@@ -203,7 +203,7 @@ namespace Polenter.Cytenia.Storage
                 return false;
 
             
-            document.VariableValues = (VariableValueCollection)serializer.Deserialize(source);      
+            document.VariableValues = (VariableValueCollection)serializer.Deserialize(source, typeof(VariableValueCollection));      
 
             return true;
         }
@@ -213,7 +213,7 @@ namespace Polenter.Cytenia.Storage
             if (tag != Tags.VariableDefinitions)
                 return false;
 
-            document.VariableDefinitions = (VariableDefinitionCollection)serializer.Deserialize(source);
+            document.VariableDefinitions = (VariableDefinitionCollection)serializer.Deserialize(source, typeof(VariableDefinitionCollection));
             return true;
         }
 
@@ -222,7 +222,7 @@ namespace Polenter.Cytenia.Storage
             if (tag != Tags.Header)
                 return false;
 
-            document.Header = (CyteniaDocumentHeader)serializer.Deserialize(source);
+            document.Header = (CyteniaDocumentHeader)serializer.Deserialize(source, typeof(CyteniaDocumentHeader));
 
             return true;
         }

@@ -19,9 +19,9 @@ namespace ConnectionStrings
 		/// </summary>
 		protected override string BuildConnectionString()
 		{
-			// Three values joined by semicolons, e.g. "a.xls;YES;NO", with the file path first and
-			// no key names.
-			return string.Format("{0};{1};{2}", GetFilePath(), ContainsHeadersText(), ImportMixedValuesText());
+			// The Jet provider reads the workbook; HDR tells whether the first row holds the column
+			// names and IMEX=1 reads columns of mixed values as text.
+			return string.Format("Provider=Microsoft.Jet.OLEDB.4.0;Data Source={0};Extended Properties=\"Excel 8.0;HDR={1};IMEX={2}\"", GetFilePath(), ContainsHeadersText(), ImportMixedValuesText());
 		}
 		protected override bool IsAvailable()
 		{
@@ -33,15 +33,15 @@ namespace ConnectionStrings
 			return true;
 		}
 		/// <summary>
-		/// Maps the flag to the text placed last in the connection string: true gives "YES", false
-		/// gives "NO".
+		/// Maps the flag to the IMEX value of the connection string: true gives "1", false gives
+		/// "0".
 		/// </summary>
 		private string ImportMixedValuesText()
 		{
 			if (!GetImportMixedValues())
-				return "NO";
+				return "0";
 			else
-				return "YES";
+				return "1";
 		}
 		private string ContainsHeadersText()
 		{

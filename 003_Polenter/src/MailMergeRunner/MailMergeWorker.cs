@@ -204,10 +204,10 @@ namespace MailMergeRunner
 
         private string ToFieldString(string value)
         {
-            // Line breaks are replaced first, so each value stays on a single line of the field
-            // file. Quotes are then doubled, including the ones just inserted.
-            value = value.Replace(Environment.NewLine, "\" # \"");
+            // Quotes are doubled first; line breaks are then replaced, so each value stays on a
+            // single line of the field file and the quotes just inserted stay single.
             value = value.Replace("\"", "\"\"");
+            value = value.Replace(Environment.NewLine, "\" # \"");
 
             return value;
         }

@@ -156,7 +156,7 @@ namespace MailMergeSupport
 			exporter.Add (new PdfDocumentExporter ());
 			// The dialog works on a copy of the stored options; the stored options are changed and
 			// saved only after OK and a complete mapping.
-			mmOptions = new MailMergeOptions ();
+			mmOptions = new Polenter.Cytenia.Options.MailMerge.MailMergeOptions ();
 			mmOptions.CopyFrom (GlobalServices.GetOptionsStorage ().MailMerge);
 
 			var session = CreateMapping (cytenia);
@@ -169,6 +169,7 @@ namespace MailMergeSupport
 				// Prüfung vor Setzen der Optionen auf Leerwerte etc. wegen zu spät Exceptions im BackgroundWorker.
 				if (!MailMergeContainsMappingsWithNoContent (session.MergeContext) && !ShowVariableMappingsDialog (cytenia))
 					return;
+				MailMergeVariableMappingsContainsNullColumnValues (session.MergeContext);
 
 				// Die Optionen zuweisen.
 				var options = GlobalServices.GetOptionsStorage ().MailMerge;

@@ -56,9 +56,11 @@ namespace MailMergeSupport2
             return new DelimitedFileLoader(parentsDataSourceName);
          }
 
+         // A database is opened by its path alone; header-row and text-import settings don't
+         // apply to its tables.
          if (parentsDataSourceName.EndsWith(@".mdb", StringComparison.CurrentCultureIgnoreCase))
          {
-            return new DelimitedFileLoader(parentsDataSourceName);
+            return new LicensedComponent(parentsDataSourceName);
          }
 
          // Any other extension, or a name with no extension, yields null, and ConfigureDocument

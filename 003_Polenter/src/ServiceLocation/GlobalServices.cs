@@ -162,11 +162,11 @@ namespace ServiceLocation
 
         public static void ReleaseUiClock()
         {
-            // The field is not cleared, so a later GetUiClock returns the disposed timer rather
-            // than creating a new one.
+            // The field is cleared, so a later GetUiClock creates a new timer.
             if (uiTimer != null)
             {
                 uiTimer.Dispose();
+                uiTimer = null;
             }
         }
 

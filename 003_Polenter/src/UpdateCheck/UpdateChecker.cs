@@ -51,9 +51,11 @@ namespace UpdateCheck {
                 _updateProviderServiceClient.GetUpdateInfoAsync(_productRequest);
             } catch (Exception ex) {
                 // If starting the call throws, the busy flag is reset so a later call can retry,
-                // but UpdateCompleted is not raised.
+                // and UpdateCompleted reports the error.
                 _isBusy = false;
                 Log.Default.WriteError(ex);
+                setError(ex);
+                onUpdateCompleted(EventArgs.Empty);
             }
         }
 

@@ -15,6 +15,7 @@ namespace Polenter.Cytenia.Transfer
 		/// <summary>
 		/// Represents the templates that matched with the request
 		/// </summary>
+		[DataMember]
 		public TemplateDownloadInfo[] Templates { get; set; }
 	}
 }

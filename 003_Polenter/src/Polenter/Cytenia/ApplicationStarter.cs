@@ -68,7 +68,7 @@ namespace Polenter.Cytenia
             if (!fileName.EndsWith(AppSystemData.TemplateFileExtensionNoDot, StringComparison.CurrentCultureIgnoreCase))
                 return true;
 
-            var source = new CustomRichEditDocumentServer();
+            using var source = new CustomRichEditDocumentServer();
             if (!source.TryLoadDocument(fileName))
                 return true;
 
@@ -100,7 +100,7 @@ namespace Polenter.Cytenia
             if (!AppHelpers.IsExistingFile(dictionaryFile))
                 return false;
 
-            if (!dictionaryFile.EndsWith(AppSystemData.DictonaryFileExtensionWithDot))
+            if (!dictionaryFile.EndsWith(AppSystemData.DictonaryFileExtensionWithDot, StringComparison.CurrentCultureIgnoreCase))
                 return false;
 
             try

@@ -384,7 +384,7 @@ namespace Polenter.Cytenia
 
             this.backstageControl.SelectedTabChanged += this.OnBackstageTabSelected;
             this.Ribbon.ApplicationButtonClick += new EventHandler(this.OnBackstageShown);
-            this.reminderStore.UpdateCompleted += new EventHandler(this.CheckForUpdates);
+            this.reminderStore.UpdateCompleted += (sender, e) => UI.UIHelper.InvokeInUIThread<object, EventArgs>(this, this.CheckForUpdates, sender, e);
             GlobalServices.GetAppContext().Changed += new EventHandler(this.ScheduleReloadDialog);
 
             GlobalServices.GetLicenseGuard().MergeCompleted += new RunWorkerCompletedEventHandler(this.OnMailMergeCompleted);

@@ -46,9 +46,8 @@ namespace Polenter.Cytenia.Core
 		}
 		public UITimer()
 		{
-			// Interval is left at the Timer default, so ticks come every 100 ms rather than once a
-			// second.
 			this.timer = new Timer();
+			this.timer.Interval = 1000;
 			this.timer.Tick += new EventHandler(this.Timer_Tick);
 			this.timer.Start();
 		}

@@ -169,10 +169,9 @@ namespace Polenter.Cytenia.DB
 				// rather than cut, because Filename is the key.
 				if(!string.IsNullOrEmpty(value) && value.Length > 255)
 				{
-					// The exception gets the field value from before this assignment, because it
-					// is thrown before the new value is stored.
+					// The exception names the rejected value; the stored one stays as it was.
 					FilenameTooLongException exception = new FilenameTooLongException(string.Format(App.Cryptography.ResourceDecryptor.hzf(6216), Captions.Filename, value));
-					exception.Filename = filename;
+					exception.Filename = value;
 					throw exception;
 				}
 				// The derived values are rebuilt only after the new value is stored, because they

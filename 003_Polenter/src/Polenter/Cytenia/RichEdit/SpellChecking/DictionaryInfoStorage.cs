@@ -76,10 +76,8 @@ namespace Polenter.Cytenia.RichEdit.SpellChecking
                 string ids = Path.Combine(subdirectory, IdsFile);
                 if (File.Exists(ids))
                 {
-                    // Strips the root path plus one separator character, leaving the bare folder
-                    // name used as the id. For a root "C:\D" and folder "C:\D\en.es", removing 5
-                    // characters gives "en.es".
-                    string directory = subdirectory.Remove(0, _dictionariesPath.Length + 1);
+                    // The bare folder name is the id: "C:\D\en.es" gives "en.es".
+                    string directory = Path.GetFileName(subdirectory);
                     directories.Add(directory);
                 }
             }

@@ -320,8 +320,9 @@ namespace Polenter.Cytenia.UI.Core
             catch (Exception ex)
             {
                 Log.Default.WriteError(ex);
-                // Any load failure is logged and rethrown with the file name; file watching was
-                // stopped above and is not restarted on this path.
+                // Any load failure is logged and rethrown with the file name; the document still
+                // open is watched again.
+                ((LicensedFileWatcher)GlobalServices.GetAppContext()).StartWatching(Options.DocumentSaveOptions.CurrentFileName);
                 throw new InvalidOperationException(string.Format(Sentences.File0IsInvalid, fileName), ex);
             }
 
@@ -626,7 +627,7 @@ namespace Polenter.Cytenia.UI.Core
             try
             {
                 // load the given template to the server
-                CustomRichEditDocumentServer server = new CustomRichEditDocumentServer();
+                using CustomRichEditDocumentServer server = new CustomRichEditDocumentServer();
                 server.LoadDocument(templateFilename, CyteniaDocumentStorage.DocumentFormat);
                 CyteniaDocument template = server.CyteniaDocument;
 
@@ -680,11 +681,12 @@ namespace Polenter.Cytenia.UI.Core
 
             // Printing a merged copy on a separate server leaves the editor's own content and
             // Modified state as they were.
-            RichEditDocumentServer printCloneServer = new RichEditDocumentServer();
+            using RichEditDocumentServer printCloneServer = new RichEditDocumentServer();
             MailMergeRunner2 printTemplate = new MailMergeRunner2(richEditControl.GetOrCreateDocument());
             printTemplate.MailMergeFromControl(richEditControl, printCloneServer);
 
-            PrintableComponentLink printableComponentLink = new PrintableComponentLink(new PrintingSystem());
+            using PrintingSystem printingSystem = new PrintingSystem();
+            using PrintableComponentLink printableComponentLink = new PrintableComponentLink(printingSystem);
             printableComponentLink.Component = printCloneServer;
             printableComponentLink.ShowRibbonPreviewDialog(richEditControl.LookAndFeel);
         }

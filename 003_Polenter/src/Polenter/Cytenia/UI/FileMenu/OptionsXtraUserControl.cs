@@ -57,7 +57,8 @@ namespace Polenter.Cytenia.UI.FileMenu {
         private void InitializeComponents() {
             #region Bausteine erzeugen
             var resources = new ComponentResourceManager(typeof(OptionsXtraUserControl));
-            barManager = new BarManager();
+            components = new Container();
+            barManager = new BarManager(components);
             statusBar = new Bar();
             menuBar = new Bar();
             toolBar = new Bar();
