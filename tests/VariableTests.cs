@@ -11,6 +11,7 @@ using Polenter.Cytenia.Core;
 using Polenter.Cytenia.Data;
 using Polenter.Cytenia.MailMerge.Converting;
 using Polenter.Cytenia.Storage;
+using Polenter.Cytenia.UI.Editor.Variables;
 using Polenter.Cytenia.UI.FileMenu.CreatingDocument;
 using Polenter.Cytenia.UI.Variables;
 using Xunit;
@@ -140,6 +141,26 @@ namespace Polenter.Cytenia.Tests
             document.UpdateVariables(body);
             Assert.Equal(new[] { "Variable1", "Variable2" }, document.VariableDefinitions.Select(d => d.Name));
             Assert.Equal(VariableType.Number, document.VariableDefinitions["Variable2"].Type);
+        }
+
+        [Fact]
+        public void SchemaEditorShowsEachVariablesNameTypeAndFormatInTheirColumns()
+        {
+            using (var form = new Form())
+            {
+                var editor = new VariableSchemaEditorXtraUserControl();
+                form.Controls.Add(editor);
+                editor.Initialize(new[] { new VariableDefinition { Name = "Amount", Type = VariableType.Number, DisplayFormat = "N2" } });
+                form.Show();
+
+                DataGridView grid = GetDescendants(editor).OfType<DataGridView>().Single();
+                Assert.Equal(new object[] { "Amount", VariableType.Number, "N2" }, grid.Rows[0].Cells.Cast<DataGridViewCell>().Take(3).Select(cell => cell.Value));
+            }
+        }
+
+        private static System.Collections.Generic.IEnumerable<Control> GetDescendants(Control control)
+        {
+            return control.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(GetDescendants(child)));
         }
 
         [Fact]
