@@ -13,8 +13,8 @@ using Microsoft.Win32;
 namespace Licensing6
 {
     /// <summary>
-    /// The single calls that the provider's proxies (.3.cs) wrap, each doing what its proxy's name
-    /// and place say.
+    /// The single calls that the provider's proxies (CipherLicenseProvider.MachineKey.cs) wrap, each
+    /// doing what its proxy's name and place say.
     /// </summary>
     internal partial class CipherLicenseProvider : LicenseProvider
     {
