@@ -34,7 +34,7 @@ namespace Polenter.Cytenia
 		    
             setCulture(Options.UI, Options.Document);
 
-		    SplashScreenManager.ShowForm(typeof(SplashScreen1));
+		    SplashScreenManager.ShowForm(typeof(CyteniaSplashScreen));
 		    argument = parseArguments(args);
             startApplication(argument);
 

@@ -14,7 +14,7 @@ using Polenter.Cytenia.Properties;
 
 namespace Polenter.Cytenia
 {
-    public class SplashScreen1 : SplashScreen
+    public class CyteniaSplashScreen : SplashScreen
     {
         private IContainer components;
         private MarqueeProgressBarControl marqueeProgressBarControl1;
@@ -24,7 +24,7 @@ namespace Polenter.Cytenia
         private PictureEdit pictureEdit2;
         private LabelControl versionLabelControl;
 
-        public SplashScreen1()
+        public CyteniaSplashScreen()
         {
             InitializeComponent();
         }
@@ -40,7 +40,7 @@ namespace Polenter.Cytenia
 
         private void InitializeComponent()
         {
-            var resources = new ComponentResourceManager(typeof(SplashScreen1));
+            var resources = new ComponentResourceManager(typeof(CyteniaSplashScreen));
             marqueeProgressBarControl1 = new MarqueeProgressBarControl();
             labelControl1 = new LabelControl();
             labelControl2 = new LabelControl();
@@ -98,7 +98,7 @@ namespace Polenter.Cytenia
             pictureEdit1.Properties.BorderStyle = BorderStyles.NoBorder;
             pictureEdit1.Properties.ShowMenu = false;
             // 
-            // SplashScreen1
+            // CyteniaSplashScreen
             // 
             resources.ApplyResources(this, "$this");
             AutoScaleMode = AutoScaleMode.Font;
@@ -108,7 +108,7 @@ namespace Polenter.Cytenia
             Controls.Add(labelControl2);
             Controls.Add(labelControl1);
             Controls.Add(marqueeProgressBarControl1);
-            Name = "SplashScreen1";
+            Name = "CyteniaSplashScreen";
             ((ISupportInitialize)marqueeProgressBarControl1.Properties).EndInit();
             ((ISupportInitialize)pictureEdit2.Properties).EndInit();
             ((ISupportInitialize)pictureEdit1.Properties).EndInit();
