@@ -79,12 +79,12 @@ namespace Polenter.Cytenia.RichEdit.SpellChecking
         {
             _log.WriteCallingMethod("Importing dictionary: " + filename, TraceEventType.Information);
             var extractor = new ZipArchiveExtractor(filename, _dictionariesPath);
-            // The archive must be extracted first, because DtoStorage reads description.xml and
+            // The archive must be extracted first, because CreateDictionaryInfo reads description.xml and
             // searches for .dic and .aff files in the extracted folder.
             extractor.ExtractArchive();
 
             var storage = new DictionaryInfoStorage(_dictionariesPath);
-            var info = DtoStorage(filename);
+            var info = CreateDictionaryInfo(filename);
             storage.StoreDictionary(info);
 
             _log.WriteCallingMethod("Dictionary was imported.", TraceEventType.Information);
@@ -165,7 +165,7 @@ namespace Polenter.Cytenia.RichEdit.SpellChecking
             return result;
         }
 
-        private DictionaryInfo DtoStorage(string dictionaryFilename)
+        private DictionaryInfo CreateDictionaryInfo(string dictionaryFilename)
         {
             string name = Path.GetFileNameWithoutExtension(dictionaryFilename);
             // The archive is expected to unpack into a subfolder named after the archive file
@@ -174,15 +174,15 @@ namespace Polenter.Cytenia.RichEdit.SpellChecking
             string path = Path.Combine(_dictionariesPath, name);
             var info = new DictionaryInfo(name);
             info.Name = ReadDictionaryName(path);
-            info.DictionaryPath = GetDictionaryContent(path, "*.dic");
-            info.GrammarPath = GetDictionaryContent(path, "*.aff");
+            info.DictionaryPath = GetLargestFileRelativePath(path, "*.dic");
+            info.GrammarPath = GetLargestFileRelativePath(path, "*.aff");
             return info;
         }
 
-        private static string GetDictionaryContent(string folder, string dictionaryPath)
+        private static string GetLargestFileRelativePath(string folder, string searchPattern)
         {
             DirectoryInfo directory = new DirectoryInfo(folder);
-            FileInfo[] files = directory.GetFiles(dictionaryPath, SearchOption.AllDirectories);
+            FileInfo[] files = directory.GetFiles(searchPattern, SearchOption.AllDirectories);
             if (files.Length == 0)
             {
                 return null;
