@@ -100,10 +100,9 @@ namespace Polenter.Cytenia.DB
 			if(dictionaryIds != null)
 			{
 				StringBuilder builder = new StringBuilder();
-				string[] ids = dictionaryIds;
-				for(int i = 0; i < ids.Length; i++)
+				for(int i = 0; i < dictionaryIds.Length; i++)
 				{
-					string id = ids[i];
+					string id = dictionaryIds[i];
 					builder.Append(id);
 					builder.Append(dictionarySeparator);
 				}

@@ -16,9 +16,7 @@ namespace Polenter.Cytenia.RichEdit.SpellChecking {
 
         public override string ToString() {
             // Null Id or Name is formatted as empty text, so the caption never receives null.
-            string a = Id ?? string.Empty;
-            string b = Name ?? string.Empty;
-            return string.Format(Captions.GrammarDictionaryInfo, a, b);
+            return string.Format(Captions.GrammarDictionaryInfo, Id ?? string.Empty, Name ?? string.Empty);
         }
     }
 }

@@ -126,7 +126,7 @@ namespace Polenter.Cytenia.RichEdit.SpellChecking
                 {
                     // Ids with no stored entry are skipped, so the loaded set can be smaller than
                     // the ids given.
-                    DictionaryInfo info = (DictionaryInfo)storage.LoadDictionary(id);
+                    DictionaryInfo info = storage.LoadDictionary(id);
                     if (info != null)
                     {
                         _spellChecker.Dictionaries.Add(DtoToHunspell(info));
@@ -161,8 +161,7 @@ namespace Polenter.Cytenia.RichEdit.SpellChecking
             string grammarPath = Path.Combine(systemOptions.DictionaryDirectory, info.Id,
                 info.GrammarPath);
 
-            var result = new ExtendedHunspellDictionary(dictionaryPath, grammarPath, CultureInfo.CurrentUICulture, info.Id);
-            return result;
+            return new ExtendedHunspellDictionary(dictionaryPath, grammarPath, CultureInfo.CurrentUICulture, info.Id);
         }
 
         private DictionaryInfo CreateDictionaryInfo(string dictionaryFilename)
