@@ -20,13 +20,13 @@ namespace Polenter.Cytenia.Tools {
             // The name and write time are read before the save so the result can tell a real write
             // from a cancelled dialog; a file that does not exist yet gives DateTime.MinValue.
             string oldFilename = control.Options.DocumentSaveOptions.CurrentFileName;
-            DateTime lastChange1 = GetLastChangeAccordingFilename(oldFilename);
+            DateTime lastChangeBefore = GetLastChangeAccordingFilename(oldFilename);
             control.SaveDocumentAs();
             string filename = control.Options.DocumentSaveOptions.CurrentFileName;
-            DateTime lastChange2 = GetLastChangeAccordingFilename(filename);
+            DateTime lastChangeAfter = GetLastChangeAccordingFilename(filename);
             // Returns true only if a file exists after the save and it is new, renamed, or newer
             // than before.
-            return DidSaveDocument(oldFilename, filename, lastChange1, lastChange2);
+            return DidSaveDocument(oldFilename, filename, lastChangeBefore, lastChangeAfter);
         }
 
         /// <summary>
@@ -36,27 +36,27 @@ namespace Polenter.Cytenia.Tools {
         /// <returns></returns>
         public static bool SaveDocument(RichEditControl control) {
             string oldFilename = control.Options.DocumentSaveOptions.CurrentFileName;
-            DateTime lastChange1 = GetLastChangeAccordingFilename(oldFilename);
+            DateTime lastChangeBefore = GetLastChangeAccordingFilename(oldFilename);
             // Same before/after check as SaveDocumentAs, for the case where the control may still
             // ask for a file name.
             control.SaveDocument();
             string filename = control.Options.DocumentSaveOptions.CurrentFileName;
-            DateTime lastChange2 = GetLastChangeAccordingFilename(filename);
-            return DidSaveDocument(oldFilename, filename, lastChange1, lastChange2);
+            DateTime lastChangeAfter = GetLastChangeAccordingFilename(filename);
+            return DidSaveDocument(oldFilename, filename, lastChangeBefore, lastChangeAfter);
         }
 
         /// <summary>
         /// The order matters: no file afterwards means false even if one existed before; no file
         /// before but one now means true.
         /// </summary>
-        static bool DidSaveDocument(string oldFilename, string filename, DateTime lastChange1, DateTime lastChange2) {
+        static bool DidSaveDocument(string oldFilename, string filename, DateTime lastChangeBefore, DateTime lastChangeAfter) {
             //no file after saving
-            if (DontEvenTry(filename)) {
+            if (IsMissingFile(filename)) {
                 return false;
             }
 
             //no file before saving
-            if (DontEvenTry(oldFilename)) {
+            if (IsMissingFile(oldFilename)) {
                 return true;
             }
 
@@ -66,13 +66,13 @@ namespace Polenter.Cytenia.Tools {
             }
 
             //filename new/old is the same, check time diff
-            return lastChange2 > lastChange1;
+            return lastChangeAfter > lastChangeBefore;
         }
 
         /// <summary>
         /// True for a null or empty name, or a path with no file on disk.
         /// </summary>
-        static bool DontEvenTry(string filename) {
+        static bool IsMissingFile(string filename) {
             if (string.IsNullOrEmpty(filename)) return true;
             return !File.Exists(filename);
         }
@@ -82,7 +82,7 @@ namespace Polenter.Cytenia.Tools {
         /// greater.
         /// </summary>
         static DateTime GetLastChangeAccordingFilename(string filename) {
-            if (!DontEvenTry(filename)) {
+            if (!IsMissingFile(filename)) {
                 FileInfo fi = new FileInfo(filename);
                 return fi.LastWriteTime;
             }
@@ -153,18 +153,18 @@ namespace Polenter.Cytenia.Tools {
         /// <summary>
         /// Convert Filter to LibraryDocumentTools.GetDialogFilter
         /// </summary>
-        /// <param name="e">The filedialog</param>
+        /// <param name="filter">The file dialog filter.</param>
         /// <returns></returns>
-        static string StringFilter(FileDialogFilter e) {
+        static string StringFilter(FileDialogFilter filter) {
             // Extensions are expected with a leading dot, so ".docx" becomes "*.docx".
             StringBuilder extensions = new StringBuilder();
-            foreach (string s in e.Extensions) {
+            foreach (string s in filter.Extensions) {
                 extensions.Append(string.Format("*{0}", s));
                 extensions.Append(";");
             }
             string extension = extensions.ToString();
             extension = extension.TrimEnd(';');
-            return string.Format("{0} ({1})|{1}", e.Description, extension);
+            return string.Format("{0} ({1})|{1}", filter.Description, extension);
         }
 
         public static Tuple<string, DevExpress.XtraRichEdit.DocumentFormat> ShowSaveDialog(string filename, DevExpress.XtraRichEdit.DocumentFormat documentFormat, IEnumerable<IExporter<DocumentFormat, bool>> exporters) {
