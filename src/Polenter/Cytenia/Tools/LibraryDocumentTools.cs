@@ -172,26 +172,26 @@ namespace Polenter.Cytenia.Tools {
         }
 
         public static Tuple<string, DevExpress.XtraRichEdit.DocumentFormat> ShowSaveDialog(string filename, DevExpress.XtraRichEdit.DocumentFormat documentFormat, IEnumerable<IExporter<DocumentFormat, bool>> exporters, bool suppressOverwritePrompt) {
-            using (SaveFileDialog control = new SaveFileDialog()) {
-                control.OverwritePrompt = !suppressOverwritePrompt;
+            using (SaveFileDialog dialog = new SaveFileDialog()) {
+                dialog.OverwritePrompt = !suppressOverwritePrompt;
                 // Without a directory the dialog opens in the configured document folder.
                 Tuple<string, string> path = HelperUtilities.AppHelpers.SplitPath(filename);
                 if (string.IsNullOrEmpty(path.Item1)) {
-                    control.InitialDirectory = ServiceLocation.GlobalServices.GetOptionsStorage().System.DocumentDirectory;
+                    dialog.InitialDirectory = ServiceLocation.GlobalServices.GetOptionsStorage().System.DocumentDirectory;
                 } else {
-                    control.InitialDirectory = path.Item1;
+                    dialog.InitialDirectory = path.Item1;
                 }
-                control.FileName = path.Item2;
-                control.Filter = GetDialogFilter(exporters);
+                dialog.FileName = path.Item2;
+                dialog.Filter = GetDialogFilter(exporters);
                 int desiredFilterIndex = DocumentTools.GetExporterIndexByDocumentFormat(exporters, documentFormat);
                 // FilterIndex counts from 1, so the zero-based exporter index is shifted by one.
-                control.FilterIndex = desiredFilterIndex + 1;
+                dialog.FilterIndex = desiredFilterIndex + 1;
                 // Returns null when the dialog is cancelled.
-                if (control.ShowDialog() != DialogResult.OK) return null;
+                if (dialog.ShowDialog() != DialogResult.OK) return null;
 
                 // The format comes from the chosen extension, not the selected filter entry.
-                documentFormat = DocumentTools.GetDocumentFormatFromFileExtension(control.FileName);
-                return new Tuple<string, DocumentFormat>(control.FileName, documentFormat);
+                documentFormat = DocumentTools.GetDocumentFormatFromFileExtension(dialog.FileName);
+                return new Tuple<string, DocumentFormat>(dialog.FileName, documentFormat);
 
             }
         }
