@@ -113,9 +113,7 @@ namespace Polenter.Cytenia.Tools {
                 sb.Append(element);
                 sb.Append("|");
             }
-            string result = sb.ToString();
-            result = result.TrimEnd('|');
-            return result;
+            return sb.ToString().TrimEnd('|');
         }
 
         public static string GetDialogFilter(IDocumentImportManagerService importManager) {
@@ -130,9 +128,7 @@ namespace Polenter.Cytenia.Tools {
                 dialogFilter.Append(filterString);
                 dialogFilter.Append("|");
             }
-            string result = dialogFilter.ToString();
-            result = result.TrimEnd('|');
-            return result;
+            return dialogFilter.ToString().TrimEnd('|');
         }
 
         static string CombineExtensions(List<IImporter<DocumentFormat, bool>> importers) {
@@ -145,8 +141,7 @@ namespace Polenter.Cytenia.Tools {
             }
             // Two importers with extensions ".rtf" and ".txt" give "*.rtf;*.txt"; duplicates are
             // kept.
-            string result = sb.ToString().TrimEnd(';');
-            return result;
+            return sb.ToString().TrimEnd(';');
         }
 
 
