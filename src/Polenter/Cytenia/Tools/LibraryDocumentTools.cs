@@ -20,13 +20,13 @@ namespace Polenter.Cytenia.Tools {
             // The name and write time are read before the save so the result can tell a real write
             // from a cancelled dialog; a file that does not exist yet gives DateTime.MinValue.
             string oldFilename = control.Options.DocumentSaveOptions.CurrentFileName;
-            DateTime lastChange1 = GetLastChangeAccordingFilename(oldFilename);
+            DateTime lastChangeBefore = GetLastChangeAccordingFilename(oldFilename);
             control.SaveDocumentAs();
             string filename = control.Options.DocumentSaveOptions.CurrentFileName;
-            DateTime lastChange2 = GetLastChangeAccordingFilename(filename);
+            DateTime lastChangeAfter = GetLastChangeAccordingFilename(filename);
             // Returns true only if a file exists after the save and it is new, renamed, or newer
             // than before.
-            return DidSaveDocument(oldFilename, filename, lastChange1, lastChange2);
+            return DidSaveDocument(oldFilename, filename, lastChangeBefore, lastChangeAfter);
         }
 
         /// <summary>
@@ -36,27 +36,27 @@ namespace Polenter.Cytenia.Tools {
         /// <returns></returns>
         public static bool SaveDocument(RichEditControl control) {
             string oldFilename = control.Options.DocumentSaveOptions.CurrentFileName;
-            DateTime lastChange1 = GetLastChangeAccordingFilename(oldFilename);
+            DateTime lastChangeBefore = GetLastChangeAccordingFilename(oldFilename);
             // Same before/after check as SaveDocumentAs, for the case where the control may still
             // ask for a file name.
             control.SaveDocument();
             string filename = control.Options.DocumentSaveOptions.CurrentFileName;
-            DateTime lastChange2 = GetLastChangeAccordingFilename(filename);
-            return DidSaveDocument(oldFilename, filename, lastChange1, lastChange2);
+            DateTime lastChangeAfter = GetLastChangeAccordingFilename(filename);
+            return DidSaveDocument(oldFilename, filename, lastChangeBefore, lastChangeAfter);
         }
 
         /// <summary>
         /// The order matters: no file afterwards means false even if one existed before; no file
         /// before but one now means true.
         /// </summary>
-        static bool DidSaveDocument(string oldFilename, string filename, DateTime lastChange1, DateTime lastChange2) {
+        static bool DidSaveDocument(string oldFilename, string filename, DateTime lastChangeBefore, DateTime lastChangeAfter) {
             //no file after saving
-            if (DontEvenTry(filename)) {
+            if (IsMissingFile(filename)) {
                 return false;
             }
 
             //no file before saving
-            if (DontEvenTry(oldFilename)) {
+            if (IsMissingFile(oldFilename)) {
                 return true;
             }
 
@@ -66,13 +66,13 @@ namespace Polenter.Cytenia.Tools {
             }
 
             //filename new/old is the same, check time diff
-            return lastChange2 > lastChange1;
+            return lastChangeAfter > lastChangeBefore;
         }
 
         /// <summary>
         /// True for a null or empty name, or a path with no file on disk.
         /// </summary>
-        static bool DontEvenTry(string filename) {
+        static bool IsMissingFile(string filename) {
             if (string.IsNullOrEmpty(filename)) return true;
             return !File.Exists(filename);
         }
@@ -82,7 +82,7 @@ namespace Polenter.Cytenia.Tools {
         /// greater.
         /// </summary>
         static DateTime GetLastChangeAccordingFilename(string filename) {
-            if (!DontEvenTry(filename)) {
+            if (!IsMissingFile(filename)) {
                 FileInfo fi = new FileInfo(filename);
                 return fi.LastWriteTime;
             }
@@ -113,9 +113,7 @@ namespace Polenter.Cytenia.Tools {
                 sb.Append(element);
                 sb.Append("|");
             }
-            string result = sb.ToString();
-            result = result.TrimEnd('|');
-            return result;
+            return sb.ToString().TrimEnd('|');
         }
 
         public static string GetDialogFilter(IDocumentImportManagerService importManager) {
@@ -130,9 +128,7 @@ namespace Polenter.Cytenia.Tools {
                 dialogFilter.Append(filterString);
                 dialogFilter.Append("|");
             }
-            string result = dialogFilter.ToString();
-            result = result.TrimEnd('|');
-            return result;
+            return dialogFilter.ToString().TrimEnd('|');
         }
 
         static string CombineExtensions(List<IImporter<DocumentFormat, bool>> importers) {
@@ -145,26 +141,25 @@ namespace Polenter.Cytenia.Tools {
             }
             // Two importers with extensions ".rtf" and ".txt" give "*.rtf;*.txt"; duplicates are
             // kept.
-            string result = sb.ToString().TrimEnd(';');
-            return result;
+            return sb.ToString().TrimEnd(';');
         }
 
 
         /// <summary>
         /// Convert Filter to LibraryDocumentTools.GetDialogFilter
         /// </summary>
-        /// <param name="e">The filedialog</param>
+        /// <param name="filter">The file dialog filter.</param>
         /// <returns></returns>
-        static string StringFilter(FileDialogFilter e) {
+        static string StringFilter(FileDialogFilter filter) {
             // Extensions are expected with a leading dot, so ".docx" becomes "*.docx".
             StringBuilder extensions = new StringBuilder();
-            foreach (string s in e.Extensions) {
+            foreach (string s in filter.Extensions) {
                 extensions.Append(string.Format("*{0}", s));
                 extensions.Append(";");
             }
             string extension = extensions.ToString();
             extension = extension.TrimEnd(';');
-            return string.Format("{0} ({1})|{1}", e.Description, extension);
+            return string.Format("{0} ({1})|{1}", filter.Description, extension);
         }
 
         public static Tuple<string, DevExpress.XtraRichEdit.DocumentFormat> ShowSaveDialog(string filename, DevExpress.XtraRichEdit.DocumentFormat documentFormat, IEnumerable<IExporter<DocumentFormat, bool>> exporters) {
@@ -172,26 +167,26 @@ namespace Polenter.Cytenia.Tools {
         }
 
         public static Tuple<string, DevExpress.XtraRichEdit.DocumentFormat> ShowSaveDialog(string filename, DevExpress.XtraRichEdit.DocumentFormat documentFormat, IEnumerable<IExporter<DocumentFormat, bool>> exporters, bool suppressOverwritePrompt) {
-            using (SaveFileDialog control = new SaveFileDialog()) {
-                control.OverwritePrompt = !suppressOverwritePrompt;
+            using (SaveFileDialog dialog = new SaveFileDialog()) {
+                dialog.OverwritePrompt = !suppressOverwritePrompt;
                 // Without a directory the dialog opens in the configured document folder.
                 Tuple<string, string> path = HelperUtilities.AppHelpers.SplitPath(filename);
                 if (string.IsNullOrEmpty(path.Item1)) {
-                    control.InitialDirectory = ServiceLocation.GlobalServices.GetOptionsStorage().System.DocumentDirectory;
+                    dialog.InitialDirectory = ServiceLocation.GlobalServices.GetOptionsStorage().System.DocumentDirectory;
                 } else {
-                    control.InitialDirectory = path.Item1;
+                    dialog.InitialDirectory = path.Item1;
                 }
-                control.FileName = path.Item2;
-                control.Filter = GetDialogFilter(exporters);
+                dialog.FileName = path.Item2;
+                dialog.Filter = GetDialogFilter(exporters);
                 int desiredFilterIndex = DocumentTools.GetExporterIndexByDocumentFormat(exporters, documentFormat);
                 // FilterIndex counts from 1, so the zero-based exporter index is shifted by one.
-                control.FilterIndex = desiredFilterIndex + 1;
+                dialog.FilterIndex = desiredFilterIndex + 1;
                 // Returns null when the dialog is cancelled.
-                if (control.ShowDialog() != DialogResult.OK) return null;
+                if (dialog.ShowDialog() != DialogResult.OK) return null;
 
                 // The format comes from the chosen extension, not the selected filter entry.
-                documentFormat = DocumentTools.GetDocumentFormatFromFileExtension(control.FileName);
-                return new Tuple<string, DocumentFormat>(control.FileName, documentFormat);
+                documentFormat = DocumentTools.GetDocumentFormatFromFileExtension(dialog.FileName);
+                return new Tuple<string, DocumentFormat>(dialog.FileName, documentFormat);
 
             }
         }
