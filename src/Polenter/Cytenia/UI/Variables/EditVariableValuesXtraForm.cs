@@ -18,7 +18,7 @@ namespace Polenter.Cytenia.UI.Variables {
         private LayoutControlGroup layoutControlGroup;
         private SimpleButton okButton;
         private SimpleButton cancelButton;
-        private VariableValues2EditorXtraUserControl variableValuesEditor;
+        private VariableValuesEditorXtraUserControl variableValuesEditor;
         private LayoutControlItem editorLayoutItem;
         private LayoutControlItem cancelButtonLayoutItem;
         private LayoutControlItem okButtonLayoutItem;
@@ -78,7 +78,7 @@ namespace Polenter.Cytenia.UI.Variables {
             layoutControl = new LayoutControl();
             okButton = new SimpleButton();
             cancelButton = new SimpleButton();
-            variableValuesEditor = new VariableValues2EditorXtraUserControl();
+            variableValuesEditor = new VariableValuesEditorXtraUserControl();
             layoutControlGroup = new LayoutControlGroup();
             editorLayoutItem = new LayoutControlItem();
             cancelButtonLayoutItem = new LayoutControlItem();

@@ -14,7 +14,7 @@ namespace Polenter.Cytenia.UI.FileMenu.CreatingDocument
     public class EditTemplateVariablesXtraForm : XtraForm
     {
         private readonly CyteniaDocument template;
-        private VariableValues2EditorXtraUserControl variableValuesEditor;
+        private VariableValuesEditorXtraUserControl variableValuesEditor;
         private SimpleButton okButton;
         private SimpleButton cancelButton;
 
@@ -39,7 +39,7 @@ namespace Polenter.Cytenia.UI.FileMenu.CreatingDocument
 
         private void InitializeComponent()
         {
-            this.variableValuesEditor = new VariableValues2EditorXtraUserControl();
+            this.variableValuesEditor = new VariableValuesEditorXtraUserControl();
             this.okButton = new SimpleButton();
             this.cancelButton = new SimpleButton();
             this.SuspendLayout();

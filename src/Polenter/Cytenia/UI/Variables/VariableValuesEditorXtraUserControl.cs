@@ -12,12 +12,12 @@ namespace Polenter.Cytenia.UI.Variables
     /// Shows one editor per variable definition, chosen by the variable's type (EditorFactory), and
     /// writes the edited values back into the value collection on Commit.
     /// </summary>
-    public class VariableValues2EditorXtraUserControl : XtraUserControl
+    public class VariableValuesEditorXtraUserControl : XtraUserControl
     {
         private readonly List<KeyValuePair<VariableDefinition, Control>> editors = new List<KeyValuePair<VariableDefinition, Control>>();
         private VariableValueCollection variableValues;
 
-        public VariableValues2EditorXtraUserControl()
+        public VariableValuesEditorXtraUserControl()
         {
             AutoScroll = true;
         }
