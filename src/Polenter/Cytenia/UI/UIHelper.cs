@@ -20,7 +20,7 @@ namespace Polenter.Cytenia.UI
             //gets just the size and location as passed by parameters
             var rectangle = new Rectangle(location.X, location.Y, size.Width, size.Height);
 
-            bool reportTooLarge = false;
+            bool corrected = false;
 
             //the location and size are correct regarding the screen
             if (ScreenLocator.IsInsideAnyScreen(rectangle))
@@ -28,7 +28,7 @@ namespace Polenter.Cytenia.UI
                 // Bounds that already fit on some screen are applied unchanged and reported as not
                 // corrected.
                 form.Bounds = rectangle;
-                return reportTooLarge;
+                return corrected;
             }
 
             Rectangle region = ScreenLocator.GetCursorScreenWorkingArea();
@@ -46,10 +46,10 @@ namespace Polenter.Cytenia.UI
 
             // Any rectangle that is not inside a screen counts as corrected, even when only its
             // position changed.
-            reportTooLarge = true;
+            corrected = true;
 
             form.Bounds = rectangle;
-            return reportTooLarge;
+            return corrected;
         }
 
 

@@ -44,9 +44,9 @@ namespace Polenter.Cytenia.UI.MailMerge
             // Multiplying before dividing keeps integer precision: document 3 of 8 gives 300 / 8 =
             // 37, whereas 3 / 8 * 100 would give 0. A DocumentCount of zero throws
             // DivideByZeroException.
-            var vv = progress.DocumentNr * 100 / progress.DocumentCount;
+            var percent = progress.DocumentNr * 100 / progress.DocumentCount;
 
-            progressBarControl.EditValue = vv;
+            progressBarControl.EditValue = percent;
             // The format arguments go in the order name, number, count, and the format string's
             // placeholders refer to them by that position.
             infoLabelControl.Text = string.Format(App.Cryptography.ResourceDecryptor.GetString(7048), progress.DocumentName, progress.DocumentNr, progress.DocumentCount);
@@ -88,7 +88,7 @@ namespace Polenter.Cytenia.UI.MailMerge
 
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager vv = new System.ComponentModel.ComponentResourceManager(typeof(MailMergeProgressXtraForm));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(MailMergeProgressXtraForm));
             this.layoutControl = new DevExpress.XtraLayout.LayoutControl();
             this.progressBarControl = new DevExpress.XtraEditors.ProgressBarControl();
             this.cancelSimpleButton = new DevExpress.XtraEditors.SimpleButton();
@@ -112,7 +112,7 @@ namespace Polenter.Cytenia.UI.MailMerge
             // 
             // layoutControl
             // 
-            vv.ApplyResources(this.layoutControl, App.Cryptography.ResourceDecryptor.GetString(7052));
+            resources.ApplyResources(this.layoutControl, App.Cryptography.ResourceDecryptor.GetString(7052));
             this.layoutControl.Controls.Add(this.progressBarControl);
             this.layoutControl.Controls.Add(this.cancelSimpleButton);
             this.layoutControl.Controls.Add(this.infoLabelControl);
@@ -122,26 +122,26 @@ namespace Polenter.Cytenia.UI.MailMerge
             // 
             // progressBarControl
             // 
-            vv.ApplyResources(this.progressBarControl, App.Cryptography.ResourceDecryptor.GetString(7060));
+            resources.ApplyResources(this.progressBarControl, App.Cryptography.ResourceDecryptor.GetString(7060));
             this.progressBarControl.Name = App.Cryptography.ResourceDecryptor.GetString(7064);
             this.progressBarControl.StyleController = this.layoutControl;
             // 
             // cancelSimpleButton
             // 
             this.cancelSimpleButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            vv.ApplyResources(this.cancelSimpleButton, App.Cryptography.ResourceDecryptor.GetString(7068));
+            resources.ApplyResources(this.cancelSimpleButton, App.Cryptography.ResourceDecryptor.GetString(7068));
             this.cancelSimpleButton.Name = App.Cryptography.ResourceDecryptor.GetString(7072);
             this.cancelSimpleButton.StyleController = this.layoutControl;
             // 
             // infoLabelControl
             // 
-            vv.ApplyResources(this.infoLabelControl, App.Cryptography.ResourceDecryptor.GetString(7076));
+            resources.ApplyResources(this.infoLabelControl, App.Cryptography.ResourceDecryptor.GetString(7076));
             this.infoLabelControl.Name = App.Cryptography.ResourceDecryptor.GetString(7080);
             this.infoLabelControl.StyleController = this.layoutControl;
             // 
             // layoutControlGroupRoot
             // 
-            vv.ApplyResources(this.layoutControlGroupRoot, App.Cryptography.ResourceDecryptor.GetString(7084));
+            resources.ApplyResources(this.layoutControlGroupRoot, App.Cryptography.ResourceDecryptor.GetString(7084));
             this.layoutControlGroupRoot.EnableIndentsWithoutBorders = DevExpress.Utils.DefaultBoolean.True;
             this.layoutControlGroupRoot.GroupBordersVisible = false;
             this.layoutControlGroupRoot.Items.AddRange(new DevExpress.XtraLayout.BaseLayoutItem[] {
@@ -160,7 +160,7 @@ namespace Polenter.Cytenia.UI.MailMerge
             this.infoLayoutControlItem.AppearanceItemCaption.Options.UseTextOptions = true;
             this.infoLayoutControlItem.AppearanceItemCaption.TextOptions.Trimming = DevExpress.Utils.Trimming.EllipsisPath;
             this.infoLayoutControlItem.Control = this.infoLabelControl;
-            vv.ApplyResources(this.infoLayoutControlItem, App.Cryptography.ResourceDecryptor.GetString(7092));
+            resources.ApplyResources(this.infoLayoutControlItem, App.Cryptography.ResourceDecryptor.GetString(7092));
             this.infoLayoutControlItem.Location = new System.Drawing.Point(0, 0);
             this.infoLayoutControlItem.MaxSize = new System.Drawing.Size(459, 17);
             this.infoLayoutControlItem.MinSize = new System.Drawing.Size(459, 17);
@@ -174,7 +174,7 @@ namespace Polenter.Cytenia.UI.MailMerge
             // cancelLayoutControlItem
             // 
             this.cancelLayoutControlItem.Control = this.cancelSimpleButton;
-            vv.ApplyResources(this.cancelLayoutControlItem, App.Cryptography.ResourceDecryptor.GetString(7100));
+            resources.ApplyResources(this.cancelLayoutControlItem, App.Cryptography.ResourceDecryptor.GetString(7100));
             this.cancelLayoutControlItem.Location = new System.Drawing.Point(544, 54);
             this.cancelLayoutControlItem.MaxSize = new System.Drawing.Size(100, 26);
             this.cancelLayoutControlItem.MinSize = new System.Drawing.Size(100, 26);
@@ -188,7 +188,7 @@ namespace Polenter.Cytenia.UI.MailMerge
             // buttonEmptySpaceItem
             // 
             this.buttonEmptySpaceItem.AllowHotTrack = false;
-            vv.ApplyResources(this.buttonEmptySpaceItem, App.Cryptography.ResourceDecryptor.GetString(7108));
+            resources.ApplyResources(this.buttonEmptySpaceItem, App.Cryptography.ResourceDecryptor.GetString(7108));
             this.buttonEmptySpaceItem.Location = new System.Drawing.Point(0, 54);
             this.buttonEmptySpaceItem.Name = App.Cryptography.ResourceDecryptor.GetString(7112);
             this.buttonEmptySpaceItem.Size = new System.Drawing.Size(544, 26);
@@ -197,7 +197,7 @@ namespace Polenter.Cytenia.UI.MailMerge
             // spacerEmptySpaceItem
             // 
             this.spacerEmptySpaceItem.AllowHotTrack = false;
-            vv.ApplyResources(this.spacerEmptySpaceItem, App.Cryptography.ResourceDecryptor.GetString(7116));
+            resources.ApplyResources(this.spacerEmptySpaceItem, App.Cryptography.ResourceDecryptor.GetString(7116));
             this.spacerEmptySpaceItem.Location = new System.Drawing.Point(0, 33);
             this.spacerEmptySpaceItem.Name = App.Cryptography.ResourceDecryptor.GetString(7120);
             this.spacerEmptySpaceItem.Size = new System.Drawing.Size(644, 21);
@@ -206,7 +206,7 @@ namespace Polenter.Cytenia.UI.MailMerge
             // progressLayoutControlItem
             // 
             this.progressLayoutControlItem.Control = this.progressBarControl;
-            vv.ApplyResources(this.progressLayoutControlItem, App.Cryptography.ResourceDecryptor.GetString(7124));
+            resources.ApplyResources(this.progressLayoutControlItem, App.Cryptography.ResourceDecryptor.GetString(7124));
             this.progressLayoutControlItem.Location = new System.Drawing.Point(0, 17);
             this.progressLayoutControlItem.Name = App.Cryptography.ResourceDecryptor.GetString(7128);
             this.progressLayoutControlItem.Size = new System.Drawing.Size(644, 16);
@@ -216,7 +216,7 @@ namespace Polenter.Cytenia.UI.MailMerge
             // 
             // MailMergeProgressXtraForm
             // 
-            vv.ApplyResources(this, App.Cryptography.ResourceDecryptor.GetString(7132));
+            resources.ApplyResources(this, App.Cryptography.ResourceDecryptor.GetString(7132));
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.CancelButton = this.cancelSimpleButton;
             this.ControlBox = false;

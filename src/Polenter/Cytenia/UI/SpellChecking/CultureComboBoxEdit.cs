@@ -27,11 +27,10 @@ namespace Polenter.Cytenia.UI.SpellChecking
         public CultureComboBoxEdit()
         {
             InitializeComboRuntime();
-            var p = this.Properties;
             // Without a text editor the user can only pick from the list, so the selected item is
             // always a CultureKey or nothing.
-            p.TextEditStyle = TextEditStyles.DisableTextEditor;
-            p.DropDownRows = 15;
+            Properties.TextEditStyle = TextEditStyles.DisableTextEditor;
+            Properties.DropDownRows = 15;
         }
         #endregion 
 
@@ -42,8 +41,7 @@ namespace Polenter.Cytenia.UI.SpellChecking
         internal System.Globalization.CultureInfo GetSelectedCulture()
         {
             // Requires a selection; with none, SelectedItem is null.
-            var v = (CultureKey)this.SelectedItem;
-            return v.GetCulture();
+            return ((CultureKey)this.SelectedItem).GetCulture();
         }
 
         /// <summary>

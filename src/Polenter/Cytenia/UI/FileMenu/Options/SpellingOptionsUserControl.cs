@@ -366,26 +366,25 @@ namespace Polenter.Cytenia.UI.FileMenu.Options
         /// </summary>
         public void Commit()
         {
-            var IOptionsSpellings= (DevExpress.XtraSpellChecker.IOptionsSpellings)
-                ((CyteniaMainRibbonForm)GlobalServices.GetMainRibbon()).RichEditControl.SpellChecker.GetOptions(
-                ((CyteniaMainRibbonForm)GlobalServices.GetMainRibbon()).RichEditControl);
+            var spellingOptions = GlobalServices.GetMainRibbon().RichEditControl.SpellChecker.GetOptions(
+                GlobalServices.GetMainRibbon().RichEditControl);
             // The boxes are set up with checked = 0, unchecked = 1 and grayed = 2, which match
             // DefaultBoolean.True, False and Default. That is why EditValue casts straight to the
             // enum, and why a grayed box stores Default.
-            IOptionsSpellings.IgnoreRepeatedWords = (DevExpress.Utils.DefaultBoolean)checkEditIgnoreRepeatedWords.EditValue;
-            IOptionsSpellings.IgnoreWordsWithNumbers = (DevExpress.Utils.DefaultBoolean)checkEditIgnoreWordsWithNumbers.EditValue;
-            IOptionsSpellings.IgnoreUpperCaseWords = (DevExpress.Utils.DefaultBoolean)checkEditIgnoreUpperCaseWords.EditValue;
-            IOptionsSpellings.IgnoreMixedCaseWords = (DevExpress.Utils.DefaultBoolean)checkEditIgnoreMixedCaseWords.EditValue;
-            IOptionsSpellings.IgnoreEmails = (DevExpress.Utils.DefaultBoolean)checkEditIgnoreEmails.EditValue;
-            IOptionsSpellings.IgnoreUrls = (DevExpress.Utils.DefaultBoolean)checkEditIgnoreUrls.EditValue;
-            IOptionsSpellings.IgnoreMarkupTags = (DevExpress.Utils.DefaultBoolean)checkEditIgnoreMarkupTags.EditValue;
+            spellingOptions.IgnoreRepeatedWords = (DevExpress.Utils.DefaultBoolean)checkEditIgnoreRepeatedWords.EditValue;
+            spellingOptions.IgnoreWordsWithNumbers = (DevExpress.Utils.DefaultBoolean)checkEditIgnoreWordsWithNumbers.EditValue;
+            spellingOptions.IgnoreUpperCaseWords = (DevExpress.Utils.DefaultBoolean)checkEditIgnoreUpperCaseWords.EditValue;
+            spellingOptions.IgnoreMixedCaseWords = (DevExpress.Utils.DefaultBoolean)checkEditIgnoreMixedCaseWords.EditValue;
+            spellingOptions.IgnoreEmails = (DevExpress.Utils.DefaultBoolean)checkEditIgnoreEmails.EditValue;
+            spellingOptions.IgnoreUrls = (DevExpress.Utils.DefaultBoolean)checkEditIgnoreUrls.EditValue;
+            spellingOptions.IgnoreMarkupTags = (DevExpress.Utils.DefaultBoolean)checkEditIgnoreMarkupTags.EditValue;
 
-            ((Polenter.Cytenia.Options.OptionsStorage)GlobalServices.GetOptionsStorage()).SpellChecker.CopyFrom(
-                IOptionsSpellings);
+            GlobalServices.GetOptionsStorage().SpellChecker.CopyFrom(
+                spellingOptions);
 
-            ((CyteniaMainRibbonForm)GlobalServices.GetMainRibbon()).RichEditControl.SpellChecker.Culture =
+            GlobalServices.GetMainRibbon().RichEditControl.SpellChecker.Culture =
                 System.Globalization.CultureInfo.InvariantCulture;
-            ((CyteniaMainRibbonForm)GlobalServices.GetMainRibbon()).RichEditControl.SpellChecker.Culture =
+            GlobalServices.GetMainRibbon().RichEditControl.SpellChecker.Culture =
                 System.Globalization.CultureInfo.CurrentUICulture;
         }
 
@@ -395,29 +394,27 @@ namespace Polenter.Cytenia.UI.FileMenu.Options
         /// </summary>
         public void Rollback()
         {
-            var IOptionsSpellings= (DevExpress.XtraSpellChecker.IOptionsSpellings)
-                ((CyteniaMainRibbonForm)GlobalServices.GetMainRibbon()).RichEditControl.SpellChecker.GetOptions(
-                ((CyteniaMainRibbonForm)GlobalServices.GetMainRibbon()).RichEditControl);
-            enteredOptions.CopyTo(IOptionsSpellings);
-            ((Polenter.Cytenia.Options.OptionsStorage)GlobalServices.GetOptionsStorage()).SpellChecker.CopyFrom(
-                IOptionsSpellings);
+            var spellingOptions = GlobalServices.GetMainRibbon().RichEditControl.SpellChecker.GetOptions(
+                GlobalServices.GetMainRibbon().RichEditControl);
+            enteredOptions.CopyTo(spellingOptions);
+            GlobalServices.GetOptionsStorage().SpellChecker.CopyFrom(
+                spellingOptions);
         }
 
         private void GetData()
         {
-            var IOptionsSpellings= (DevExpress.XtraSpellChecker.IOptionsSpellings)
-                ((CyteniaMainRibbonForm)GlobalServices.GetMainRibbon()).RichEditControl.SpellChecker.GetOptions(
-                ((CyteniaMainRibbonForm)GlobalServices.GetMainRibbon()).RichEditControl);
+            var spellingOptions = GlobalServices.GetMainRibbon().RichEditControl.SpellChecker.GetOptions(
+                GlobalServices.GetMainRibbon().RichEditControl);
             // These int casts rely on the same 0/1/2 value mapping as the boxes, so an option
             // holding Default shows as grayed.
-            checkEditIgnoreRepeatedWords.EditValue = (int)IOptionsSpellings.IgnoreRepeatedWords;
-            checkEditIgnoreWordsWithNumbers.EditValue = (int)IOptionsSpellings.IgnoreWordsWithNumbers;
-            checkEditIgnoreUpperCaseWords.EditValue = (int)IOptionsSpellings.IgnoreUpperCaseWords;
-            checkEditIgnoreMixedCaseWords.EditValue = (int)IOptionsSpellings.IgnoreMixedCaseWords;
-            checkEditIgnoreEmails.EditValue = (int)IOptionsSpellings.IgnoreEmails;
-            checkEditIgnoreUrls.EditValue = (int)IOptionsSpellings.IgnoreUrls;
-            checkEditIgnoreMarkupTags.EditValue = (int)IOptionsSpellings.IgnoreMarkupTags;
-            enteredOptions.CopyFrom(IOptionsSpellings);
+            checkEditIgnoreRepeatedWords.EditValue = (int)spellingOptions.IgnoreRepeatedWords;
+            checkEditIgnoreWordsWithNumbers.EditValue = (int)spellingOptions.IgnoreWordsWithNumbers;
+            checkEditIgnoreUpperCaseWords.EditValue = (int)spellingOptions.IgnoreUpperCaseWords;
+            checkEditIgnoreMixedCaseWords.EditValue = (int)spellingOptions.IgnoreMixedCaseWords;
+            checkEditIgnoreEmails.EditValue = (int)spellingOptions.IgnoreEmails;
+            checkEditIgnoreUrls.EditValue = (int)spellingOptions.IgnoreUrls;
+            checkEditIgnoreMarkupTags.EditValue = (int)spellingOptions.IgnoreMarkupTags;
+            enteredOptions.CopyFrom(spellingOptions);
         }
     }
 }
