@@ -112,7 +112,7 @@ namespace Polenter.Cytenia.UI.SpellChecking
             // Handlers are attached here, so setting ActiveDictionaries before the form loads
             // raises none of them; button states are set directly in the setter instead.
             WireEvents();
-            SetUiLanguage();
+            InitializeProgramSettingsSelection();
         }
 
         private void WireEvents()
@@ -128,7 +128,7 @@ namespace Polenter.Cytenia.UI.SpellChecking
             listBoxActiveDictionaries.DoubleClick += listBoxActiveDictionaries_DoubleClick;
         }
 
-        private void SetUiLanguage()
+        private void InitializeProgramSettingsSelection()
         {
             //ComboBox id = index
             comboBoxEditProgramSettings.SelectedIndex = 0;

@@ -72,7 +72,7 @@ namespace Polenter.Cytenia.UI.FileMenu.Options
             richEditControl.Document.Unit = GlobalServices.GetOptionsStorage().Document.Unit;
 
             // save the culture
-            GlobalServices.GetOptionsStorage().Document.Culture = SaveCulture();
+            GlobalServices.GetOptionsStorage().Document.Culture = GetCultureValue();
             // This changes only the calling thread, so date and number formatting follow the
             // chosen culture on the UI thread. The name comes from CultureInfo.Name, which the
             // constructor accepts back.
@@ -82,7 +82,7 @@ namespace Polenter.Cytenia.UI.FileMenu.Options
         /// <summary>
         /// Возвращает имя языка, выбранного в выпадающем списке
         /// </summary>
-        private string SaveCulture()
+        private string GetCultureValue()
         {
             // The text editor is disabled, so the value can only be chosen from the list of
             // CultureKey items.

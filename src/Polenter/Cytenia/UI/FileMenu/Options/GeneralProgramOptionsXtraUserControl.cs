@@ -114,22 +114,22 @@ namespace Polenter.Cytenia.UI.FileMenu.Options
             GlobalServices.GetThemeHost().SetSkin(skinName);
         }
 
-        private void OnResetDictionaryPath(object sender, ButtonPressedEventArgs e)
+        private void OnBrowseDictionaryPath(object sender, ButtonPressedEventArgs e)
         {
-            ResetDirectoryPath(dictionaryDirectoryComboBoxEdit);
+            BrowseForDirectoryPath(dictionaryDirectoryComboBoxEdit);
         }
 
-        private void OnResetDatabasePath(object sender, ButtonPressedEventArgs e)
+        private void OnBrowseDatabasePath(object sender, ButtonPressedEventArgs e)
         {
-            ResetDirectoryPath(databaseDirectoryComboBoxEdit);
+            BrowseForDirectoryPath(databaseDirectoryComboBoxEdit);
         }
 
-        private void OnResetDocumentsPath(object sender, ButtonPressedEventArgs e)
+        private void OnBrowseDocumentsPath(object sender, ButtonPressedEventArgs e)
         {
-            ResetDirectoryPath(documentDirectoryComboBoxEdit);
+            BrowseForDirectoryPath(documentDirectoryComboBoxEdit);
         }
 
-        private static void ResetDirectoryPath(ComboBoxEdit anEditor)
+        private static void BrowseForDirectoryPath(ComboBoxEdit anEditor)
         {
             String newpath = SelectPathInDialog(anEditor.Text);
             // A null result means the dialog was cancelled, and the current text is kept.
@@ -140,14 +140,14 @@ namespace Polenter.Cytenia.UI.FileMenu.Options
             anEditor.Text = newpath;
         }
 
-        private static string SelectPathInDialog(string newpath)
+        private static string SelectPathInDialog(string startPath)
         {
             var folderBrowserDialog = new FolderBrowserDialog();
             try
             {
                 // The dialog opens at the current text, so the user starts browsing from the
                 // folder already set.
-                folderBrowserDialog.SelectedPath = newpath;
+                folderBrowserDialog.SelectedPath = startPath;
                 return folderBrowserDialog.ShowDialog() == DialogResult.OK ? folderBrowserDialog.SelectedPath : null;
             }
             finally
@@ -158,9 +158,9 @@ namespace Polenter.Cytenia.UI.FileMenu.Options
 
         private void AttachEventHandlers()
         {
-            documentDirectoryComboBoxEdit.ButtonClick += OnResetDocumentsPath;
-            databaseDirectoryComboBoxEdit.ButtonClick += OnResetDatabasePath;
-            dictionaryDirectoryComboBoxEdit.ButtonClick += OnResetDictionaryPath;
+            documentDirectoryComboBoxEdit.ButtonClick += OnBrowseDocumentsPath;
+            databaseDirectoryComboBoxEdit.ButtonClick += OnBrowseDatabasePath;
+            dictionaryDirectoryComboBoxEdit.ButtonClick += OnBrowseDictionaryPath;
             skinImageComboBoxEdit.EditValueChanged += OnSelectedSkinChanged;
             cultureComboBoxEdit.SelectedIndexChanged += OnSelectedCultureChanged;
         }
