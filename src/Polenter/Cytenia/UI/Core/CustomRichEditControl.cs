@@ -75,7 +75,7 @@ namespace Polenter.Cytenia.UI.Core
             if (_cyteniaImporterOptions == null)
             {
                 var manager = GetService<IDocumentImportManagerService>();
-                IImporter<DocumentFormat, bool> importer = ((IImportManagerService<DocumentFormat, bool>)manager).GetImporter(CyteniaDocumentStorage.DocumentFormat);
+                IImporter<DocumentFormat, bool> importer = manager.GetImporter(CyteniaDocumentStorage.DocumentFormat);
                 _cyteniaImporterOptions = (CyteniaDocumentImporterOptions)importer.SetupLoading();
             }
             return _cyteniaImporterOptions;
@@ -88,7 +88,7 @@ namespace Polenter.Cytenia.UI.Core
             if (_cyteniaExporterOptions == null)
             {
                 var manager = GetService<IDocumentExportManagerService>();
-                IExporter<DocumentFormat, bool> cyteniaExporter = ((IExportManagerService<DocumentFormat, bool>)manager).GetExporter(CyteniaDocumentStorage.DocumentFormat);
+                IExporter<DocumentFormat, bool> cyteniaExporter = manager.GetExporter(CyteniaDocumentStorage.DocumentFormat);
                 _cyteniaExporterOptions = (CyteniaDocumentExporterOptions)cyteniaExporter.SetupSaving();
             }
             return _cyteniaExporterOptions;
@@ -115,7 +115,7 @@ namespace Polenter.Cytenia.UI.Core
         /// </summary>
         internal string[] GetSpellCheckerDictionaries()
         {
-            return ((SpellCheckerController)GlobalServices.GetSpellChecker()).GetSpellCheckerDictionaryIds();
+            return GlobalServices.GetSpellChecker().GetSpellCheckerDictionaryIds();
         }
 
         /// <summary>
@@ -123,7 +123,7 @@ namespace Polenter.Cytenia.UI.Core
         /// </summary>
         internal void SetSpellCheckerDictionaries(string[] value)
         {
-            ((SpellCheckerController)GlobalServices.GetSpellChecker()).SetSpellCheckerDictionaryIds(value);
+            GlobalServices.GetSpellChecker().SetSpellCheckerDictionaryIds(value);
             // Raised on every set, even when the ids are unchanged, including from
             // CreateNewDocument and loading.
             OnDictionariesChanged(EventArgs.Empty);
@@ -131,7 +131,7 @@ namespace Polenter.Cytenia.UI.Core
 
         internal bool IsSaveDialogRequired()
         {
-            var documentSaveOptions = (DocumentSaveOptions)Options.DocumentSaveOptions;
+            var documentSaveOptions = Options.DocumentSaveOptions;
             // A dialog is needed for a document never saved or one whose format is unknown;
             // Undefined cannot be written back.
             return string.IsNullOrEmpty(documentSaveOptions.CurrentFileName) || documentSaveOptions.CurrentFormat == DocumentFormat.Undefined;
@@ -146,7 +146,7 @@ namespace Polenter.Cytenia.UI.Core
             {
                 GetOrCreateDocument().Clear();
             }
-            ((LicensedFileWatcher)GlobalServices.GetAppContext()).StartWatching(Options.DocumentSaveOptions.CurrentFileName);
+            GlobalServices.GetAppContext().StartWatching(Options.DocumentSaveOptions.CurrentFileName);
         }
 
         protected override bool HandleException(Exception e)
@@ -199,7 +199,7 @@ namespace Polenter.Cytenia.UI.Core
         /// </param>
         public bool SaveDocument(bool forceShowDialog)
         {            
-            var documentSaveOptions = (DocumentSaveOptions)Options.DocumentSaveOptions;
+            var documentSaveOptions = Options.DocumentSaveOptions;
             // A never-saved document proposes the default name resolved to the storage path as the
             // starting point for the dialog.
             string currentFileName = string.IsNullOrEmpty(documentSaveOptions.CurrentFileName)
@@ -221,7 +221,7 @@ namespace Polenter.Cytenia.UI.Core
                 return false;
             }
 
-            ((LicensedFileWatcher)GlobalServices.GetAppContext()).StopWatching();
+            GlobalServices.GetAppContext().StopWatching();
             GetOrCreateDocument().Header.LastModifiedUtc = GlobalServices.GetUtcTimeToSecond();
             // The exporter writes the CyteniaDocument held in these options, so it must be attached
             // before the file is written or the saved file carries stale header and variable data.
@@ -236,8 +236,8 @@ namespace Polenter.Cytenia.UI.Core
             // document marked modified.
             Modified = false;
 
-            ((LicensedFileWatcher)GlobalServices.GetAppContext()).StartWatching(Options.DocumentSaveOptions.CurrentFileName);
-            ((TempOptions)GlobalServices.GetTempSettings()).LastStorageLocation = Path.GetDirectoryName(fileNameAndFormat.Item1);
+            GlobalServices.GetAppContext().StartWatching(Options.DocumentSaveOptions.CurrentFileName);
+            GlobalServices.GetTempSettings().LastStorageLocation = Path.GetDirectoryName(fileNameAndFormat.Item1);
 
             OnDocumentSaved(EventArgs.Empty);
 
@@ -311,18 +311,18 @@ namespace Polenter.Cytenia.UI.Core
 
         public override void LoadDocument(string fileName, DocumentFormat documentFormat)
         {
-            ((LicensedFileWatcher)GlobalServices.GetAppContext()).StopWatching();
+            GlobalServices.GetAppContext().StopWatching();
             try
             {
                 base.LoadDocument(fileName, documentFormat);
-                ((TempOptions)GlobalServices.GetTempSettings()).LastStorageLocation = Path.GetDirectoryName(fileName);
+                GlobalServices.GetTempSettings().LastStorageLocation = Path.GetDirectoryName(fileName);
             }
             catch (Exception ex)
             {
                 Log.Default.WriteError(ex);
                 // Any load failure is logged and rethrown with the file name; the document still
                 // open is watched again.
-                ((LicensedFileWatcher)GlobalServices.GetAppContext()).StartWatching(Options.DocumentSaveOptions.CurrentFileName);
+                GlobalServices.GetAppContext().StartWatching(Options.DocumentSaveOptions.CurrentFileName);
                 throw new InvalidOperationException(string.Format(Sentences.File0IsInvalid, fileName), ex);
             }
 
@@ -339,7 +339,7 @@ namespace Polenter.Cytenia.UI.Core
                 // and variables.
                 SetCurrentDocument(GetImporterOptions().Document);
             }
-            MailMergeWorkflow.ResolveDataSourcePath(GetOrCreateDocument(), (RichEditControlOptions)Options);
+            MailMergeWorkflow.ResolveDataSourcePath(GetOrCreateDocument(), Options);
             // isSaving false applies the dictionaries stored for this file to the spell checker
             // instead of overwriting the stored ones.
             SaveToDatabase(false);
@@ -366,7 +366,7 @@ namespace Polenter.Cytenia.UI.Core
 
                 saveDialog.Filter = LibraryDocumentTools.GetDialogFilter(importer);
                 // select the filter index for the current file extension
-                List<IExporter<DocumentFormat, bool>> exporterList = ((IExportManagerService<DocumentFormat, bool>)importer).GetExporters();
+                List<IExporter<DocumentFormat, bool>> exporterList = importer.GetExporters();
                 int filterIndex = DocumentTools.GetExporterIndexByDocumentFormat(exporterList, documentFormat);
                 // FilterIndex is one-based while the exporter index is zero-based; exporter index
                 // 0 selects filter 1.
@@ -460,7 +460,7 @@ namespace Polenter.Cytenia.UI.Core
         /// </summary>
         public override void CreateNewDocument()
         {
-            ((LicensedFileWatcher)GlobalServices.GetAppContext()).StopWatching();
+            GlobalServices.GetAppContext().StopWatching();
             base.CreateNewDocument();
             // base.CreateNewDocument does not reset the CyteniaDocument, so old header and variables
             // are cleared here.
@@ -548,12 +548,12 @@ namespace Polenter.Cytenia.UI.Core
         /// </summary>        
         internal void SaveToDatabase(bool isSaving)
         {                        
-            using (UnitOfWork work = new UnitOfWork((IDataLayer)((DocumentDatabase)GlobalServices.GetCommandHub()).GetDataLayer()))
+            using (UnitOfWork work = new UnitOfWork(GlobalServices.GetCommandHub().GetDataLayer()))
             {
                 DocumentXPObject obj;
                 DateTime dateTime;
                 // get the changed document if it is already in the database
-                obj = (DocumentXPObject)((DocumentDatabase)GlobalServices.GetCommandHub()).GetDocumentByKey(Options.DocumentSaveOptions.CurrentFileName, work);
+                obj = GlobalServices.GetCommandHub().GetDocumentByKey(Options.DocumentSaveOptions.CurrentFileName, work);
                 // or create a new one                
                 if (obj == null)
                 {
@@ -605,7 +605,7 @@ namespace Polenter.Cytenia.UI.Core
         #region Create Document From Template
         private DialogResult ShowSaveDocumentDialog()
         {
-            var documentSaveOptions = (DocumentSaveOptions)Options.DocumentSaveOptions;
+            var documentSaveOptions = Options.DocumentSaveOptions;
             string filename = string.IsNullOrEmpty(documentSaveOptions.CurrentFileName)
                 ? ConnectivityChecker.ResolveStoragePath(documentSaveOptions.DefaultFileName)
                 : documentSaveOptions.CurrentFileName;
@@ -658,7 +658,7 @@ namespace Polenter.Cytenia.UI.Core
                 MailMergeRunner2 mailMerge = new MailMergeRunner2(template);
                 // The merge output goes to the main ribbon form's editor, not necessarily to this
                 // instance.
-                mailMerge.MailMergeToDocument(server, ((CyteniaMainRibbonForm)GlobalServices.GetMainRibbon()).RichEditControl.Document);
+                mailMerge.MailMergeToDocument(server, GlobalServices.GetMainRibbon().RichEditControl.Document);
                 return true;
             }
             catch (Exception ex)
@@ -676,7 +676,7 @@ namespace Polenter.Cytenia.UI.Core
         {
             // The preview is always built from the main ribbon form's editor, regardless of which
             // instance this method is called on.
-            CustomRichEditControl richEditControl = (CustomRichEditControl)((CyteniaMainRibbonForm)GlobalServices.GetMainRibbon()).RichEditControl;
+            CustomRichEditControl richEditControl = GlobalServices.GetMainRibbon().RichEditControl;
             richEditControl.UpdateVariables();
 
             // Printing a merged copy on a separate server leaves the editor's own content and

@@ -183,15 +183,15 @@ namespace Polenter.Cytenia.UI.FileMenu
             // repositoryItemMemoEdit
             // 
             resources.ApplyResources( this.repositoryItemMemoEdit, global::Cytenia.Library.Properties.Resources.str00073 );
-            (( DevExpress.XtraEditors.Mask.MaskProperties )( this.repositoryItemMemoEdit.Mask )).AutoComplete = ((DevExpress.XtraEditors.Mask.AutoCompleteType)(resources.GetObject("repositoryItemMemoEdit.Mask.AutoComplete")));
-            (( DevExpress.XtraEditors.Mask.MaskProperties )( this.repositoryItemMemoEdit.Mask )).BeepOnError = ((bool)(resources.GetObject("repositoryItemMemoEdit.Mask.BeepOnError")));
-            (( DevExpress.XtraEditors.Mask.MaskProperties )( this.repositoryItemMemoEdit.Mask )).EditMask = resources.GetString( global::Cytenia.Library.Properties.Resources.str00074 );
-            (( DevExpress.XtraEditors.Mask.MaskProperties )( this.repositoryItemMemoEdit.Mask )).IgnoreMaskBlank = ((bool)(resources.GetObject("repositoryItemMemoEdit.Mask.IgnoreMaskBlank")));
-            (( DevExpress.XtraEditors.Mask.MaskProperties )( this.repositoryItemMemoEdit.Mask )).MaskType = ((DevExpress.XtraEditors.Mask.MaskType)(resources.GetObject("repositoryItemMemoEdit.Mask.MaskType")));
-            (( DevExpress.XtraEditors.Mask.MaskProperties )( this.repositoryItemMemoEdit.Mask )).PlaceHolder = ((char)(resources.GetObject(global::Cytenia.Library.Properties.Resources.str00075)));
-            (( DevExpress.XtraEditors.Mask.MaskProperties )( this.repositoryItemMemoEdit.Mask )).SaveLiteral = ((bool)(resources.GetObject("repositoryItemMemoEdit.Mask.SaveLiteral")));
-            (( DevExpress.XtraEditors.Mask.MaskProperties )( this.repositoryItemMemoEdit.Mask )).ShowPlaceHolders = ((bool)(resources.GetObject( global::Cytenia.Library.Properties.Resources.str00076 )));
-            (( DevExpress.XtraEditors.Mask.MaskProperties )( this.repositoryItemMemoEdit.Mask )).UseMaskAsDisplayFormat = ((bool)(resources.GetObject("repositoryItemMemoEdit.Mask.UseMaskAsDisplayFormat")));
+            this.repositoryItemMemoEdit.Mask.AutoComplete = ((DevExpress.XtraEditors.Mask.AutoCompleteType)(resources.GetObject("repositoryItemMemoEdit.Mask.AutoComplete")));
+            this.repositoryItemMemoEdit.Mask.BeepOnError = ((bool)(resources.GetObject("repositoryItemMemoEdit.Mask.BeepOnError")));
+            this.repositoryItemMemoEdit.Mask.EditMask = resources.GetString( global::Cytenia.Library.Properties.Resources.str00074 );
+            this.repositoryItemMemoEdit.Mask.IgnoreMaskBlank = ((bool)(resources.GetObject("repositoryItemMemoEdit.Mask.IgnoreMaskBlank")));
+            this.repositoryItemMemoEdit.Mask.MaskType = ((DevExpress.XtraEditors.Mask.MaskType)(resources.GetObject("repositoryItemMemoEdit.Mask.MaskType")));
+            this.repositoryItemMemoEdit.Mask.PlaceHolder = ((char)(resources.GetObject(global::Cytenia.Library.Properties.Resources.str00075)));
+            this.repositoryItemMemoEdit.Mask.SaveLiteral = ((bool)(resources.GetObject("repositoryItemMemoEdit.Mask.SaveLiteral")));
+            this.repositoryItemMemoEdit.Mask.ShowPlaceHolders = ((bool)(resources.GetObject( global::Cytenia.Library.Properties.Resources.str00076 )));
+            this.repositoryItemMemoEdit.Mask.UseMaskAsDisplayFormat = ((bool)(resources.GetObject("repositoryItemMemoEdit.Mask.UseMaskAsDisplayFormat")));
             this.repositoryItemMemoEdit.Name = global::Cytenia.Library.Properties.Resources.str00077;
             // 
             // findDocumentBarItem
@@ -381,7 +381,7 @@ namespace Polenter.Cytenia.UI.FileMenu
 
                 using ( new WaitCursorScope() )
                 {
-                    DocumentXPObject[] selectedDocuments = (DocumentXPObject[]) this.docsList.SelectedDocuments;
+                    DocumentXPObject[] selectedDocuments = this.docsList.SelectedDocuments;
                     for ( int i = 0; i < selectedDocuments.Length; i++ )
                     {
                         DocumentXPObject document = selectedDocuments[ i ];
@@ -399,7 +399,7 @@ namespace Polenter.Cytenia.UI.FileMenu
             DocumentXPObject document = null;
             if ( docsList.SelectedCount == 1 )
             {
-                document = (DocumentXPObject) ( (object[]) this.docsList.SelectedDocuments )[0];
+                document = this.docsList.SelectedDocuments[0];
             }
             else
             {

@@ -70,7 +70,7 @@ namespace Polenter.Cytenia.UI.MailMerge
 
         private void cancelSimpleButton_Click(object sender, System.EventArgs e)
         {
-            ((MailMergeSupport.MailMergeRunner2)ServiceLocation.GlobalServices.GetLicenseGuard()).CancelMerge();
+            ServiceLocation.GlobalServices.GetLicenseGuard().CancelMerge();
         }
 
         protected override void Dispose(bool disposing)
@@ -117,7 +117,7 @@ namespace Polenter.Cytenia.UI.MailMerge
             this.layoutControl.Controls.Add(this.cancelSimpleButton);
             this.layoutControl.Controls.Add(this.infoLabelControl);
             this.layoutControl.Name = App.Cryptography.ResourceDecryptor.GetString(7056);
-            this.layoutControl.OptionsCustomizationForm.DesignTimeCustomizationFormPositionAndSize = new System.Nullable<System.Drawing.Rectangle>(new System.Drawing.Rectangle(1060, 277, 250, 350));
+            this.layoutControl.OptionsCustomizationForm.DesignTimeCustomizationFormPositionAndSize = new System.Drawing.Rectangle(1060, 277, 250, 350);
             this.layoutControl.Root = this.layoutControlGroupRoot;
             // 
             // progressBarControl

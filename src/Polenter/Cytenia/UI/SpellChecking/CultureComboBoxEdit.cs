@@ -85,7 +85,7 @@ namespace Polenter.Cytenia.UI.SpellChecking
             // Clearing also drops any current selection, so set it again after refilling.
             this.Properties.Items.Clear();
             // The list keeps the order that GetSortedCultures returns.
-            CultureInfo[] cultures = (CultureInfo[])AppHelpers.GetSortedCultures(); 
+            CultureInfo[] cultures = AppHelpers.GetSortedCultures(); 
             foreach (CultureInfo culture in cultures)
             {
                 CultureKey key = new CultureKey(culture);

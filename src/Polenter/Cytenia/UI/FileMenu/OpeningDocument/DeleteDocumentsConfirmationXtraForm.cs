@@ -248,10 +248,10 @@ namespace Polenter.Cytenia.UI.FileMenu.OpeningDocument
 			// 
 			resources.ApplyResources(this.mNoDeleteLayoutItem, "am");
 			this.mNoDeleteLayoutItem.Control = this.mNoDeleteButton;
-			((global::DevExpress.XtraLayout.BaseLayoutItem)this.mNoDeleteLayoutItem).Location = new global::System.Drawing.Point(0, 17);
+			this.mNoDeleteLayoutItem.Location = new global::System.Drawing.Point(0, 17);
 			this.mNoDeleteLayoutItem.Name = "an";
 			this.mNoDeleteLayoutItem.Size = new global::System.Drawing.Size(274, 56);
-			((global::DevExpress.XtraLayout.BaseLayoutItem)this.mNoDeleteLayoutItem).Spacing = new global::DevExpress.XtraLayout.Utils.Padding(0, 0, 30, 0);
+			this.mNoDeleteLayoutItem.Spacing = new global::DevExpress.XtraLayout.Utils.Padding(0, 0, 30, 0);
 			this.mNoDeleteLayoutItem.TextSize = new global::System.Drawing.Size(0, 0);
 			this.mNoDeleteLayoutItem.TextToControlDistance = 0;
 			this.mNoDeleteLayoutItem.TextVisible = false;
@@ -260,10 +260,10 @@ namespace Polenter.Cytenia.UI.FileMenu.OpeningDocument
 			// 
 			this.mDeleteDocumentLayoutItem.Control = this.mDeleteDocumentButton;
 			resources.ApplyResources(this.mDeleteDocumentLayoutItem, "layoutControlItem3");
-			((global::DevExpress.XtraLayout.BaseLayoutItem)this.mDeleteDocumentLayoutItem).Location = new global::System.Drawing.Point(0, 73);
+			this.mDeleteDocumentLayoutItem.Location = new global::System.Drawing.Point(0, 73);
 			this.mDeleteDocumentLayoutItem.Name = "ao";
 			this.mDeleteDocumentLayoutItem.Size = new global::System.Drawing.Size(274, 56);
-			((global::DevExpress.XtraLayout.BaseLayoutItem)this.mDeleteDocumentLayoutItem).Spacing = new global::DevExpress.XtraLayout.Utils.Padding(0, 0, 30, 0);
+			this.mDeleteDocumentLayoutItem.Spacing = new global::DevExpress.XtraLayout.Utils.Padding(0, 0, 30, 0);
 			this.mDeleteDocumentLayoutItem.TextSize = new global::System.Drawing.Size(0, 0);
 			this.mDeleteDocumentLayoutItem.TextToControlDistance = 0;
 			this.mDeleteDocumentLayoutItem.TextVisible = false;
@@ -272,10 +272,10 @@ namespace Polenter.Cytenia.UI.FileMenu.OpeningDocument
 			// 
 			this.mOkLayoutItem.Control = this.mOkButton;
 			resources.ApplyResources(this.mOkLayoutItem, "layoutControlItem4");
-			((global::DevExpress.XtraLayout.BaseLayoutItem)this.mOkLayoutItem).Location = new global::System.Drawing.Point(0, 129);
+			this.mOkLayoutItem.Location = new global::System.Drawing.Point(0, 129);
 			this.mOkLayoutItem.Name = "layoutControlItem4";
 			this.mOkLayoutItem.Size = new global::System.Drawing.Size(274, 83);
-			((global::DevExpress.XtraLayout.BaseLayoutItem)this.mOkLayoutItem).Spacing = new global::DevExpress.XtraLayout.Utils.Padding(0, 0, 30, 0);
+			this.mOkLayoutItem.Spacing = new global::DevExpress.XtraLayout.Utils.Padding(0, 0, 30, 0);
 			this.mOkLayoutItem.TextSize = new global::System.Drawing.Size(0, 0);
 			this.mOkLayoutItem.TextToControlDistance = 0;
 			this.mOkLayoutItem.TextVisible = false;

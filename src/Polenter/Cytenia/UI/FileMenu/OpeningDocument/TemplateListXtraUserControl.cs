@@ -24,7 +24,7 @@ namespace Polenter.Cytenia.UI.FileMenu.OpeningDocument
             SuspendLayout();
             AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            Name = (string) "TemplateListView";
+            Name = "TemplateListView";
             Size = new System.Drawing.Size(819, 530);
             ResumeLayout(false);
         }

@@ -54,7 +54,7 @@ namespace Polenter.Cytenia.UI.FileMenu.Options
             // later read of storage would no longer match the culture the running program loaded.
             if (mInitialCulture == null)
             {
-                mInitialCulture = (String) GlobalServices.GetOptionsStorage().UI.Culture;
+                mInitialCulture = GlobalServices.GetOptionsStorage().UI.Culture;
             }
             return mInitialCulture;
         }
