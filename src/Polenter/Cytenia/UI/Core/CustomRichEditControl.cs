@@ -353,20 +353,20 @@ namespace Polenter.Cytenia.UI.Core
             using (var saveDialog = new SaveFileDialog())
             {
                 saveDialog.FileOk += OnSaveFileDialogFileOk;
-                var t = AppHelpers.SplitPath(currentFileName);
+                var directoryAndFileName = AppHelpers.SplitPath(currentFileName);
                 // An empty directory part means the document was never saved, so the configured
                 // document directory is used.
-                if (string.IsNullOrEmpty(t.Item1))
+                if (string.IsNullOrEmpty(directoryAndFileName.Item1))
                     // first save, not saved yet
                     saveDialog.InitialDirectory = GlobalServices.GetOptionsStorage().System.DocumentDirectory;
                 else
-                    saveDialog.InitialDirectory = t.Item1;
-                saveDialog.FileName = t.Item2;
-                var importer = GetService<IDocumentExportManagerService>();
+                    saveDialog.InitialDirectory = directoryAndFileName.Item1;
+                saveDialog.FileName = directoryAndFileName.Item2;
+                var exportManager = GetService<IDocumentExportManagerService>();
 
-                saveDialog.Filter = LibraryDocumentTools.GetDialogFilter(importer);
+                saveDialog.Filter = LibraryDocumentTools.GetDialogFilter(exportManager);
                 // select the filter index for the current file extension
-                List<IExporter<DocumentFormat, bool>> exporterList = importer.GetExporters();
+                List<IExporter<DocumentFormat, bool>> exporterList = exportManager.GetExporters();
                 int filterIndex = DocumentTools.GetExporterIndexByDocumentFormat(exporterList, documentFormat);
                 // FilterIndex is one-based while the exporter index is zero-based; exporter index
                 // 0 selects filter 1.
@@ -421,12 +421,12 @@ namespace Polenter.Cytenia.UI.Core
         {
             using (var openDialog = new OpenFileDialog())
             {
-                var t = AppHelpers.SplitPath(currentFileName);
-                if (string.IsNullOrEmpty(t.Item1))
+                var directoryAndFileName = AppHelpers.SplitPath(currentFileName);
+                if (string.IsNullOrEmpty(directoryAndFileName.Item1))
                     openDialog.InitialDirectory = GlobalServices.GetOptionsStorage().System.DocumentDirectory;
                 else
-                    openDialog.InitialDirectory = t.Item1;
-                openDialog.FileName = t.Item2;
+                    openDialog.InitialDirectory = directoryAndFileName.Item1;
+                openDialog.FileName = directoryAndFileName.Item2;
                 var importer = GetService<IDocumentImportManagerService>();
                 openDialog.Filter = LibraryDocumentTools.GetDialogFilter(importer);
                 // The filter index is one-based; this always preselects the second filter entry,
@@ -513,11 +513,11 @@ namespace Polenter.Cytenia.UI.Core
             // The current factory is fetched before removal and handed to the new one, which can
             // wrap it.
             IRichEditCommandFactoryService commandFactoryService = GetService<IRichEditCommandFactoryService>();
-            RichEditCommandFactory c = new RichEditCommandFactory(commandFactoryService, this);
+            RichEditCommandFactory commandFactory = new RichEditCommandFactory(commandFactoryService, this);
             type = typeof(IRichEditCommandFactoryService);
             RemoveService(type);
-            AddService(type, c);
-            Log.Default.WriteInfo(Sentences.ControlNowUsesCommand.FormatLanguageSpecific(type.Name, c.GetType().Name));
+            AddService(type, commandFactory);
+            Log.Default.WriteInfo(Sentences.ControlNowUsesCommand.FormatLanguageSpecific(type.Name, commandFactory.GetType().Name));
 
             Log.Default.WriteCallingMethod(string.Empty, TraceEventType.Information);
         }
