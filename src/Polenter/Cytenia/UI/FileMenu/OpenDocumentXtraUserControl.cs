@@ -408,8 +408,7 @@ namespace Polenter.Cytenia.UI.FileMenu
 
             // Cancel here means no choice has been made yet. It makes ConfirmDeleteDocument ask
             // the user through the single-document dialog.
-            DeleteDocumentMode deleteDocumentMode = DeleteDocumentMode.Cancel;
-            this.ConfirmDeleteDocument( document, deleteDocumentMode );
+            this.ConfirmDeleteDocument( document, DeleteDocumentMode.Cancel );
         }
 
         private void ConfirmDeleteDocument( DocumentXPObject document, DeleteDocumentMode deleteDocumentMode )
@@ -441,8 +440,7 @@ namespace Polenter.Cytenia.UI.FileMenu
         {
             using ( var unitOfWork = new UnitOfWork( GlobalServices.GetCommandHub().GetDataLayer() ) )
             {
-                DocumentXPObject document;
-                document = GlobalServices.GetCommandHub().GetDocumentByKey( selectedDocumentPath, unitOfWork );
+                DocumentXPObject document = GlobalServices.GetCommandHub().GetDocumentByKey( selectedDocumentPath, unitOfWork );
                 if ( document != null )
                 {
                     document.Delete();

@@ -70,8 +70,7 @@ namespace Polenter.Cytenia.UI.FileMenu.Options
             // string, and Commit would store that as the culture.
             InitCultureItems();
             CultureEntry selectedItem = (CultureEntry) cultureComboBoxEdit.SelectedItem;
-            String newCulture = selectedItem != null ? selectedItem.Key : string.Empty;
-            return newCulture;
+            return selectedItem != null ? selectedItem.Key : string.Empty;
         }
 
         public void Commit()
