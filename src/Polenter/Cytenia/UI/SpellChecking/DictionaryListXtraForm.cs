@@ -119,7 +119,7 @@ namespace Polenter.Cytenia.UI.SpellChecking
         {
             simpleButtonActivate.Click += buttonActivate_Click;
             simpleButtonDeactivate.Click += buttonDeactivate_Click;
-            simpleButtonExportDictionary.Click += buttonExport_Click;
+            simpleButtonExportDictionary.Click += buttonDeactivateAll_Click;
             simpleButtonImportDictionary.Click += buttonImport_Click;
             simpleButtonOk.Click += buttonOk_Click;
             listBoxDictionaries.SelectedIndexChanged += listBoxDictionaries_SelectedIndexChanged;
@@ -226,7 +226,7 @@ namespace Polenter.Cytenia.UI.SpellChecking
 
         }
 
-        private void buttonExport_Click(object sender, EventArgs e)
+        private void buttonDeactivateAll_Click(object sender, EventArgs e)
         {
             // Moves every active dictionary back to the available list.
             foreach (object o in listBoxActiveDictionaries.Items)

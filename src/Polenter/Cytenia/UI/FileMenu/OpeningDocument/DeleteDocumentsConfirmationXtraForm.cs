@@ -85,7 +85,7 @@ namespace Polenter.Cytenia.UI.FileMenu.OpeningDocument
 
 		private void RegisterEvents ()
 		{
-			this.mNoDeleteButton.Click += new global::System.EventHandler(OnCancelButtonClick);
+			this.mNoDeleteButton.Click += new global::System.EventHandler(OnNoDeleteButtonClick);
 			this.mDeleteDocumentButton.Click += new global::System.EventHandler(OnDeleteButtonClick);
 		}
 
@@ -111,7 +111,7 @@ namespace Polenter.Cytenia.UI.FileMenu.OpeningDocument
 		/// <param name="sender">Absender des Ereignis</param>
 		/// <param name="e">Info, mit welchen Daten das Ereignis ausgelöst wurde</param>
 
-		private void OnCancelButtonClick (
+		private void OnNoDeleteButtonClick (
 			object sender,
 			global::System.EventArgs e )
 		{
