@@ -278,15 +278,15 @@ namespace Polenter.Cytenia.UI.FileMenu
                                               =>
                                               DeleteSelectedDocument();
 
-            createBarItem.ItemClick += CreateItemClicked;
+            createBarItem.ItemClick += BrowseItemClicked;
 
             this.docsList.DeleteKeyPressed += ( sender, e ) => DeleteSelectedDocument();
-            this.findDocumentBarItem.ItemClick += FindDocument;
+            this.findDocumentBarItem.ItemClick += OpenWithItsProgram;
 
             loadCloud.ItemClick += ( e, v ) => this.LoadFromCloud();
         }
 
-        private void CreateItemClicked( object sender, ItemClickEventArgs e )
+        private void BrowseItemClicked( object sender, ItemClickEventArgs e )
         {
             try
             {
@@ -325,7 +325,7 @@ namespace Polenter.Cytenia.UI.FileMenu
             
             deleteBarItem.Enabled = ( countSelected > 0 );
             // Find is enabled only for a single selection whose file exists on disk, which matches
-            // the guard in FindDocument.
+            // the guard in OpenWithItsProgram.
             findDocumentBarItem.Enabled = selectedDocument != null && countSelected == 1
                 ? AppHelpers.IsExistingFile( selectedDocument.Filename )
                 : false;
@@ -543,7 +543,7 @@ namespace Polenter.Cytenia.UI.FileMenu
             }
         }
 
-        private void FindDocument( object sender, ItemClickEventArgs e )
+        private void OpenWithItsProgram( object sender, ItemClickEventArgs e )
         {
             var selected = this.GetSelectedDocument();
             if ( selected == null )
