@@ -27,11 +27,10 @@ namespace Polenter.Cytenia.UI.SpellChecking
         public CultureComboBoxEdit()
         {
             InitializeComboRuntime();
-            var p = this.Properties;
             // Without a text editor the user can only pick from the list, so the selected item is
             // always a CultureKey or nothing.
-            p.TextEditStyle = TextEditStyles.DisableTextEditor;
-            p.DropDownRows = 15;
+            Properties.TextEditStyle = TextEditStyles.DisableTextEditor;
+            Properties.DropDownRows = 15;
         }
         #endregion 
 
@@ -42,8 +41,7 @@ namespace Polenter.Cytenia.UI.SpellChecking
         internal System.Globalization.CultureInfo GetSelectedCulture()
         {
             // Requires a selection; with none, SelectedItem is null.
-            var v = (CultureKey)this.SelectedItem;
-            return v.GetCulture();
+            return ((CultureKey)this.SelectedItem).GetCulture();
         }
 
         /// <summary>
@@ -87,7 +85,7 @@ namespace Polenter.Cytenia.UI.SpellChecking
             // Clearing also drops any current selection, so set it again after refilling.
             this.Properties.Items.Clear();
             // The list keeps the order that GetSortedCultures returns.
-            CultureInfo[] cultures = (CultureInfo[])AppHelpers.GetSortedCultures(); 
+            CultureInfo[] cultures = AppHelpers.GetSortedCultures(); 
             foreach (CultureInfo culture in cultures)
             {
                 CultureKey key = new CultureKey(culture);

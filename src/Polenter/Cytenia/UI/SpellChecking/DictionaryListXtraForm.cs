@@ -112,14 +112,14 @@ namespace Polenter.Cytenia.UI.SpellChecking
             // Handlers are attached here, so setting ActiveDictionaries before the form loads
             // raises none of them; button states are set directly in the setter instead.
             WireEvents();
-            SetUiLanguage();
+            InitializeProgramSettingsSelection();
         }
 
         private void WireEvents()
         {
             simpleButtonActivate.Click += buttonActivate_Click;
             simpleButtonDeactivate.Click += buttonDeactivate_Click;
-            simpleButtonExportDictionary.Click += buttonExport_Click;
+            simpleButtonExportDictionary.Click += buttonDeactivateAll_Click;
             simpleButtonImportDictionary.Click += buttonImport_Click;
             simpleButtonOk.Click += buttonOk_Click;
             listBoxDictionaries.SelectedIndexChanged += listBoxDictionaries_SelectedIndexChanged;
@@ -128,7 +128,7 @@ namespace Polenter.Cytenia.UI.SpellChecking
             listBoxActiveDictionaries.DoubleClick += listBoxActiveDictionaries_DoubleClick;
         }
 
-        private void SetUiLanguage()
+        private void InitializeProgramSettingsSelection()
         {
             //ComboBox id = index
             comboBoxEditProgramSettings.SelectedIndex = 0;
@@ -226,7 +226,7 @@ namespace Polenter.Cytenia.UI.SpellChecking
 
         }
 
-        private void buttonExport_Click(object sender, EventArgs e)
+        private void buttonDeactivateAll_Click(object sender, EventArgs e)
         {
             // Moves every active dictionary back to the available list.
             foreach (object o in listBoxActiveDictionaries.Items)

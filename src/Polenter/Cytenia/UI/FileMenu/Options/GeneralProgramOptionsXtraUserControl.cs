@@ -54,7 +54,7 @@ namespace Polenter.Cytenia.UI.FileMenu.Options
             // later read of storage would no longer match the culture the running program loaded.
             if (mInitialCulture == null)
             {
-                mInitialCulture = (String) GlobalServices.GetOptionsStorage().UI.Culture;
+                mInitialCulture = GlobalServices.GetOptionsStorage().UI.Culture;
             }
             return mInitialCulture;
         }
@@ -70,8 +70,7 @@ namespace Polenter.Cytenia.UI.FileMenu.Options
             // string, and Commit would store that as the culture.
             InitCultureItems();
             CultureEntry selectedItem = (CultureEntry) cultureComboBoxEdit.SelectedItem;
-            String newCulture = selectedItem != null ? selectedItem.Key : string.Empty;
-            return newCulture;
+            return selectedItem != null ? selectedItem.Key : string.Empty;
         }
 
         public void Commit()
@@ -114,22 +113,22 @@ namespace Polenter.Cytenia.UI.FileMenu.Options
             GlobalServices.GetThemeHost().SetSkin(skinName);
         }
 
-        private void OnResetDictionaryPath(object sender, ButtonPressedEventArgs e)
+        private void OnBrowseDictionaryPath(object sender, ButtonPressedEventArgs e)
         {
-            ResetDirectoryPath(dictionaryDirectoryComboBoxEdit);
+            BrowseForDirectoryPath(dictionaryDirectoryComboBoxEdit);
         }
 
-        private void OnResetDatabasePath(object sender, ButtonPressedEventArgs e)
+        private void OnBrowseDatabasePath(object sender, ButtonPressedEventArgs e)
         {
-            ResetDirectoryPath(databaseDirectoryComboBoxEdit);
+            BrowseForDirectoryPath(databaseDirectoryComboBoxEdit);
         }
 
-        private void OnResetDocumentsPath(object sender, ButtonPressedEventArgs e)
+        private void OnBrowseDocumentsPath(object sender, ButtonPressedEventArgs e)
         {
-            ResetDirectoryPath(documentDirectoryComboBoxEdit);
+            BrowseForDirectoryPath(documentDirectoryComboBoxEdit);
         }
 
-        private static void ResetDirectoryPath(ComboBoxEdit anEditor)
+        private static void BrowseForDirectoryPath(ComboBoxEdit anEditor)
         {
             String newpath = SelectPathInDialog(anEditor.Text);
             // A null result means the dialog was cancelled, and the current text is kept.
@@ -140,14 +139,14 @@ namespace Polenter.Cytenia.UI.FileMenu.Options
             anEditor.Text = newpath;
         }
 
-        private static string SelectPathInDialog(string newpath)
+        private static string SelectPathInDialog(string startPath)
         {
             var folderBrowserDialog = new FolderBrowserDialog();
             try
             {
                 // The dialog opens at the current text, so the user starts browsing from the
                 // folder already set.
-                folderBrowserDialog.SelectedPath = newpath;
+                folderBrowserDialog.SelectedPath = startPath;
                 return folderBrowserDialog.ShowDialog() == DialogResult.OK ? folderBrowserDialog.SelectedPath : null;
             }
             finally
@@ -158,9 +157,9 @@ namespace Polenter.Cytenia.UI.FileMenu.Options
 
         private void AttachEventHandlers()
         {
-            documentDirectoryComboBoxEdit.ButtonClick += OnResetDocumentsPath;
-            databaseDirectoryComboBoxEdit.ButtonClick += OnResetDatabasePath;
-            dictionaryDirectoryComboBoxEdit.ButtonClick += OnResetDictionaryPath;
+            documentDirectoryComboBoxEdit.ButtonClick += OnBrowseDocumentsPath;
+            databaseDirectoryComboBoxEdit.ButtonClick += OnBrowseDatabasePath;
+            dictionaryDirectoryComboBoxEdit.ButtonClick += OnBrowseDictionaryPath;
             skinImageComboBoxEdit.EditValueChanged += OnSelectedSkinChanged;
             cultureComboBoxEdit.SelectedIndexChanged += OnSelectedCultureChanged;
         }
