@@ -8,7 +8,6 @@ namespace Polenter.Cytenia.RichEditCommands
     using Polenter.Cytenia;
     using Polenter.Cytenia.RichEdit.Commands;
     using SaveCommands;
-    using SaveCommands2;
     using SpellCheckCommands;
     using System.ComponentModel;
     using System.Diagnostics;

@@ -8,7 +8,7 @@ using DevExpress.XtraRichEdit.Commands;
 
 #pragma warning disable
 
-namespace SaveCommands2
+namespace SaveCommands
 {
 	/// <summary>
 	/// LicenseManager.Validate runs once in the static constructor. If it throws, type
