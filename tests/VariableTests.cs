@@ -190,7 +190,7 @@ namespace Polenter.Cytenia.Tests
                 }
                 server.Document.Fields.Update();
                 var editor = new RichEditDocumentServer();
-                Call(Create("MailMerge.MailMergeRunner2", template), "MailMergeToDocument", server, editor.Document);
+                Call(Create("MailMerge.DocumentVariableMerger", template), "MailMergeToDocument", server, editor.Document);
 
                 Assert.Equal("Berlin", editor.Document.Text);
             }
@@ -214,7 +214,7 @@ namespace Polenter.Cytenia.Tests
 
         private static void MergeFromServer(CyteniaDocument document, RichEditDocumentServer source, RichEditDocumentServer target)
         {
-            Call(Create("MailMerge.MailMergeRunner2", document), "MailMergeFromServer", source, target);
+            Call(Create("MailMerge.DocumentVariableMerger", document), "MailMergeFromServer", source, target);
         }
 
         private static T Editor<T>(Form form, string variableName) where T : Control

@@ -270,7 +270,7 @@ namespace MailMergeRunner
             // Fields are refreshed after the converters wrote this row's values, so the merged
             // result shows the current record.
             templateServer.Document.Fields.Update();
-            MailMergeRunner2 runner = new MailMergeRunner2(templateServer.CyteniaDocument);
+            DocumentVariableMerger runner = new DocumentVariableMerger(templateServer.CyteniaDocument);
             runner.MailMergeFromServer(templateServer, resultServer);
         }
 

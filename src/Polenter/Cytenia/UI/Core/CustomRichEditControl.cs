@@ -655,7 +655,7 @@ namespace Polenter.Cytenia.UI.Core
                 // clears Modified before the merge fills it.
                 CreateNewDocument();
                 // generate RichEdit document
-                MailMergeRunner2 mailMerge = new MailMergeRunner2(template);
+                DocumentVariableMerger mailMerge = new DocumentVariableMerger(template);
                 // The merge output goes to the main ribbon form's editor, not necessarily to this
                 // instance.
                 mailMerge.MailMergeToDocument(server, ((CyteniaMainRibbonForm)GlobalServices.GetMainRibbon()).RichEditControl.Document);
@@ -682,7 +682,7 @@ namespace Polenter.Cytenia.UI.Core
             // Printing a merged copy on a separate server leaves the editor's own content and
             // Modified state as they were.
             using RichEditDocumentServer printCloneServer = new RichEditDocumentServer();
-            MailMergeRunner2 printTemplate = new MailMergeRunner2(richEditControl.GetOrCreateDocument());
+            DocumentVariableMerger printTemplate = new DocumentVariableMerger(richEditControl.GetOrCreateDocument());
             printTemplate.MailMergeFromControl(richEditControl, printCloneServer);
 
             using PrintingSystem printingSystem = new PrintingSystem();

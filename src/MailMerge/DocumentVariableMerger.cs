@@ -5,11 +5,11 @@ using Polenter.Cytenia.Data;
 
 namespace MailMerge
 {
-    internal class MailMergeRunner2
+    internal class DocumentVariableMerger
     {
         private readonly FormattedValueCache values;
 
-        public MailMergeRunner2(CyteniaDocument document)
+        public DocumentVariableMerger(CyteniaDocument document)
         {
             values = new FormattedValueCache();
             values.Populate(document);
