@@ -140,7 +140,7 @@ namespace Polenter.Cytenia.Tests
         }
 
         /// <summary>
-        /// The letter merged into one document as MailMergeRunner2.StartMailMerge sets it up once
+        /// The letter merged into one document as MailMergeController.StartMailMerge sets it up once
         /// its dialogs are answered.
         /// </summary>
         private RunWorkerCompletedEventArgs Merge(MailMergeMapping cityMapping, string target)

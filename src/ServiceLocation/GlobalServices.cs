@@ -22,7 +22,7 @@ namespace ServiceLocation
         private static OptionsStorage optionsStorage;
         private static DocumentDatabase commandHub;
         private static SkinController skinController;
-        private static MailMergeRunner2 licenseGuard;
+        private static MailMergeController licenseGuard;
         private static TempOptions tempOptions;
         private static ITimer uiTimer;
         private static CyteniaMainRibbonForm main;
@@ -53,11 +53,11 @@ namespace ServiceLocation
             return skinController;
         }
 
-        public static MailMergeRunner2 GetLicenseGuard()
+        public static MailMergeController GetLicenseGuard()
         {
             if (licenseGuard == null)
             {
-                licenseGuard = new MailMergeRunner2();
+                licenseGuard = new MailMergeController();
             }
 
             return licenseGuard;

@@ -453,7 +453,7 @@ namespace Polenter.Cytenia
         internal static bool CheckControlCompatibility(object runner, object control)
         {
             // This shows the mail-merge variable mapping dialog and returns its outcome.
-            return ((MailMergeRunner2)runner).ShowVariableMappingsDialog((CustomRichEditControl)control);
+            return ((MailMergeController)runner).ShowVariableMappingsDialog((CustomRichEditControl)control);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

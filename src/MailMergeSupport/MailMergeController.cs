@@ -24,7 +24,7 @@ using ServiceLocation;
 
 namespace MailMergeSupport
 {
-	internal class MailMergeRunner2
+	internal class MailMergeController
 	{
 		#region Felder und Eigenschaften
 		private MailMergeWorker backgroundWorker1;
