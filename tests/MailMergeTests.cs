@@ -117,8 +117,8 @@ namespace Polenter.Cytenia.Tests
                 };
                 answer.Start();
 
-                Assert.Throws<InvalidOperationException>(() => GlobalServices.GetLicenseGuard().StartMailMerge(editor));
-                Assert.False(GlobalServices.GetLicenseGuard().HasWorker);
+                Assert.Throws<InvalidOperationException>(() => GlobalServices.GetMailMergeController().StartMailMerge(editor));
+                Assert.False(GlobalServices.GetMailMergeController().HasWorker);
             }
         }
 
@@ -158,7 +158,7 @@ namespace Polenter.Cytenia.Tests
 
                 RunWorkerCompletedEventArgs completed = null;
                 RunWorkerCompletedEventHandler onCompleted = (sender, e) => completed = e;
-                GlobalServices.GetLicenseGuard().MergeCompleted += onCompleted;
+                GlobalServices.GetMailMergeController().MergeCompleted += onCompleted;
                 // The worker reports back through the context current when it starts. Mono's
                 // WinForms context belongs to the first window thread of the run, which another
                 // test may have ended, so here the reports go to the thread pool.
@@ -166,7 +166,7 @@ namespace Polenter.Cytenia.Tests
                 SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
                 try
                 {
-                    GlobalServices.GetLicenseGuard().BeginMergeAsync(state);
+                    GlobalServices.GetMailMergeController().BeginMergeAsync(state);
                     // The worker reads the editor through Invoke, so this thread keeps pumping.
                     DateTime deadline = DateTime.Now.AddSeconds(60);
                     while (completed == null && DateTime.Now < deadline)
@@ -175,7 +175,7 @@ namespace Polenter.Cytenia.Tests
                 finally
                 {
                     SynchronizationContext.SetSynchronizationContext(previousContext);
-                    GlobalServices.GetLicenseGuard().MergeCompleted -= onCompleted;
+                    GlobalServices.GetMailMergeController().MergeCompleted -= onCompleted;
                 }
                 Assert.NotNull(completed);
                 return completed;

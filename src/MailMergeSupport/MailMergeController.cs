@@ -143,7 +143,7 @@ namespace MailMergeSupport
 		public void StartMailMerge (CustomRichEditControl cytenia)
 		{
 			// Es läuft bereits eine Serien-E-Mail
-			if (GlobalServices.GetLicenseGuard ().HasWorker)
+			if (GlobalServices.GetMailMergeController ().HasWorker)
 				return;
 
 			var service = cytenia.GetService<IDocumentExportManagerService> ();
@@ -181,7 +181,7 @@ namespace MailMergeSupport
 			state.Editor = cytenia;
 			state.Source = session.DataSource;
 			state.Options = GlobalServices.GetOptionsStorage ().MailMerge;
-			GlobalServices.GetLicenseGuard ().BeginMergeAsync (state);
+			GlobalServices.GetMailMergeController ().BeginMergeAsync (state);
 			GlobalServices.RaiseRefreshed (EventArgs.Empty);
 		}
 

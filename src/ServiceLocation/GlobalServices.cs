@@ -22,7 +22,7 @@ namespace ServiceLocation
         private static OptionsStorage optionsStorage;
         private static DocumentDatabase commandHub;
         private static SkinController skinController;
-        private static MailMergeController licenseGuard;
+        private static MailMergeController mailMergeController;
         private static TempOptions tempOptions;
         private static ITimer uiTimer;
         private static CyteniaMainRibbonForm main;
@@ -53,14 +53,14 @@ namespace ServiceLocation
             return skinController;
         }
 
-        public static MailMergeController GetLicenseGuard()
+        public static MailMergeController GetMailMergeController()
         {
-            if (licenseGuard == null)
+            if (mailMergeController == null)
             {
-                licenseGuard = new MailMergeController();
+                mailMergeController = new MailMergeController();
             }
 
-            return licenseGuard;
+            return mailMergeController;
         }
 
         public static CyteniaMainRibbonForm GetMainRibbon()
@@ -145,9 +145,9 @@ namespace ServiceLocation
         /// <summary>
         /// Creates the mail-merge runner on first call if it does not exist yet.
         /// </summary>
-        public static bool HasValidLicense()
+        public static bool IsMailMergeRunning()
         {
-            return GetLicenseGuard().HasWorker;
+            return GetMailMergeController().HasWorker;
         }
 
         /// <summary>

@@ -32,7 +32,7 @@ namespace Polenter.Cytenia
 
         private void ShowDictionaryList()
         {
-            if (GlobalServices.HasValidLicense())
+            if (GlobalServices.IsMailMergeRunning())
                 return;
 
             using (var dialog = new DictionaryListXtraForm())
@@ -155,7 +155,7 @@ namespace Polenter.Cytenia
 
         private void OnEditVariableValuesClick(object sender, ItemClickEventArgs e)
         {
-            if (GlobalServices.HasValidLicense())
+            if (GlobalServices.IsMailMergeRunning())
                 return;
 
             EditVariableValues();
@@ -396,7 +396,7 @@ namespace Polenter.Cytenia
             try
             {
                 // Any exception is passed to HandleException rather than thrown to the caller.
-                CheckControlCompatibility(GlobalServices.GetLicenseGuard(), documentEditor);
+                CheckControlCompatibility(GlobalServices.GetMailMergeController(), documentEditor);
             }
             catch (Exception ex)
             {

@@ -28,7 +28,7 @@ namespace Polenter.Cytenia
         /// </summary>
         private void InsertVariable(object sender, ItemClickEventArgs args)
         {
-            if (GlobalServices.HasValidLicense())
+            if (GlobalServices.IsMailMergeRunning())
             {
                 return;
             }

@@ -446,7 +446,7 @@ namespace Polenter.Cytenia
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool HasValidLicense()
         {
-            return GlobalServices.HasValidLicense();
+            return GlobalServices.IsMailMergeRunning();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -387,8 +387,8 @@ namespace Polenter.Cytenia
             this.reminderStore.UpdateCompleted += (sender, e) => UI.UIHelper.InvokeInUIThread<object, EventArgs>(this, this.CheckForUpdates, sender, e);
             GlobalServices.GetAppContext().Changed += new EventHandler(this.ScheduleReloadDialog);
 
-            GlobalServices.GetLicenseGuard().MergeCompleted += new RunWorkerCompletedEventHandler(this.OnMailMergeCompleted);
-            GlobalServices.GetLicenseGuard().MergeProgressChanged += new EventHandler<MailProgressArgs>(this.OnMailMergeProgress);
+            GlobalServices.GetMailMergeController().MergeCompleted += new RunWorkerCompletedEventHandler(this.OnMailMergeCompleted);
+            GlobalServices.GetMailMergeController().MergeProgressChanged += new EventHandler<MailProgressArgs>(this.OnMailMergeProgress);
 
             this.pageInfoProvider.Changed += new EventHandler(this.OnPageInfoChanged);
             // Item visibility is recomputed on every Application.Idle, so the handler runs very
@@ -487,7 +487,7 @@ namespace Polenter.Cytenia
         {
             try
             {
-                GlobalServices.GetLicenseGuard().StartMailMerge(this.documentEditor);
+                GlobalServices.GetMailMergeController().StartMailMerge(this.documentEditor);
             }
             catch (Exception ex)
             {

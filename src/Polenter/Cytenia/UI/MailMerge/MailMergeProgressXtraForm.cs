@@ -70,7 +70,7 @@ namespace Polenter.Cytenia.UI.MailMerge
 
         private void cancelSimpleButton_Click(object sender, System.EventArgs e)
         {
-            ((MailMergeSupport.MailMergeController)ServiceLocation.GlobalServices.GetLicenseGuard()).CancelMerge();
+            ((MailMergeSupport.MailMergeController)ServiceLocation.GlobalServices.GetMailMergeController()).CancelMerge();
         }
 
         protected override void Dispose(bool disposing)
