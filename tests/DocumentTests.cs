@@ -34,7 +34,7 @@ namespace Polenter.Cytenia.Tests
         private readonly string _databaseDirectory;
         private readonly string _dictionaryDirectory;
         private readonly LicensedFileWatcher _watcher;
-        private readonly LicensedFileWatcher _previousWatcher = GlobalServices.GetAppContext();
+        private readonly LicensedFileWatcher _previousWatcher = GlobalServices.GetFileWatcher();
         private readonly SpellCheckerController _previousSpellChecker = GlobalServices.GetSpellChecker();
 
         public DocumentTests()
@@ -45,16 +45,16 @@ namespace Polenter.Cytenia.Tests
             _system.DatabaseDirectory = Path.Combine(_folder, "database");
             _system.DictionaryDirectory = Path.Combine(_folder, "dictionaries");
             _watcher = new LicensedFileWatcher(new FileSystemWatcher());
-            GlobalServices.SetAppContext(_watcher);
+            GlobalServices.SetFileWatcher(_watcher);
             GlobalServices.SetSpellChecker(new SpellCheckerController(new SpellChecker(), _system.DictionaryDirectory));
         }
 
         public void Dispose()
         {
             _watcher.StopWatching();
-            GlobalServices.SetAppContext(_previousWatcher);
+            GlobalServices.SetFileWatcher(_previousWatcher);
             GlobalServices.SetSpellChecker(_previousSpellChecker);
-            GlobalServices.GetCommandHub().Dispose();
+            GlobalServices.GetDocumentDatabase().Dispose();
             _system.DatabaseDirectory = _databaseDirectory;
             _system.DictionaryDirectory = _dictionaryDirectory;
             Directory.Delete(_folder, true);
@@ -155,7 +155,7 @@ namespace Polenter.Cytenia.Tests
             string file = Path.Combine(_folder, "library.cytenia");
             SaveToLibrary(file);
 
-            GlobalServices.GetCommandHub().Dispose();
+            GlobalServices.GetDocumentDatabase().Dispose();
             using (var database = new DocumentDatabase())
             {
                 var listed = database.GetAllDocuments().Single(d => d.Filename == file);

@@ -20,30 +20,30 @@ namespace ServiceLocation
     internal static class GlobalServices
     {
         private static OptionsStorage optionsStorage;
-        private static DocumentDatabase commandHub;
+        private static DocumentDatabase documentDatabase;
         private static SkinController skinController;
         private static MailMergeController mailMergeController;
         private static TempOptions tempOptions;
         private static ITimer uiTimer;
         private static CyteniaMainRibbonForm main;
         private static SpellCheckerController spellCheckerController;
-        private static LicensedFileWatcher appContext;
+        private static LicensedFileWatcher fileWatcher;
 
         /// <summary>
         /// Lazy creation without locking; calls from two threads at once can each build their own
         /// instance.
         /// </summary>
-        public static DocumentDatabase GetCommandHub()
+        public static DocumentDatabase GetDocumentDatabase()
         {
-            if (commandHub == null)
+            if (documentDatabase == null)
             {
-                commandHub = new DocumentDatabase();
+                documentDatabase = new DocumentDatabase();
             }
 
-            return commandHub;
+            return documentDatabase;
         }
 
-        public static SkinController GetThemeHost()
+        public static SkinController GetSkinController()
         {
             if (skinController == null)
             {
@@ -83,14 +83,14 @@ namespace ServiceLocation
             spellCheckerController = value;
         }
 
-        public static LicensedFileWatcher GetAppContext()
+        public static LicensedFileWatcher GetFileWatcher()
         {
-            return appContext;
+            return fileWatcher;
         }
 
-        public static void SetAppContext(LicensedFileWatcher value)
+        public static void SetFileWatcher(LicensedFileWatcher value)
         {
-            appContext = value;
+            fileWatcher = value;
         }
 
         /// <summary>

@@ -49,7 +49,7 @@ namespace Polenter.Cytenia
 
         private void LoadSkin()
         {
-            SkinController skinController = GlobalServices.GetThemeHost();
+            SkinController skinController = GlobalServices.GetSkinController();
             skinController.Load();
         }        
 

@@ -50,7 +50,7 @@ namespace Polenter.Cytenia
             this.documentExporter = new FormattedValueCache();
             GlobalServices.SetMainRibbon(this);
             this.startingArgument = startingArgument;
-            GlobalServices.SetAppContext(null);
+            GlobalServices.SetFileWatcher(null);
             GlobalServices.SetSpellChecker(null);
 
             #region Designer-Code
@@ -123,7 +123,7 @@ namespace Polenter.Cytenia
             // neuer Hauptspellchecker
             GlobalServices.SetSpellChecker(new SpellCheckerController(this.spellChecker, ((SystemOptions)this.Options.System).DictionaryDirectory));
 
-            GlobalServices.SetAppContext(new LicensedFileWatcher(this.fileWatcher));
+            GlobalServices.SetFileWatcher(new LicensedFileWatcher(this.fileWatcher));
         }
 
         /// <summary>
@@ -385,7 +385,7 @@ namespace Polenter.Cytenia
             this.backstageControl.SelectedTabChanged += this.OnBackstageTabSelected;
             this.Ribbon.ApplicationButtonClick += new EventHandler(this.OnBackstageShown);
             this.reminderStore.UpdateCompleted += (sender, e) => UI.UIHelper.InvokeInUIThread<object, EventArgs>(this, this.CheckForUpdates, sender, e);
-            GlobalServices.GetAppContext().Changed += new EventHandler(this.ScheduleReloadDialog);
+            GlobalServices.GetFileWatcher().Changed += new EventHandler(this.ScheduleReloadDialog);
 
             GlobalServices.GetMailMergeController().MergeCompleted += new RunWorkerCompletedEventHandler(this.OnMailMergeCompleted);
             GlobalServices.GetMailMergeController().MergeProgressChanged += new EventHandler<MailProgressArgs>(this.OnMailMergeProgress);

@@ -146,7 +146,7 @@ namespace Polenter.Cytenia.UI.Core
             {
                 GetOrCreateDocument().Clear();
             }
-            ((LicensedFileWatcher)GlobalServices.GetAppContext()).StartWatching(Options.DocumentSaveOptions.CurrentFileName);
+            ((LicensedFileWatcher)GlobalServices.GetFileWatcher()).StartWatching(Options.DocumentSaveOptions.CurrentFileName);
         }
 
         protected override bool HandleException(Exception e)
@@ -221,7 +221,7 @@ namespace Polenter.Cytenia.UI.Core
                 return false;
             }
 
-            ((LicensedFileWatcher)GlobalServices.GetAppContext()).StopWatching();
+            ((LicensedFileWatcher)GlobalServices.GetFileWatcher()).StopWatching();
             GetOrCreateDocument().Header.LastModifiedUtc = GlobalServices.GetUtcTimeToSecond();
             // The exporter writes the CyteniaDocument held in these options, so it must be attached
             // before the file is written or the saved file carries stale header and variable data.
@@ -236,7 +236,7 @@ namespace Polenter.Cytenia.UI.Core
             // document marked modified.
             Modified = false;
 
-            ((LicensedFileWatcher)GlobalServices.GetAppContext()).StartWatching(Options.DocumentSaveOptions.CurrentFileName);
+            ((LicensedFileWatcher)GlobalServices.GetFileWatcher()).StartWatching(Options.DocumentSaveOptions.CurrentFileName);
             ((TempOptions)GlobalServices.GetTempSettings()).LastStorageLocation = Path.GetDirectoryName(fileNameAndFormat.Item1);
 
             OnDocumentSaved(EventArgs.Empty);
@@ -311,7 +311,7 @@ namespace Polenter.Cytenia.UI.Core
 
         public override void LoadDocument(string fileName, DocumentFormat documentFormat)
         {
-            ((LicensedFileWatcher)GlobalServices.GetAppContext()).StopWatching();
+            ((LicensedFileWatcher)GlobalServices.GetFileWatcher()).StopWatching();
             try
             {
                 base.LoadDocument(fileName, documentFormat);
@@ -322,7 +322,7 @@ namespace Polenter.Cytenia.UI.Core
                 Log.Default.WriteError(ex);
                 // Any load failure is logged and rethrown with the file name; the document still
                 // open is watched again.
-                ((LicensedFileWatcher)GlobalServices.GetAppContext()).StartWatching(Options.DocumentSaveOptions.CurrentFileName);
+                ((LicensedFileWatcher)GlobalServices.GetFileWatcher()).StartWatching(Options.DocumentSaveOptions.CurrentFileName);
                 throw new InvalidOperationException(string.Format(Sentences.File0IsInvalid, fileName), ex);
             }
 
@@ -460,7 +460,7 @@ namespace Polenter.Cytenia.UI.Core
         /// </summary>
         public override void CreateNewDocument()
         {
-            ((LicensedFileWatcher)GlobalServices.GetAppContext()).StopWatching();
+            ((LicensedFileWatcher)GlobalServices.GetFileWatcher()).StopWatching();
             base.CreateNewDocument();
             // base.CreateNewDocument does not reset the CyteniaDocument, so old header and variables
             // are cleared here.
@@ -548,12 +548,12 @@ namespace Polenter.Cytenia.UI.Core
         /// </summary>        
         internal void SaveToDatabase(bool isSaving)
         {                        
-            using (UnitOfWork work = new UnitOfWork((IDataLayer)((DocumentDatabase)GlobalServices.GetCommandHub()).GetDataLayer()))
+            using (UnitOfWork work = new UnitOfWork((IDataLayer)((DocumentDatabase)GlobalServices.GetDocumentDatabase()).GetDataLayer()))
             {
                 DocumentXPObject obj;
                 DateTime dateTime;
                 // get the changed document if it is already in the database
-                obj = (DocumentXPObject)((DocumentDatabase)GlobalServices.GetCommandHub()).GetDocumentByKey(Options.DocumentSaveOptions.CurrentFileName, work);
+                obj = (DocumentXPObject)((DocumentDatabase)GlobalServices.GetDocumentDatabase()).GetDocumentByKey(Options.DocumentSaveOptions.CurrentFileName, work);
                 // or create a new one                
                 if (obj == null)
                 {

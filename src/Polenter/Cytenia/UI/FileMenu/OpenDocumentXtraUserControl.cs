@@ -439,10 +439,10 @@ namespace Polenter.Cytenia.UI.FileMenu
         /// </summary>
         private static void DeleteSelectedDocument( string selectedDocumentPath, bool deletePhysicalDocument )
         {
-            using ( var unitOfWork = new UnitOfWork( GlobalServices.GetCommandHub().GetDataLayer() ) )
+            using ( var unitOfWork = new UnitOfWork( GlobalServices.GetDocumentDatabase().GetDataLayer() ) )
             {
                 DocumentXPObject document;
-                document = GlobalServices.GetCommandHub().GetDocumentByKey( selectedDocumentPath, unitOfWork );
+                document = GlobalServices.GetDocumentDatabase().GetDocumentByKey( selectedDocumentPath, unitOfWork );
                 if ( document != null )
                 {
                     document.Delete();

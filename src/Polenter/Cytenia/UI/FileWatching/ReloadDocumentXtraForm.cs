@@ -20,7 +20,7 @@ namespace Polenter.Cytenia.UI.FileWatching
         public ReloadDocumentXtraForm()
         {
             InitializeComponent();
-            this.fileName = GlobalServices.GetAppContext().GetCurrentPath();
+            this.fileName = GlobalServices.GetFileWatcher().GetCurrentPath();
             this.messageLabel.Text = string.Format("\"{0}\" was changed by another program. Do you want to reload it?", Path.GetFileName(this.fileName));
         }
 

@@ -55,7 +55,7 @@ namespace Polenter.Cytenia.UI.SpellChecking
                 listBoxActiveDictionaries.Items.Clear();
                 try
                 {
-                    DictionaryInfo[] dictionaryInfos = GlobalServices.GetCommandHub().GetDictionaries();
+                    DictionaryInfo[] dictionaryInfos = GlobalServices.GetDocumentDatabase().GetDictionaries();
                     foreach (DictionaryInfo dictionaryInfo in dictionaryInfos)
                     {
                         // Ids in the value that match no installed dictionary are dropped, and a
@@ -158,7 +158,7 @@ namespace Polenter.Cytenia.UI.SpellChecking
                 // currently in the active list box, so the active list must already be filled
                 // before this runs.
                 string[] activeItems=ActiveDictionaries;
-                DictionaryInfo[] dictionaryInfos = GlobalServices.GetCommandHub().GetDictionaries();
+                DictionaryInfo[] dictionaryInfos = GlobalServices.GetDocumentDatabase().GetDictionaries();
                 foreach (DictionaryInfo dictionaryInfo in dictionaryInfos)
                 {
                     if (!ExistsDictionaryId(dictionaryInfo.Id,activeItems))

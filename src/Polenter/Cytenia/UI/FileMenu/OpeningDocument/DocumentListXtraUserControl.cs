@@ -59,7 +59,7 @@ namespace Polenter.Cytenia.UI.FileMenu.OpeningDocument
         /// </summary>
         public void ReloadDocumentList()
         {
-            DocumentXPObject[] documents = GlobalServices.GetCommandHub().GetAllDocuments().OrderByDescending(document => document.LastAccessTime).ToArray();
+            DocumentXPObject[] documents = GlobalServices.GetDocumentDatabase().GetAllDocuments().OrderByDescending(document => document.LastAccessTime).ToArray();
 
             this.documentListView.BeginUpdate();
             try

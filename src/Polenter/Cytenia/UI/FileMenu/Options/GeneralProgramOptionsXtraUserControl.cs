@@ -31,7 +31,7 @@ namespace Polenter.Cytenia.UI.FileMenu.Options
             LoadOptions();
             // Skin preview starts here. Every EnterPage must end in Commit or Rollback, so the
             // host can keep or undo the skins applied by OnSelectedSkinChanged.
-            GlobalServices.GetThemeHost().BeginSettingSkin();
+            GlobalServices.GetSkinController().BeginSettingSkin();
         }
 
 
@@ -83,8 +83,8 @@ namespace Polenter.Cytenia.UI.FileMenu.Options
             GlobalServices.GetOptionsStorage().UI.Culture = GetCultureByUserSelection();
             // The skin is committed and saved only after the option values are written. Directory
             // texts are stored as typed, with no check that the folders exist.
-            GlobalServices.GetThemeHost().CommitSettingSkin();
-            GlobalServices.GetThemeHost().Save();
+            GlobalServices.GetSkinController().CommitSettingSkin();
+            GlobalServices.GetSkinController().Save();
         }
 
 
@@ -93,7 +93,7 @@ namespace Polenter.Cytenia.UI.FileMenu.Options
             // Only the skin preview is reverted. The other editors are not written back, because
             // nothing reaches the options storage before Commit, and LoadOptions refills the
             // editors on the next EnterPage.
-            GlobalServices.GetThemeHost().CancelSettingSkin();
+            GlobalServices.GetSkinController().CancelSettingSkin();
         }
 
 
@@ -111,7 +111,7 @@ namespace Polenter.Cytenia.UI.FileMenu.Options
             {
                 return;
             }
-            GlobalServices.GetThemeHost().SetSkin(skinName);
+            GlobalServices.GetSkinController().SetSkin(skinName);
         }
 
         private void OnResetDictionaryPath(object sender, ButtonPressedEventArgs e)
@@ -206,7 +206,7 @@ namespace Polenter.Cytenia.UI.FileMenu.Options
             try
             {
                 skinImageComboBoxEdit.Properties.Items.Clear();
-                String[] skinEntries = GlobalServices.GetThemeHost().GetSkinNames();
+                String[] skinEntries = GlobalServices.GetSkinController().GetSkinNames();
                 for (int entryCounter = 0; entryCounter < skinEntries.Length; entryCounter++)
                 {
                     String anEntry = skinEntries[entryCounter];
@@ -219,7 +219,7 @@ namespace Polenter.Cytenia.UI.FileMenu.Options
             {
                 skinImageComboBoxEdit.Properties.EndUpdate();
             }
-            String curSkinName = GlobalServices.GetThemeHost().CurrentSkinName;
+            String curSkinName = GlobalServices.GetSkinController().CurrentSkinName;
             // Setting EditValue raises OnSelectedSkinChanged once the handlers are attached. That
             // reapplies the current skin, but only after BeginSettingSkin has run.
             skinImageComboBoxEdit.EditValue = curSkinName;

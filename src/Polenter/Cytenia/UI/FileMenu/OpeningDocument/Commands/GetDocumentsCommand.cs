@@ -14,7 +14,7 @@ namespace Polenter.Cytenia.UI.FileMenu.OpeningDocument.Commands
 		{
 			// The command hub is cast to DocumentDatabase, so any other hub type makes this throw
 			// InvalidCastException.
-			Result = ((DocumentDatabase)GlobalServices.GetCommandHub()).GetAllDocuments();
+			Result = ((DocumentDatabase)GlobalServices.GetDocumentDatabase()).GetAllDocuments();
 		}
 	}
 }

@@ -26,7 +26,7 @@ namespace Polenter.Cytenia.UI.FileMenu.OpeningDocument.Commands
         {
             // The command hub must be a DocumentDatabase, or the cast throws InvalidCastException;
             // the XPO collection it returns becomes the command result.
-            this.Result = ((DocumentDatabase)GlobalServices.GetCommandHub()).GetActiveDocuments();
+            this.Result = ((DocumentDatabase)GlobalServices.GetDocumentDatabase()).GetActiveDocuments();
         }
 
         #endregion Methods 
