@@ -8,7 +8,7 @@ using System.Windows.Forms;
 using DevExpress.XtraRichEdit;
 using DevExpress.XtraRichEdit.API.Native;
 using MailMerge2;
-using MailMergeSupport2;
+using MailMergeSupport;
 using Polenter.Cytenia.Core;
 using Polenter.Cytenia.Data;
 using Polenter.Cytenia.MailMerge;

@@ -11,7 +11,6 @@ using DevExpress.XtraRichEdit.Internal;
 using MailMerge2;
 using MailMergeProgress;
 using MailMergeRunner;
-using MailMergeSupport2;
 using Polenter.Cytenia;
 using Polenter.Cytenia.Data;
 using Polenter.Cytenia.MailMerge;

@@ -18,7 +18,6 @@ using DocumentValues;
 using HelperUtilities;
 using Licensing3;
 using MailMergeSupport;
-using MailMergeSupport2;
 using Navigation;
 using Polenter.Cytenia.Data;
 using Polenter.Cytenia.Options;

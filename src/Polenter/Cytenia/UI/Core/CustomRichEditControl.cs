@@ -20,7 +20,7 @@ using DevExpress.XtraRichEdit.Services;
 using FileWatching;
 using HelperUtilities;
 using MailMerge;
-using MailMergeSupport2;
+using MailMergeSupport;
 using Persistence;
 using Polenter.Cytenia.Core;
 using Polenter.Cytenia.DB;

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using Data;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
-using MailMergeSupport2;
+using MailMergeSupport;
 using Polenter.Cytenia.Data;
 
 namespace Polenter.Cytenia.UI.MailMerge

@@ -1,4 +1,4 @@
-namespace MailMergeSupport2
+namespace MailMergeSupport
 {
    using System;
    using System.Linq;
