@@ -7,7 +7,7 @@ using System.Threading;
 using System.Windows.Forms;
 using DevExpress.XtraRichEdit;
 using DevExpress.XtraRichEdit.API.Native;
-using MailMerge2;
+using MailMerge;
 using MailMergeSupport;
 using Polenter.Cytenia.Core;
 using Polenter.Cytenia.Data;

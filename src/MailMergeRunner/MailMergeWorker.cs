@@ -23,7 +23,6 @@ using App.Licensing;
 using HelperUtilities;
 using Licensing3;
 using MailMerge;
-using MailMerge2;
 using Data;
 
 namespace MailMergeRunner

@@ -8,7 +8,7 @@ using DevExpress.Office.Internal;
 using DevExpress.XtraRichEdit;
 using DevExpress.XtraRichEdit.API.Native;
 using DevExpress.XtraRichEdit.Internal;
-using MailMerge2;
+using MailMerge;
 using MailMergeProgress;
 using MailMergeRunner;
 using Polenter.Cytenia;

@@ -1,4 +1,4 @@
-namespace MailMerge2
+namespace MailMerge
 {
     using Polenter.Cytenia.Options.MailMerge;
     using Polenter.Cytenia.UI.Core;
