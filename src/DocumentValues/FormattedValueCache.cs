@@ -5,7 +5,6 @@ namespace DocumentValues
     using System;
     using System.Collections.Generic;
     using Polenter.Cytenia.Data;
-    using Formatting2;
 
     #endregion
 

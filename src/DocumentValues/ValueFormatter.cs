@@ -1,4 +1,4 @@
-namespace Formatting2
+namespace DocumentValues
 {
     #region Using Directives
 
