@@ -10,7 +10,6 @@ namespace MailMergeSupport
    using Data;
    using DelimitedFiles;
    using HelperUtilities;
-   using Licensing5;
    using Polenter.Cytenia;
    using Polenter.Cytenia.Data;
 
@@ -48,7 +47,7 @@ namespace MailMergeSupport
 
          if (parentsDataSourceName.EndsWith(@".xlsx", StringComparison.CurrentCultureIgnoreCase))
          {
-            return new LicensedComponent(parentsDataSourceName);
+            return new ExcelOrAccessOleDbSource(parentsDataSourceName);
          }
 
          if (parentsDataSourceName.EndsWith(@".csv", StringComparison.CurrentCultureIgnoreCase))
@@ -60,7 +59,7 @@ namespace MailMergeSupport
          // apply to its tables.
          if (parentsDataSourceName.EndsWith(@".mdb", StringComparison.CurrentCultureIgnoreCase))
          {
-            return new LicensedComponent(parentsDataSourceName);
+            return new ExcelOrAccessOleDbSource(parentsDataSourceName);
          }
 
          // Any other extension, or a name with no extension, yields null, and ConfigureDocument

@@ -1,11 +1,11 @@
-namespace Licensing5
+namespace ConnectionStrings
 {
     using App.Cryptography;
     using Data;
 
-    internal class LicensedComponent : OleDbSchemaSource
+    internal class ExcelOrAccessOleDbSource : OleDbSchemaSource
     {
-        public LicensedComponent(string filePath) : base(filePath) {
+        public ExcelOrAccessOleDbSource(string filePath) : base(filePath) {
         }
 
         protected override string BuildConnectionString() {
