@@ -49,7 +49,7 @@ namespace Polenter.Cytenia.Tests
             File.WriteAllText(file, string.Join(separator, "Name", "City") + "\r\n\r\n" + string.Join(separator, "Ada", "Berlin") + "\r\n");
             var context = new MailMergeContext { DataSourceName = file, FirstRowIsColumnHeader = true };
 
-            var source = MailMergeWorkflow.ConfigureDocument(context);
+            var source = MailMergeWorkflow.CreateDataSource(context);
             DataTable table = source.LoadTables(source.GetTableNames()).Tables["people"];
 
             Assert.Equal(new[] { "people" }, source.GetTableNames());
@@ -153,7 +153,7 @@ namespace Polenter.Cytenia.Tests
 
                 var state = new MailMergeState();
                 state.Editor = editor;
-                state.Source = MailMergeWorkflow.ConfigureDocument(document.MailMergeContext);
+                state.Source = MailMergeWorkflow.CreateDataSource(document.MailMergeContext);
                 state.Options = new MailMergeOptions { Mode = MailMergeMode.AllRecordsInSingleFile, TargetFilename = target, TargetDocumentFormat = DocumentFormat.Rtf, StartEachRecordOnNewPage = true };
 
                 RunWorkerCompletedEventArgs completed = null;

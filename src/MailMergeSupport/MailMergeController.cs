@@ -118,7 +118,7 @@ namespace MailMergeSupport
 			context = cytenia.GetOrCreateDocument ().MailMergeContext;
 
 			// Datenquelle für Serien-E-Mail holen
-			source = MailMergeWorkflow.ConfigureDocument (context);
+			source = MailMergeWorkflow.CreateDataSource (context);
 			CheckDataSource (source);
 
 			// Liste aus allen Spalten erstellen

@@ -62,7 +62,7 @@ namespace MailMergeSupport
             return new ExcelOrAccessOleDbSource(parentsDataSourceName);
          }
 
-         // Any other extension, or a name with no extension, yields null, and ConfigureDocument
+         // Any other extension, or a name with no extension, yields null, and CreateDataSource
          // passes that null on to its caller.
          return null;
       }
@@ -77,7 +77,7 @@ namespace MailMergeSupport
       ///   created BO
       /// </returns>
       [MethodImpl(MethodImplOptions.NoInlining)]
-      public static OleDbSchemaSource ConfigureDocument(MailMergeContext mailMergeContext)
+      public static OleDbSchemaSource CreateDataSource(MailMergeContext mailMergeContext)
       {
          OleDbSchemaSource result;
 

@@ -581,7 +581,7 @@ namespace Polenter.Cytenia
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object BuildMailMergeData(object context)
         {
-            return MailMergeWorkflow.ConfigureDocument((MailMergeContext)context);
+            return MailMergeWorkflow.CreateDataSource((MailMergeContext)context);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

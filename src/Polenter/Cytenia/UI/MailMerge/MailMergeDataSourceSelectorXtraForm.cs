@@ -62,7 +62,7 @@ namespace Polenter.Cytenia.UI.MailMerge
             tableComboBoxEdit.Properties.Items.Clear();
             MailMergeContext chosen = new MailMergeContext();
             chosen.DataSourceName = fileButtonEdit.Text;
-            OleDbSchemaSource source = MailMergeWorkflow.ConfigureDocument(chosen);
+            OleDbSchemaSource source = MailMergeWorkflow.CreateDataSource(chosen);
             if (source == null)
                 return;
             try
