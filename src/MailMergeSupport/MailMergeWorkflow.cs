@@ -23,16 +23,16 @@ namespace MailMergeSupport
       /// <summary>
       ///   deduces the business object for given file name extension
       /// </summary>
-      /// <param name="parentsDataSourceName">
-      ///   DataSourceName of parent MailMergeSample
+      /// <param name="dataSourceName">
+      ///   name of the data source file
       /// </param>
       /// <returns>
       ///   resulting business object
       /// </returns>
       [MethodImpl(MethodImplOptions.NoInlining)]
-      private static OleDbSchemaSource CreateForDataSourceName(string parentsDataSourceName)
+      private static OleDbSchemaSource CreateForDataSourceName(string dataSourceName)
       {
-         if (string.IsNullOrEmpty(parentsDataSourceName))
+         if (string.IsNullOrEmpty(dataSourceName))
          {
             return null;
          }
@@ -40,26 +40,26 @@ namespace MailMergeSupport
          // Checks compare against the end of the name, ignoring case. ".xls" cannot match
          // "book.xlsx", so the order of the xls and xlsx checks does not decide which source is
          // made.
-         if (parentsDataSourceName.EndsWith(@".xls", StringComparison.CurrentCultureIgnoreCase))
+         if (dataSourceName.EndsWith(@".xls", StringComparison.CurrentCultureIgnoreCase))
          {
-            return new FileOleDbSource(parentsDataSourceName);
+            return new FileOleDbSource(dataSourceName);
          }
 
-         if (parentsDataSourceName.EndsWith(@".xlsx", StringComparison.CurrentCultureIgnoreCase))
+         if (dataSourceName.EndsWith(@".xlsx", StringComparison.CurrentCultureIgnoreCase))
          {
-            return new ExcelOrAccessOleDbSource(parentsDataSourceName);
+            return new ExcelOrAccessOleDbSource(dataSourceName);
          }
 
-         if (parentsDataSourceName.EndsWith(@".csv", StringComparison.CurrentCultureIgnoreCase))
+         if (dataSourceName.EndsWith(@".csv", StringComparison.CurrentCultureIgnoreCase))
          {
-            return new DelimitedFileLoader(parentsDataSourceName);
+            return new DelimitedFileLoader(dataSourceName);
          }
 
          // A database is opened by its path alone; header-row and text-import settings don't
          // apply to its tables.
-         if (parentsDataSourceName.EndsWith(@".mdb", StringComparison.CurrentCultureIgnoreCase))
+         if (dataSourceName.EndsWith(@".mdb", StringComparison.CurrentCultureIgnoreCase))
          {
-            return new ExcelOrAccessOleDbSource(parentsDataSourceName);
+            return new ExcelOrAccessOleDbSource(dataSourceName);
          }
 
          // Any other extension, or a name with no extension, yields null, and CreateDataSource
@@ -81,9 +81,9 @@ namespace MailMergeSupport
       {
          OleDbSchemaSource result;
 
-         var parentsDataSourceName = mailMergeContext.DataSourceName;
+         var dataSourceName = mailMergeContext.DataSourceName;
 
-         result = CreateForDataSourceName(parentsDataSourceName);
+         result = CreateForDataSourceName(dataSourceName);
          if (result == null)
          {
             return null;
@@ -140,7 +140,7 @@ namespace MailMergeSupport
             }
          }
 
-         var namesIgnoreCaseComparer = new ColumnResolver(names);
+         var columnResolver = new ColumnResolver(names);
 
          foreach(var variableDefinition in variableDefinitions)
          {
@@ -153,11 +153,11 @@ namespace MailMergeSupport
             }
 
             mapping = new MailMergeMapping(variableDefinition.Name);
-            var find = namesIgnoreCaseComparer.ResolveColumn(variableDefinition.Name);
-            if (find != null)
+            var columnName = columnResolver.ResolveColumn(variableDefinition.Name);
+            if (columnName != null)
             {
                // When no column resolves, ColumnName is left unset and the mapping is still added.
-               mapping.ColumnName = find;
+               mapping.ColumnName = columnName;
             }
 
             mappings.Add(mapping);
