@@ -26,7 +26,7 @@ namespace MailMergeSupport
 	internal class MailMergeController
 	{
 		#region Felder und Eigenschaften
-		private MailMergeWorker backgroundWorker1;
+		private MailMergeWorker mergeWorker;
 
 		public event EventHandler<MailProgressArgs> MergeProgressChanged;
 
@@ -34,7 +34,7 @@ namespace MailMergeSupport
 
 		public bool HasWorker
 		{
-			get { return (backgroundWorker1 != null); }
+			get { return (mergeWorker != null); }
 		}
 
 		#endregion
@@ -100,7 +100,7 @@ namespace MailMergeSupport
 			return (cytenia.GetOrCreateDocument ().VariableDefinitions.Count > 0);
 		}
 
-		private static void CheckContainsVariabelDefinitions (CustomRichEditControl cytenia)
+		private static void CheckContainsVariableDefinitions (CustomRichEditControl cytenia)
 		{
 			if (ContainsVariableDefinitions (cytenia) == false)
 				throw new InvalidOperationException (Sentences.NoVariablesDefinedPleaseAddVariable);
@@ -114,7 +114,7 @@ namespace MailMergeSupport
 
 			// Variablen des Dokuments aktualisieren
 			cytenia.GetOrCreateDocument ().UpdateVariables (cytenia.Document);
-			CheckContainsVariabelDefinitions (cytenia);
+			CheckContainsVariableDefinitions (cytenia);
 			context = cytenia.GetOrCreateDocument ().MailMergeContext;
 
 			// Datenquelle für Serien-E-Mail holen
@@ -166,9 +166,9 @@ namespace MailMergeSupport
 					return;
 
 				// Prüfung vor Setzen der Optionen auf Leerwerte etc. wegen zu spät Exceptions im BackgroundWorker.
-				if (!MailMergeContainsMappingsWithNoContent (session.MergeContext) && !ShowVariableMappingsDialog (cytenia))
+				if (!AllMappingsHaveColumns (session.MergeContext) && !ShowVariableMappingsDialog (cytenia))
 					return;
-				MailMergeVariableMappingsContainsNullColumnValues (session.MergeContext);
+				CheckAllMappingsHaveColumns (session.MergeContext);
 
 				// Die Optionen zuweisen.
 				var options = GlobalServices.GetOptionsStorage ().MailMerge;
@@ -190,9 +190,9 @@ namespace MailMergeSupport
 		/// <returns>
 		/// TRUE wenn alle Mappings belegt sind, FALSE wenn keine Mappings oder Mappings ohne Spalte vorhanden sind.
 		///</returns>
-		private static bool MailMergeContainsMappingsWithNoContent (MailMergeContext context)
+		private static bool AllMappingsHaveColumns (MailMergeContext context)
 		{
-			// The name reads the other way round: true means every mapping has a column, false
+			// True means every mapping has a column, false
 			// means there are no mappings or at least one mapping has an empty column name.
 			if (context.Mappings.Count == 0)
 				return false;
@@ -206,7 +206,7 @@ namespace MailMergeSupport
 		/// <summary>
 		/// Prüft die Mappings des MailMergeContext auf leere Spaltennamen
 		/// </summary>
-		private static void MailMergeVariableMappingsContainsNullColumnValues (MailMergeContext context)
+		private static void CheckAllMappingsHaveColumns (MailMergeContext context)
 		{
 			if (context.Mappings.Count == 0)
 				throw new InvalidOperationException (Sentences.VariablesAreNotAssignedToColumns);
@@ -224,18 +224,18 @@ namespace MailMergeSupport
 			if (HasWorker)
 				return;
 
-			backgroundWorker1 = new MailMergeWorker ();
+			mergeWorker = new MailMergeWorker ();
 
-			backgroundWorker1.WorkerReportsProgress = true;
-			backgroundWorker1.ProgressChanged += backgroundWorker1_ProgressChanged;
-			backgroundWorker1.RunWorkerCompleted += backgroundWorker1_RunWorkerCompleted;
-			backgroundWorker1.WorkerSupportsCancellation = true;
+			mergeWorker.WorkerReportsProgress = true;
+			mergeWorker.ProgressChanged += OnWorkerProgressChanged;
+			mergeWorker.RunWorkerCompleted += OnWorkerCompleted;
+			mergeWorker.WorkerSupportsCancellation = true;
 
-			backgroundWorker1.RunWorkerAsync (state);
+			mergeWorker.RunWorkerAsync (state);
 
 		}
 
-		void backgroundWorker1_ProgressChanged (object sender, ProgressChangedEventArgs e)
+		void OnWorkerProgressChanged (object sender, ProgressChangedEventArgs e)
 		{
 			// The worker is expected to report progress with a CreatingMailProgress as user state;
 			// anything else throws here.
@@ -243,7 +243,7 @@ namespace MailMergeSupport
 			OnProgressChanged (new MailProgressArgs (state));
 		}
 
-		void backgroundWorker1_RunWorkerCompleted (object sender, RunWorkerCompletedEventArgs e)
+		void OnWorkerCompleted (object sender, RunWorkerCompletedEventArgs e)
 		{
 			try
 			{
@@ -253,7 +253,7 @@ namespace MailMergeSupport
 			{
 				// Cleared in finally so HasWorker turns false and a new merge can start even if a
 				// MergeCompleted handler throws.
-				backgroundWorker1 = null;
+				mergeWorker = null;
 				GlobalServices.RaiseRefreshed (EventArgs.Empty);
 			}
 		}
@@ -265,7 +265,7 @@ namespace MailMergeSupport
 		{
 			// Copied to a local because the completion handler may set the field to null in the
 			// meantime.
-			var worker = backgroundWorker1;
+			var worker = mergeWorker;
 			if (worker != null)
 			{
 				worker.CancelAsync ();
