@@ -17,8 +17,8 @@ namespace FileMenuCommands
 		{
 			// The first call only switches to tab 1; the document is loaded on a later call, once
 			// that tab is already selected.
-			if (((CyteniaMainRibbonForm)GlobalServices.GetMainRibbon()).SelectedFileMenuTabIndex != 1)
-				((CyteniaMainRibbonForm)GlobalServices.GetMainRibbon()).ShowFileMenuTab(1);
+			if (GlobalServices.GetMainRibbon().SelectedFileMenuTabIndex != 1)
+				GlobalServices.GetMainRibbon().ShowFileMenuTab(1);
 			else
 			{
 				// The UI state is created before the base load runs.

@@ -49,7 +49,7 @@ namespace MailMergeRunner
             ClientSystemTools.CreateDirectoryIfNeccessary(targetFolder);
 
             string tableName = arguments.Editor.GetOrCreateDocument().MailMergeContext.TableName;
-            DataSet sourceDataSet = ((OleDbSchemaSource)arguments.Source).LoadTables(new string[] { tableName });
+            DataSet sourceDataSet = arguments.Source.LoadTables(new string[] { tableName });
             DataTable sourceDataTable = ApplyTrialLimit(sourceDataSet.Tables[0]);
             // The total is taken after the trial limit, so progress shows at most three rows for
             // unactivated copies.
@@ -290,7 +290,7 @@ namespace MailMergeRunner
             using (MemoryStream stream = new MemoryStream())
             {
                 DocumentFormat format = CyteniaDocumentStorage.DocumentFormat;
-                ((CyteniaDocumentExporterOptions)control.GetExporterOptions()).Document = control.GetOrCreateDocument();
+                control.GetExporterOptions().Document = control.GetOrCreateDocument();
                 control.SaveDocument(stream, format);
                 stream.Seek(0L, SeekOrigin.Begin);
                 server.LoadDocument(stream, format);

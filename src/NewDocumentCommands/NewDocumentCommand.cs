@@ -27,7 +27,7 @@ namespace NewDocumentCommands
 		/// </summary>
 		protected override void ExecuteCore()
 		{
-			CyteniaMainRibbonForm form = (CyteniaMainRibbonForm) GlobalServices.GetMainRibbon();
+			CyteniaMainRibbonForm form = GlobalServices.GetMainRibbon();
 			if (form.SelectedFileMenuTabIndex == 0)
 			{
 				base.ExecuteCore();

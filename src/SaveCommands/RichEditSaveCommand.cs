@@ -25,12 +25,12 @@ namespace SaveCommands
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void ExecuteCore()
         {
-            var control = (CustomRichEditControl)(object)Control;
+            var control = (CustomRichEditControl)Control;
             // When a save dialog is required, the file menu tab opens and the direct save is
             // skipped.
             if (control.IsSaveDialogRequired())
             {
-                var ribbonForm = (CyteniaMainRibbonForm)GlobalServices.GetMainRibbon();
+                var ribbonForm = GlobalServices.GetMainRibbon();
                 // Tab index 2 of the file menu; the command returns without saving.
                 ribbonForm.ShowFileMenuTab(2);
                 return;

@@ -22,12 +22,11 @@ namespace SaveCommands
 		}
 
 		/// <summary>
-		/// This opens file-menu tab 2 instead of the base save-as behaviour. The cast throws if the
-		/// main ribbon is not an CyteniaMainRibbonForm.
+		/// This opens file-menu tab 2 instead of the base save-as behaviour.
 		/// </summary>
 		protected override void ExecuteCore()
 		{
-			CyteniaMainRibbonForm form = (CyteniaMainRibbonForm) GlobalServices.GetMainRibbon();
+			CyteniaMainRibbonForm form = GlobalServices.GetMainRibbon();
 			form.ShowFileMenuTab(2);
 		}
 
