@@ -12,7 +12,7 @@ namespace DocumentValues
     {
         #region Fields (1) 
 
-        private readonly Dictionary<string, string> formatedValues = new Dictionary<string, string>();
+        private readonly Dictionary<string, string> formattedValues = new Dictionary<string, string>();
 
         #endregion Fields 
 
@@ -20,42 +20,42 @@ namespace DocumentValues
 
         // Public Methods (2) 
 
-        public void Populate(CyteniaDocument arg)
+        public void Populate(CyteniaDocument document)
         {
             // Results from a previous document are dropped first, so an empty document leaves the
             // cache empty.
-            formatedValues.Clear();
-            if (arg.VariableValues.Count == 0)
+            formattedValues.Clear();
+            if (document.VariableValues.Count == 0)
                 return;
-            foreach (VariableValue vv in arg.VariableValues)
+            foreach (VariableValue variableValue in document.VariableValues)
             {
-                string format = string.Empty;
+                string formattedValue = string.Empty;
 
-                VariableDefinition varDef;
+                VariableDefinition variableDefinition;
 
                 // Variables without a value are still stored, as empty text, so lookups find them.
-                if (vv.Value != null)
+                if (variableValue.Value != null)
                 {
-                    varDef = (VariableDefinition)arg.GetVariableDefinition(vv.Name);
-                    if (varDef != null)
+                    variableDefinition = document.GetVariableDefinition(variableValue.Name);
+                    if (variableDefinition != null)
                     {
-                        ValueFormatter vf = new ValueFormatter(varDef.Type, (string)varDef.DisplayFormat);
+                        ValueFormatter formatter = new ValueFormatter(variableDefinition.Type, variableDefinition.DisplayFormat);
 
-                        format = vf.FormatValue(vv.Value);
+                        formattedValue = formatter.FormatValue(variableValue.Value);
                     }
                     else
-                        format = vv.Value.ToString();
+                        formattedValue = variableValue.Value.ToString();
                 }
                 // Add throws ArgumentException if two values share a name.
-                formatedValues.Add(vv.Name, format);
+                formattedValues.Add(variableValue.Name, formattedValue);
             }
         }
 
-        public string GetFormattedValue(string arg)
+        public string GetFormattedValue(string variableName)
         {
             // Unknown names give empty text, the same as a value that is not set.
-            if (formatedValues.ContainsKey(arg))
-                return formatedValues[arg];
+            if (formattedValues.ContainsKey(variableName))
+                return formattedValues[variableName];
 
             return string.Empty;
         }
