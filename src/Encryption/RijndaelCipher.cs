@@ -22,7 +22,7 @@ namespace Encryption
         /// <param name="passwordKey">Encryption password</param>
         /// <param name="salt">Salt string for password</param>
         /// <returns>Encrypted data</returns>
-        public static byte[] DecryptBytes(string plainText, string passwordKey, string salt)
+        public static byte[] EncryptToBytes(string plainText, string passwordKey, string salt)
         {
             using (RijndaelManaged manager = CreateCryptoAlgorithm(passwordKey, salt))
             {
