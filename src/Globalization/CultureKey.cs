@@ -37,16 +37,16 @@ namespace Globalization {
             return GetCulture().DisplayName;
         }
 
-        public bool IsEqualTo(CultureKey ci) {
-            if (ReferenceEquals(null, ci)) {
+        public bool IsEqualTo(CultureKey other) {
+            if (ReferenceEquals(null, other)) {
                 return false;
             }
-            if (ReferenceEquals(this, ci)) {
+            if (ReferenceEquals(this, other)) {
                 return true;
             }
             // Keys are equal when their cultures are equal, so two keys for the same culture name
             // match even as separate objects.
-            return Equals(ci.GetCulture(), GetCulture());
+            return Equals(other.GetCulture(), GetCulture());
         }
 
         public override bool Equals(object obj) {
@@ -71,14 +71,14 @@ namespace Globalization {
         }
 
         public int CompareTo(object obj) {
-            CultureKey ci = obj as CultureKey;
-            if (ci == null) {
+            CultureKey other = obj as CultureKey;
+            if (other == null) {
                 // Null or non-CultureKey arguments sort before this key.
                 return 1;
             }
             // Orders by display name, not by culture name, so equal keys compare as 0 but
             // differing cultures with equal display names also compare as 0.
-            return StringComparer.CurrentCultureIgnoreCase.Compare(ToString(), ci.GetCulture().DisplayName);
+            return StringComparer.CurrentCultureIgnoreCase.Compare(ToString(), other.GetCulture().DisplayName);
         }
     #endregion Methods
 

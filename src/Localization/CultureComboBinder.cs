@@ -98,12 +98,12 @@ namespace Localization
 			repositoryItemComboBox.Items.BeginUpdate();
 			repositoryItemComboBox.Items.Clear();
 			// Items keep the order returned here; no sorting happens in this method.
-			CultureInfo[] array = AppHelpers.GetSortedCultures();
-			for (int i = 0; i < array.Length; i++)
+			CultureInfo[] cultures = AppHelpers.GetSortedCultures();
+			for (int i = 0; i < cultures.Length; i++)
 			{
-				CultureInfo value = array[i];
-				CultureKey value2 = new CultureKey(value);
-				repositoryItemComboBox.Items.Add(value2);
+				CultureInfo culture = cultures[i];
+				CultureKey cultureKey = new CultureKey(culture);
+				repositoryItemComboBox.Items.Add(cultureKey);
 			}
 			repositoryItemComboBox.Items.EndUpdate();
 		}
