@@ -67,14 +67,14 @@ namespace MailMergeRunner
             arguments.Editor.Invoke((Action<CustomRichEditControl, CustomRichEditDocumentServer>)(SetDocumentContent), arguments.Editor, templateServer);
 
             CustomRichEditDocumentServer resultServer = new CustomRichEditDocumentServer();
-            CustomRichEditDocumentServer matchingTemplate = null;
+            CustomRichEditDocumentServer combinedServer = null;
 
             if(arguments.Options.Mode == MailMergeMode.AllRecordsInSingleFile)
             {
-                matchingTemplate = new CustomRichEditDocumentServer();
+                combinedServer = new CustomRichEditDocumentServer();
             }
 
-            if (matchingTemplate != null)
+            if (combinedServer != null)
             {
                 // Single-file mode starts from an empty target file; per-record mode only needs
                 // the folder.
@@ -95,7 +95,7 @@ namespace MailMergeRunner
                 try
                 {
                     string targetFilename;
-                    if (matchingTemplate != null)
+                    if (combinedServer != null)
                     {
                         targetFilename = arguments.Options.TargetFilename;
                     }
@@ -125,14 +125,14 @@ namespace MailMergeRunner
 
                     FillDocumentServer(templateServer, resultServer);
 
-                    if (matchingTemplate != null)
+                    if (combinedServer != null)
                     {
                         // A new page is started only between records. The first record (count 1)
                         // begins the document without one.
-                        AppendNewPage(resultServer, matchingTemplate, arguments.Options.StartEachRecordOnNewPage && count > 1);
+                        AppendNewPage(resultServer, combinedServer, arguments.Options.StartEachRecordOnNewPage && count > 1);
                         // The combined file is rewritten after every record. At any point it holds
                         // all records merged so far.
-                        matchingTemplate.SaveDocument(arguments.Options.TargetFilename, arguments.Options.TargetDocumentFormat);
+                        combinedServer.SaveDocument(arguments.Options.TargetFilename, arguments.Options.TargetDocumentFormat);
                     }
                     else
                     {
