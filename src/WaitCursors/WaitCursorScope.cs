@@ -10,23 +10,23 @@ namespace WaitCursors
     internal class WaitCursorScope : IDisposable
     {
         private readonly Control myControl;
-        private readonly Cursor myCursor;
-        private readonly Cursor myBrowsingCursor;
+        private readonly Cursor previousCursor;
+        private readonly Cursor previousControlCursor;
 
         public WaitCursorScope()
         {
-            if (myControl != null)  myBrowsingCursor = myControl.Cursor;
+            if (myControl != null)  previousControlCursor = myControl.Cursor;
             // The previous cursor is kept so Dispose can restore it when the long operation ends.
-            myCursor = Cursor.Current;
+            previousCursor = Cursor.Current;
             Cursor.Current = Cursors.WaitCursor;
         }
 
         public WaitCursorScope(Control control)
         {
             myControl = control;
-            myBrowsingCursor = myControl.Cursor;
+            previousControlCursor = myControl.Cursor;
             myControl.Cursor = Cursors.WaitCursor;
-            myCursor = Cursor.Current;
+            previousCursor = Cursor.Current;
             Cursor.Current = Cursors.WaitCursor;
         }
 
@@ -34,9 +34,9 @@ namespace WaitCursors
         {
             if (myControl != null)
             {
-                myControl.Cursor = myBrowsingCursor;
+                myControl.Cursor = previousControlCursor;
             }
-            Cursor.Current=myCursor;
+            Cursor.Current=previousCursor;
         }
     }
 }
