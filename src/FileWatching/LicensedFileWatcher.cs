@@ -14,13 +14,13 @@ namespace FileWatching
 		private string currentPath;
 		private EventHandler changed;
 		[MethodImpl( MethodImplOptions.NoInlining )]
-		public LicensedFileWatcher( FileSystemWatcher e )
+		public LicensedFileWatcher( FileSystemWatcher fileSystemWatcher )
 		{
 			// The host check runs before any field is assigned.
 			ValidateHost();
-			watcher = e;
-			SetIncludeSubdirectories( e, false );
-			e.Changed += new FileSystemEventHandler(OnWatcherChanged);
+			watcher = fileSystemWatcher;
+			fileSystemWatcher.IncludeSubdirectories = false;
+			fileSystemWatcher.Changed += new FileSystemEventHandler(OnWatcherChanged);
 		}
 		[MethodImpl( MethodImplOptions.NoInlining )]
 		public string GetCurrentPath()
@@ -32,47 +32,47 @@ namespace FileWatching
 		{
 			// Only detaches the handler; the FileSystemWatcher passed to the constructor is not
 			// disposed here.
-			UnsubscribeChanged( watcher, new FileSystemEventHandler(OnWatcherChanged) );
+			watcher.Changed -= new FileSystemEventHandler(OnWatcherChanged);
 		}
 		[MethodImpl( MethodImplOptions.NoInlining )]
-		private void OnWatcherChanged( object e, FileSystemEventArgs m )
+		private void OnWatcherChanged( object sender, FileSystemEventArgs args )
 		{
 			// FileSystemWatcher raises this on a thread-pool thread unless a synchronizing object
 			// is set, so subscribers may need to marshal to the UI thread.
-			OnChanged( m );
+			OnChanged( args );
 		}
 		public event EventHandler Changed
 		{
 			[MethodImpl( MethodImplOptions.NoInlining )]
 			add
 			{
-				EventHandler e = changed;
-				EventHandler m;
+				EventHandler current = changed;
+				EventHandler previous;
 				do
 				{
-					m = e;
-					EventHandler n = (EventHandler)CombineDelegates( m, value );
+					previous = current;
+					EventHandler updated = (EventHandler)Delegate.Combine( previous, value );
 					// Lock-free add: if another thread changed the field between the read and the
 					// exchange, CompareExchange returns the newer value and the loop retries, so
 					// no subscription is lost.
-					e = Interlocked.CompareExchange<EventHandler>( ref changed, n, m );
+					current = Interlocked.CompareExchange<EventHandler>( ref changed, updated, previous );
 				}
-				while ( e != m );
+				while ( current != previous );
 			}
 			[MethodImpl( MethodImplOptions.NoInlining )]
 			remove
 			{
-				EventHandler e = changed;
-				EventHandler m;
+				EventHandler current = changed;
+				EventHandler previous;
 				do
 				{
-					m = e;
-					EventHandler n = (EventHandler)RemoveDelegate( m, value );
+					previous = current;
+					EventHandler updated = (EventHandler)Delegate.Remove( previous, value );
 					// Same retry loop as add; removing a handler that is not subscribed leaves the
 					// list unchanged.
-					e = Interlocked.CompareExchange<EventHandler>( ref changed, n, m );
+					current = Interlocked.CompareExchange<EventHandler>( ref changed, updated, previous );
 				}
-				while ( e != m );
+				while ( current != previous );
 			}
 		}
 		[MethodImpl( MethodImplOptions.NoInlining )]
@@ -80,33 +80,33 @@ namespace FileWatching
 		{
 			// Read the field once so a concurrent unsubscribe between the null check and the call
 			// cannot leave a null to invoke.
-			EventHandler m = changed;
-			if ( m == null ) return;
-			InvokeChanged( m, this, e );
+			EventHandler handler = changed;
+			if ( handler == null ) return;
+			handler.Invoke( this, e );
 		}
 		[MethodImpl( MethodImplOptions.NoInlining )]
-		public void StartWatching( string e )
+		public void StartWatching( string path )
 		{
 			// Stop first so a rejected path leaves the watcher stopped rather than still watching
 			// the previous file.
 			StopWatching();
-			if ( !IsFileNameAccepted( e ) ) return;
+			if ( !HelperUtilities.AppHelpers.IsExistingFile( path ) ) return;
 			// Filter is the bare file name, so other files in the same directory raise nothing.
-			SetFilter( watcher, GetFileNameOnly( e ) );
-			SetPath( watcher, Path.GetDirectoryName( e ) );
+			watcher.Filter = Path.GetFileName( path );
+			watcher.Path = Path.GetDirectoryName( path );
 			// Only last-write changes are reported; renames, deletes and attribute changes are
 			// not.
-			SetNotifyFilter( watcher, NotifyFilters.LastWrite );
+			watcher.NotifyFilter = NotifyFilters.LastWrite;
 			// Only updated for accepted files; after a rejection it still reports the previous
 			// path even though watching has stopped.
-			currentPath = e;
+			currentPath = path;
 			// Enabled last so no events arrive while filter, path and notify filter are half set.
-			SetEnableRaisingEvents( watcher, true );
+			watcher.EnableRaisingEvents = true;
 		}
 		[MethodImpl( MethodImplOptions.NoInlining )]
 		public void StopWatching()
 		{
-			SetEnableRaisingEvents( watcher, false );
+			watcher.EnableRaisingEvents = false;
 		}
 		[MethodImpl( MethodImplOptions.NoInlining )]
 		static LicensedFileWatcher()
@@ -121,59 +121,9 @@ namespace FileWatching
 			Bootstrap2.LicenseChecker.SLV0fFIsptsZtjvFft17();
 		}
 		[MethodImpl( MethodImplOptions.NoInlining )]
-		internal static void SetIncludeSubdirectories( object e, bool m )
+		internal static void SetEnableRaisingEvents( object fileSystemWatcher, bool enabled )
 		{
-			((FileSystemWatcher)e).IncludeSubdirectories = m;
-		}
-		[MethodImpl( MethodImplOptions.NoInlining )]
-		internal static void UnsubscribeChanged( object e, object m )
-		{
-			((FileSystemWatcher)e).Changed -= (FileSystemEventHandler)m;
-		}
-		[MethodImpl( MethodImplOptions.NoInlining )]
-		internal static object CombineDelegates( object e, object m )
-		{
-			return Delegate.Combine( (Delegate)e, (Delegate)m );
-		}
-		[MethodImpl( MethodImplOptions.NoInlining )]
-		internal static object RemoveDelegate( object e, object m )
-		{
-			return Delegate.Remove( (Delegate)e, (Delegate)m );
-		}
-		[MethodImpl( MethodImplOptions.NoInlining )]
-		internal static void InvokeChanged( object e, object m, object n )
-		{
-			((EventHandler)e).Invoke( m, (EventArgs)n );
-		}
-		[MethodImpl( MethodImplOptions.NoInlining )]
-		internal static bool IsFileNameAccepted( object e )
-		{
-			return HelperUtilities.AppHelpers.IsExistingFile( (string)e );
-		}
-		[MethodImpl( MethodImplOptions.NoInlining )]
-		internal static object GetFileNameOnly( object e )
-		{
-			return Path.GetFileName( (string)e );
-		}
-		[MethodImpl( MethodImplOptions.NoInlining )]
-		internal static void SetFilter( object e, object m )
-		{
-			((FileSystemWatcher)e).Filter = (string)m;
-		}
-		[MethodImpl( MethodImplOptions.NoInlining )]
-		internal static void SetPath( object e, object m )
-		{
-			((FileSystemWatcher)e).Path = (string)m;
-		}
-		[MethodImpl( MethodImplOptions.NoInlining )]
-		internal static void SetNotifyFilter( object e, NotifyFilters m )
-		{
-			((FileSystemWatcher)e).NotifyFilter = m;
-		}
-		[MethodImpl( MethodImplOptions.NoInlining )]
-		internal static void SetEnableRaisingEvents( object e, bool m )
-		{
-			((FileSystemWatcher)e).EnableRaisingEvents = m;
+			((FileSystemWatcher)fileSystemWatcher).EnableRaisingEvents = enabled;
 		}
 		[MethodImpl( MethodImplOptions.NoInlining )]
 		internal static RuntimeTypeHandle ResolveTypeHandle( int token )
