@@ -138,7 +138,7 @@ namespace HelperUtilities
             string information = LicenseBase.GetInstance().GetProductInformationText();
             // Line breaks are flattened to spaces so the product information fits on one line of
             // the mailto body.
-            string body = information.Replace(Environment.NewLine, new string(' ', 1));
+            string body = information.Replace(Environment.NewLine, " ");
             FormatAndLaunch(address, subject, body);
         }
 
@@ -231,13 +231,13 @@ namespace HelperUtilities
             try
             {
                 using (FileStream stream = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.Read))
-                using (MemoryStream stream2 = new MemoryStream())
+                using (MemoryStream decryptedStream = new MemoryStream())
                 {
-                    RijndaelCipher.DecryptStream(stream, stream2, "PASSWORD_PLACEHOLDER", "SALT_PLACEHOLDER");
+                    RijndaelCipher.DecryptStream(stream, decryptedStream, "PASSWORD_PLACEHOLDER", "SALT_PLACEHOLDER");
                     // The decrypted data leaves the memory stream positioned at its end, so it
                     // must be rewound before Reseller.Load reads it.
-                    stream2.Seek(0L, SeekOrigin.Begin);
-                    return Reseller.Load(stream2);
+                    decryptedStream.Seek(0L, SeekOrigin.Begin);
+                    return Reseller.Load(decryptedStream);
                 }
             }
             catch (Exception ex)
