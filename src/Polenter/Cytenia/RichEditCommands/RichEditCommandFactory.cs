@@ -44,7 +44,7 @@ namespace Polenter.Cytenia.RichEditCommands
             if (id == RichEditCommandId.FileOpen)
             {
                 this.log.WriteInfo(ResourceDecryptor.hzf(0x1734));
-                return new FileMenuCommands.ShowFileMenuTabCommand(this.richEditControl);
+                return new FileMenuCommands.LoadDocumentFileMenuCommand(this.richEditControl);
             }
             if (id == RichEditCommandId.FileSave)
             {

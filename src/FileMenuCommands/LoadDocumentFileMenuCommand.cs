@@ -8,9 +8,9 @@ namespace FileMenuCommands
 	/// <summary>
 	/// Shows the second tab of the file menu; loads the document only when that tab is already selected
 	/// </summary>
-	internal  class ShowFileMenuTabCommand : DevExpress.XtraRichEdit.Commands.LoadDocumentCommand
+	internal  class LoadDocumentFileMenuCommand : DevExpress.XtraRichEdit.Commands.LoadDocumentCommand
 	{
-		public ShowFileMenuTabCommand(IRichEditControl control) : base(control)
+		public LoadDocumentFileMenuCommand(IRichEditControl control) : base(control)
 		{
 		}
 		protected override void ExecuteCore()
