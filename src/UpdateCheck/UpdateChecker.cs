@@ -40,7 +40,7 @@ namespace UpdateCheck {
                 return;
             }
             _updateProviderServiceClient = new UpdateProviderServiceClient();
-            _updateProviderServiceClient.GetUpdateInfoCompleted += _updateClient_GetUpdateInfoCompleted;
+            _updateProviderServiceClient.GetUpdateInfoCompleted += OnGetUpdateInfoCompleted;
             _productRequest = AppHelpers.CreateProductRequest();
             // Clears the previous result and error so stale values are not read while the new
             // request runs.
@@ -59,7 +59,7 @@ namespace UpdateCheck {
             }
         }
 
-        private void _updateClient_GetUpdateInfoCompleted(object sender, GetUpdateInfoCompletedEventArgs e) {
+        private void OnGetUpdateInfoCompleted(object sender, GetUpdateInfoCompletedEventArgs e) {
             try {
                 // A cancelled call raises no event; the finally still clears the busy flag.
                 if (e.Cancelled) {
