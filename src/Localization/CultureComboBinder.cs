@@ -23,27 +23,27 @@ namespace Localization
 		{
 			add
 			{
-				EventHandler eventHandler = this.editValueChanged;
-				EventHandler eventHandler2;
+				EventHandler current = this.editValueChanged;
+				EventHandler previous;
 				do
 				{
-					eventHandler2 = eventHandler;
-					EventHandler value2 = (EventHandler)Delegate.Combine(eventHandler2, value);
-					eventHandler = Interlocked.CompareExchange<EventHandler>(ref this.editValueChanged, value2, eventHandler2);
+					previous = current;
+					EventHandler updated = (EventHandler)Delegate.Combine(previous, value);
+					current = Interlocked.CompareExchange<EventHandler>(ref this.editValueChanged, updated, previous);
 				}
-				while (eventHandler != eventHandler2);
+				while (current != previous);
 			}
 			remove
 			{
-				EventHandler eventHandler = this.editValueChanged;
-				EventHandler eventHandler2;
+				EventHandler current = this.editValueChanged;
+				EventHandler previous;
 				do
 				{
-					eventHandler2 = eventHandler;
-					EventHandler value2 = (EventHandler)Delegate.Remove(eventHandler2, value);
-					eventHandler = Interlocked.CompareExchange<EventHandler>(ref this.editValueChanged, value2, eventHandler2);
+					previous = current;
+					EventHandler updated = (EventHandler)Delegate.Remove(previous, value);
+					current = Interlocked.CompareExchange<EventHandler>(ref this.editValueChanged, updated, previous);
 				}
-				while (eventHandler != eventHandler2);
+				while (current != previous);
 			}
 		}
 		private void OnEditValueChanged(EventArgs e)
