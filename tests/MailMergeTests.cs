@@ -7,8 +7,8 @@ using System.Threading;
 using System.Windows.Forms;
 using DevExpress.XtraRichEdit;
 using DevExpress.XtraRichEdit.API.Native;
-using MailMerge2;
-using MailMergeSupport2;
+using MailMerge;
+using MailMergeSupport;
 using Polenter.Cytenia.Core;
 using Polenter.Cytenia.Data;
 using Polenter.Cytenia.MailMerge;
@@ -49,7 +49,7 @@ namespace Polenter.Cytenia.Tests
             File.WriteAllText(file, string.Join(separator, "Name", "City") + "\r\n\r\n" + string.Join(separator, "Ada", "Berlin") + "\r\n");
             var context = new MailMergeContext { DataSourceName = file, FirstRowIsColumnHeader = true };
 
-            var source = MailMergeWorkflow.ConfigureDocument(context);
+            var source = MailMergeWorkflow.CreateDataSource(context);
             DataTable table = source.LoadTables(source.GetTableNames()).Tables["people"];
 
             Assert.Equal(new[] { "people" }, source.GetTableNames());
@@ -117,8 +117,8 @@ namespace Polenter.Cytenia.Tests
                 };
                 answer.Start();
 
-                Assert.Throws<InvalidOperationException>(() => GlobalServices.GetLicenseGuard().StartMailMerge(editor));
-                Assert.False(GlobalServices.GetLicenseGuard().HasWorker);
+                Assert.Throws<InvalidOperationException>(() => GlobalServices.GetMailMergeController().StartMailMerge(editor));
+                Assert.False(GlobalServices.GetMailMergeController().HasWorker);
             }
         }
 
@@ -140,7 +140,7 @@ namespace Polenter.Cytenia.Tests
         }
 
         /// <summary>
-        /// The letter merged into one document as MailMergeRunner2.StartMailMerge sets it up once
+        /// The letter merged into one document as MailMergeController.StartMailMerge sets it up once
         /// its dialogs are answered.
         /// </summary>
         private RunWorkerCompletedEventArgs Merge(MailMergeMapping cityMapping, string target)
@@ -153,12 +153,12 @@ namespace Polenter.Cytenia.Tests
 
                 var state = new MailMergeState();
                 state.Editor = editor;
-                state.Source = MailMergeWorkflow.ConfigureDocument(document.MailMergeContext);
+                state.Source = MailMergeWorkflow.CreateDataSource(document.MailMergeContext);
                 state.Options = new MailMergeOptions { Mode = MailMergeMode.AllRecordsInSingleFile, TargetFilename = target, TargetDocumentFormat = DocumentFormat.Rtf, StartEachRecordOnNewPage = true };
 
                 RunWorkerCompletedEventArgs completed = null;
                 RunWorkerCompletedEventHandler onCompleted = (sender, e) => completed = e;
-                GlobalServices.GetLicenseGuard().MergeCompleted += onCompleted;
+                GlobalServices.GetMailMergeController().MergeCompleted += onCompleted;
                 // The worker reports back through the context current when it starts. Mono's
                 // WinForms context belongs to the first window thread of the run, which another
                 // test may have ended, so here the reports go to the thread pool.
@@ -166,7 +166,7 @@ namespace Polenter.Cytenia.Tests
                 SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
                 try
                 {
-                    GlobalServices.GetLicenseGuard().BeginMergeAsync(state);
+                    GlobalServices.GetMailMergeController().BeginMergeAsync(state);
                     // The worker reads the editor through Invoke, so this thread keeps pumping.
                     DateTime deadline = DateTime.Now.AddSeconds(60);
                     while (completed == null && DateTime.Now < deadline)
@@ -175,7 +175,7 @@ namespace Polenter.Cytenia.Tests
                 finally
                 {
                     SynchronizationContext.SetSynchronizationContext(previousContext);
-                    GlobalServices.GetLicenseGuard().MergeCompleted -= onCompleted;
+                    GlobalServices.GetMailMergeController().MergeCompleted -= onCompleted;
                 }
                 Assert.NotNull(completed);
                 return completed;

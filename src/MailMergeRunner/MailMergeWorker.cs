@@ -23,7 +23,6 @@ using App.Licensing;
 using HelperUtilities;
 using Licensing3;
 using MailMerge;
-using MailMerge2;
 using Data;
 
 namespace MailMergeRunner
@@ -50,7 +49,7 @@ namespace MailMergeRunner
             ClientSystemTools.CreateDirectoryIfNeccessary(targetFolder);
 
             string tableName = arguments.Editor.GetOrCreateDocument().MailMergeContext.TableName;
-            DataSet sourceDataSet = ((OleDbSchemaSource)arguments.Source).LoadTables(new string[] { tableName });
+            DataSet sourceDataSet = arguments.Source.LoadTables(new string[] { tableName });
             DataTable sourceDataTable = ApplyTrialLimit(sourceDataSet.Tables[0]);
             // The total is taken after the trial limit, so progress shows at most three rows for
             // unactivated copies.
@@ -68,14 +67,14 @@ namespace MailMergeRunner
             arguments.Editor.Invoke((Action<CustomRichEditControl, CustomRichEditDocumentServer>)(SetDocumentContent), arguments.Editor, templateServer);
 
             CustomRichEditDocumentServer resultServer = new CustomRichEditDocumentServer();
-            CustomRichEditDocumentServer matchingTemplate = null;
+            CustomRichEditDocumentServer combinedServer = null;
 
             if(arguments.Options.Mode == MailMergeMode.AllRecordsInSingleFile)
             {
-                matchingTemplate = new CustomRichEditDocumentServer();
+                combinedServer = new CustomRichEditDocumentServer();
             }
 
-            if (matchingTemplate != null)
+            if (combinedServer != null)
             {
                 // Single-file mode starts from an empty target file; per-record mode only needs
                 // the folder.
@@ -96,7 +95,7 @@ namespace MailMergeRunner
                 try
                 {
                     string targetFilename;
-                    if (matchingTemplate != null)
+                    if (combinedServer != null)
                     {
                         targetFilename = arguments.Options.TargetFilename;
                     }
@@ -126,14 +125,14 @@ namespace MailMergeRunner
 
                     FillDocumentServer(templateServer, resultServer);
 
-                    if (matchingTemplate != null)
+                    if (combinedServer != null)
                     {
                         // A new page is started only between records. The first record (count 1)
                         // begins the document without one.
-                        AppendNewPage(resultServer, matchingTemplate, arguments.Options.StartEachRecordOnNewPage && count > 1);
+                        AppendNewPage(resultServer, combinedServer, arguments.Options.StartEachRecordOnNewPage && count > 1);
                         // The combined file is rewritten after every record. At any point it holds
                         // all records merged so far.
-                        matchingTemplate.SaveDocument(arguments.Options.TargetFilename, arguments.Options.TargetDocumentFormat);
+                        combinedServer.SaveDocument(arguments.Options.TargetFilename, arguments.Options.TargetDocumentFormat);
                     }
                     else
                     {
@@ -270,7 +269,7 @@ namespace MailMergeRunner
             // Fields are refreshed after the converters wrote this row's values, so the merged
             // result shows the current record.
             templateServer.Document.Fields.Update();
-            MailMergeRunner2 runner = new MailMergeRunner2(templateServer.CyteniaDocument);
+            DocumentVariableMerger runner = new DocumentVariableMerger(templateServer.CyteniaDocument);
             runner.MailMergeFromServer(templateServer, resultServer);
         }
 
@@ -291,7 +290,7 @@ namespace MailMergeRunner
             using (MemoryStream stream = new MemoryStream())
             {
                 DocumentFormat format = CyteniaDocumentStorage.DocumentFormat;
-                ((CyteniaDocumentExporterOptions)control.GetExporterOptions()).Document = control.GetOrCreateDocument();
+                control.GetExporterOptions().Document = control.GetOrCreateDocument();
                 control.SaveDocument(stream, format);
                 stream.Seek(0L, SeekOrigin.Begin);
                 server.LoadDocument(stream, format);

@@ -18,7 +18,6 @@ using DocumentValues;
 using HelperUtilities;
 using Licensing3;
 using MailMergeSupport;
-using MailMergeSupport2;
 using Navigation;
 using Polenter.Cytenia.Data;
 using Polenter.Cytenia.Options;
@@ -446,14 +445,14 @@ namespace Polenter.Cytenia
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool HasValidLicense()
         {
-            return GlobalServices.HasValidLicense();
+            return GlobalServices.IsMailMergeRunning();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool CheckControlCompatibility(object runner, object control)
         {
             // This shows the mail-merge variable mapping dialog and returns its outcome.
-            return ((MailMergeRunner2)runner).ShowVariableMappingsDialog((CustomRichEditControl)control);
+            return ((MailMergeController)runner).ShowVariableMappingsDialog((CustomRichEditControl)control);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -582,7 +581,7 @@ namespace Polenter.Cytenia
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object BuildMailMergeData(object context)
         {
-            return MailMergeWorkflow.ConfigureDocument((MailMergeContext)context);
+            return MailMergeWorkflow.CreateDataSource((MailMergeContext)context);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

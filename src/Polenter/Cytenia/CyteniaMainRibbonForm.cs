@@ -50,7 +50,7 @@ namespace Polenter.Cytenia
             this.documentExporter = new FormattedValueCache();
             GlobalServices.SetMainRibbon(this);
             this.startingArgument = startingArgument;
-            GlobalServices.SetAppContext(null);
+            GlobalServices.SetFileWatcher(null);
             GlobalServices.SetSpellChecker(null);
 
             #region Designer-Code
@@ -123,7 +123,7 @@ namespace Polenter.Cytenia
             // neuer Hauptspellchecker
             GlobalServices.SetSpellChecker(new SpellCheckerController(this.spellChecker, ((SystemOptions)this.Options.System).DictionaryDirectory));
 
-            GlobalServices.SetAppContext(new LicensedFileWatcher(this.fileWatcher));
+            GlobalServices.SetFileWatcher(new LicensedFileWatcher(this.fileWatcher));
         }
 
         /// <summary>
@@ -385,10 +385,10 @@ namespace Polenter.Cytenia
             this.backstageControl.SelectedTabChanged += this.OnBackstageTabSelected;
             this.Ribbon.ApplicationButtonClick += new EventHandler(this.OnBackstageShown);
             this.reminderStore.UpdateCompleted += (sender, e) => UI.UIHelper.InvokeInUIThread<object, EventArgs>(this, this.CheckForUpdates, sender, e);
-            GlobalServices.GetAppContext().Changed += new EventHandler(this.ScheduleReloadDialog);
+            GlobalServices.GetFileWatcher().Changed += new EventHandler(this.ScheduleReloadDialog);
 
-            GlobalServices.GetLicenseGuard().MergeCompleted += new RunWorkerCompletedEventHandler(this.OnMailMergeCompleted);
-            GlobalServices.GetLicenseGuard().MergeProgressChanged += new EventHandler<MailProgressArgs>(this.OnMailMergeProgress);
+            GlobalServices.GetMailMergeController().MergeCompleted += new RunWorkerCompletedEventHandler(this.OnMailMergeCompleted);
+            GlobalServices.GetMailMergeController().MergeProgressChanged += new EventHandler<MailProgressArgs>(this.OnMailMergeProgress);
 
             this.pageInfoProvider.Changed += new EventHandler(this.OnPageInfoChanged);
             // Item visibility is recomputed on every Application.Idle, so the handler runs very
@@ -487,7 +487,7 @@ namespace Polenter.Cytenia
         {
             try
             {
-                GlobalServices.GetLicenseGuard().StartMailMerge(this.documentEditor);
+                GlobalServices.GetMailMergeController().StartMailMerge(this.documentEditor);
             }
             catch (Exception ex)
             {

@@ -20,7 +20,7 @@ using DevExpress.XtraRichEdit.Services;
 using FileWatching;
 using HelperUtilities;
 using MailMerge;
-using MailMergeSupport2;
+using MailMergeSupport;
 using Persistence;
 using Polenter.Cytenia.Core;
 using Polenter.Cytenia.DB;
@@ -146,7 +146,7 @@ namespace Polenter.Cytenia.UI.Core
             {
                 GetOrCreateDocument().Clear();
             }
-            GlobalServices.GetAppContext().StartWatching(Options.DocumentSaveOptions.CurrentFileName);
+            GlobalServices.GetFileWatcher().StartWatching(Options.DocumentSaveOptions.CurrentFileName);
         }
 
         protected override bool HandleException(Exception e)
@@ -221,7 +221,7 @@ namespace Polenter.Cytenia.UI.Core
                 return false;
             }
 
-            GlobalServices.GetAppContext().StopWatching();
+            GlobalServices.GetFileWatcher().StopWatching();
             GetOrCreateDocument().Header.LastModifiedUtc = GlobalServices.GetUtcTimeToSecond();
             // The exporter writes the CyteniaDocument held in these options, so it must be attached
             // before the file is written or the saved file carries stale header and variable data.
@@ -236,7 +236,7 @@ namespace Polenter.Cytenia.UI.Core
             // document marked modified.
             Modified = false;
 
-            GlobalServices.GetAppContext().StartWatching(Options.DocumentSaveOptions.CurrentFileName);
+            GlobalServices.GetFileWatcher().StartWatching(Options.DocumentSaveOptions.CurrentFileName);
             GlobalServices.GetTempSettings().LastStorageLocation = Path.GetDirectoryName(fileNameAndFormat.Item1);
 
             OnDocumentSaved(EventArgs.Empty);
@@ -311,7 +311,7 @@ namespace Polenter.Cytenia.UI.Core
 
         public override void LoadDocument(string fileName, DocumentFormat documentFormat)
         {
-            GlobalServices.GetAppContext().StopWatching();
+            GlobalServices.GetFileWatcher().StopWatching();
             try
             {
                 base.LoadDocument(fileName, documentFormat);
@@ -322,7 +322,7 @@ namespace Polenter.Cytenia.UI.Core
                 Log.Default.WriteError(ex);
                 // Any load failure is logged and rethrown with the file name; the document still
                 // open is watched again.
-                GlobalServices.GetAppContext().StartWatching(Options.DocumentSaveOptions.CurrentFileName);
+                GlobalServices.GetFileWatcher().StartWatching(Options.DocumentSaveOptions.CurrentFileName);
                 throw new InvalidOperationException(string.Format(Sentences.File0IsInvalid, fileName), ex);
             }
 
@@ -460,7 +460,7 @@ namespace Polenter.Cytenia.UI.Core
         /// </summary>
         public override void CreateNewDocument()
         {
-            GlobalServices.GetAppContext().StopWatching();
+            GlobalServices.GetFileWatcher().StopWatching();
             base.CreateNewDocument();
             // base.CreateNewDocument does not reset the CyteniaDocument, so old header and variables
             // are cleared here.
@@ -548,12 +548,12 @@ namespace Polenter.Cytenia.UI.Core
         /// </summary>        
         internal void SaveToDatabase(bool isSaving)
         {                        
-            using (UnitOfWork work = new UnitOfWork(GlobalServices.GetCommandHub().GetDataLayer()))
+            using (UnitOfWork work = new UnitOfWork(GlobalServices.GetDocumentDatabase().GetDataLayer()))
             {
                 DocumentXPObject obj;
                 DateTime dateTime;
                 // get the changed document if it is already in the database
-                obj = GlobalServices.GetCommandHub().GetDocumentByKey(Options.DocumentSaveOptions.CurrentFileName, work);
+                obj = GlobalServices.GetDocumentDatabase().GetDocumentByKey(Options.DocumentSaveOptions.CurrentFileName, work);
                 // or create a new one                
                 if (obj == null)
                 {
@@ -655,7 +655,7 @@ namespace Polenter.Cytenia.UI.Core
                 // clears Modified before the merge fills it.
                 CreateNewDocument();
                 // generate RichEdit document
-                MailMergeRunner2 mailMerge = new MailMergeRunner2(template);
+                DocumentVariableMerger mailMerge = new DocumentVariableMerger(template);
                 // The merge output goes to the main ribbon form's editor, not necessarily to this
                 // instance.
                 mailMerge.MailMergeToDocument(server, GlobalServices.GetMainRibbon().RichEditControl.Document);
@@ -682,7 +682,7 @@ namespace Polenter.Cytenia.UI.Core
             // Printing a merged copy on a separate server leaves the editor's own content and
             // Modified state as they were.
             using RichEditDocumentServer printCloneServer = new RichEditDocumentServer();
-            MailMergeRunner2 printTemplate = new MailMergeRunner2(richEditControl.GetOrCreateDocument());
+            DocumentVariableMerger printTemplate = new DocumentVariableMerger(richEditControl.GetOrCreateDocument());
             printTemplate.MailMergeFromControl(richEditControl, printCloneServer);
 
             using PrintingSystem printingSystem = new PrintingSystem();

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using Data;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
-using MailMergeSupport2;
+using MailMergeSupport;
 using Polenter.Cytenia.Data;
 
 namespace Polenter.Cytenia.UI.MailMerge
@@ -62,7 +62,7 @@ namespace Polenter.Cytenia.UI.MailMerge
             tableComboBoxEdit.Properties.Items.Clear();
             MailMergeContext chosen = new MailMergeContext();
             chosen.DataSourceName = fileButtonEdit.Text;
-            OleDbSchemaSource source = MailMergeWorkflow.ConfigureDocument(chosen);
+            OleDbSchemaSource source = MailMergeWorkflow.CreateDataSource(chosen);
             if (source == null)
                 return;
             try

@@ -70,7 +70,7 @@ namespace Polenter.Cytenia.UI.MailMerge
 
         private void cancelSimpleButton_Click(object sender, System.EventArgs e)
         {
-            ServiceLocation.GlobalServices.GetLicenseGuard().CancelMerge();
+            ServiceLocation.GlobalServices.GetMailMergeController().CancelMerge();
         }
 
         protected override void Dispose(bool disposing)

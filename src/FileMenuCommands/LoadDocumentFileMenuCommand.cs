@@ -8,17 +8,17 @@ namespace FileMenuCommands
 	/// <summary>
 	/// Shows the second tab of the file menu; loads the document only when that tab is already selected
 	/// </summary>
-	internal  class ShowFileMenuTabCommand : DevExpress.XtraRichEdit.Commands.LoadDocumentCommand
+	internal  class LoadDocumentFileMenuCommand : DevExpress.XtraRichEdit.Commands.LoadDocumentCommand
 	{
-		public ShowFileMenuTabCommand(IRichEditControl control) : base(control)
+		public LoadDocumentFileMenuCommand(IRichEditControl control) : base(control)
 		{
 		}
 		protected override void ExecuteCore()
 		{
 			// The first call only switches to tab 1; the document is loaded on a later call, once
 			// that tab is already selected.
-			if (((CyteniaMainRibbonForm)GlobalServices.GetMainRibbon()).SelectedFileMenuTabIndex != 1)
-				((CyteniaMainRibbonForm)GlobalServices.GetMainRibbon()).ShowFileMenuTab(1);
+			if (GlobalServices.GetMainRibbon().SelectedFileMenuTabIndex != 1)
+				GlobalServices.GetMainRibbon().ShowFileMenuTab(1);
 			else
 			{
 				// The UI state is created before the base load runs.

@@ -1,4 +1,4 @@
-namespace MailMergeSupport2
+namespace MailMergeSupport
 {
    using System;
    using System.Linq;
@@ -10,7 +10,6 @@ namespace MailMergeSupport2
    using Data;
    using DelimitedFiles;
    using HelperUtilities;
-   using Licensing5;
    using Polenter.Cytenia;
    using Polenter.Cytenia.Data;
 
@@ -24,16 +23,16 @@ namespace MailMergeSupport2
       /// <summary>
       ///   deduces the business object for given file name extension
       /// </summary>
-      /// <param name="parentsDataSourceName">
-      ///   DataSourceName of parent MailMergeSample
+      /// <param name="dataSourceName">
+      ///   name of the data source file
       /// </param>
       /// <returns>
       ///   resulting business object
       /// </returns>
       [MethodImpl(MethodImplOptions.NoInlining)]
-      private static OleDbSchemaSource CreateForDataSourceName(string parentsDataSourceName)
+      private static OleDbSchemaSource CreateForDataSourceName(string dataSourceName)
       {
-         if (string.IsNullOrEmpty(parentsDataSourceName))
+         if (string.IsNullOrEmpty(dataSourceName))
          {
             return null;
          }
@@ -41,29 +40,29 @@ namespace MailMergeSupport2
          // Checks compare against the end of the name, ignoring case. ".xls" cannot match
          // "book.xlsx", so the order of the xls and xlsx checks does not decide which source is
          // made.
-         if (parentsDataSourceName.EndsWith(@".xls", StringComparison.CurrentCultureIgnoreCase))
+         if (dataSourceName.EndsWith(@".xls", StringComparison.CurrentCultureIgnoreCase))
          {
-            return new FileOleDbSource(parentsDataSourceName);
+            return new FileOleDbSource(dataSourceName);
          }
 
-         if (parentsDataSourceName.EndsWith(@".xlsx", StringComparison.CurrentCultureIgnoreCase))
+         if (dataSourceName.EndsWith(@".xlsx", StringComparison.CurrentCultureIgnoreCase))
          {
-            return new LicensedComponent(parentsDataSourceName);
+            return new ExcelOrAccessOleDbSource(dataSourceName);
          }
 
-         if (parentsDataSourceName.EndsWith(@".csv", StringComparison.CurrentCultureIgnoreCase))
+         if (dataSourceName.EndsWith(@".csv", StringComparison.CurrentCultureIgnoreCase))
          {
-            return new DelimitedFileLoader(parentsDataSourceName);
+            return new DelimitedFileLoader(dataSourceName);
          }
 
          // A database is opened by its path alone; header-row and text-import settings don't
          // apply to its tables.
-         if (parentsDataSourceName.EndsWith(@".mdb", StringComparison.CurrentCultureIgnoreCase))
+         if (dataSourceName.EndsWith(@".mdb", StringComparison.CurrentCultureIgnoreCase))
          {
-            return new LicensedComponent(parentsDataSourceName);
+            return new ExcelOrAccessOleDbSource(dataSourceName);
          }
 
-         // Any other extension, or a name with no extension, yields null, and ConfigureDocument
+         // Any other extension, or a name with no extension, yields null, and CreateDataSource
          // passes that null on to its caller.
          return null;
       }
@@ -78,13 +77,13 @@ namespace MailMergeSupport2
       ///   created BO
       /// </returns>
       [MethodImpl(MethodImplOptions.NoInlining)]
-      public static OleDbSchemaSource ConfigureDocument(MailMergeContext mailMergeContext)
+      public static OleDbSchemaSource CreateDataSource(MailMergeContext mailMergeContext)
       {
          OleDbSchemaSource result;
 
-         var parentsDataSourceName = mailMergeContext.DataSourceName;
+         var dataSourceName = mailMergeContext.DataSourceName;
 
-         result = CreateForDataSourceName(parentsDataSourceName);
+         result = CreateForDataSourceName(dataSourceName);
          if (result == null)
          {
             return null;
@@ -141,7 +140,7 @@ namespace MailMergeSupport2
             }
          }
 
-         var namesIgnoreCaseComparer = new ColumnResolver(names);
+         var columnResolver = new ColumnResolver(names);
 
          foreach(var variableDefinition in variableDefinitions)
          {
@@ -154,11 +153,11 @@ namespace MailMergeSupport2
             }
 
             mapping = new MailMergeMapping(variableDefinition.Name);
-            var find = namesIgnoreCaseComparer.ResolveColumn(variableDefinition.Name);
-            if (find != null)
+            var columnName = columnResolver.ResolveColumn(variableDefinition.Name);
+            if (columnName != null)
             {
                // When no column resolves, ColumnName is left unset and the mapping is still added.
-               mapping.ColumnName = find;
+               mapping.ColumnName = columnName;
             }
 
             mappings.Add(mapping);
