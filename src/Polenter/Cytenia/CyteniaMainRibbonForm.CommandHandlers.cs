@@ -168,7 +168,7 @@ namespace Polenter.Cytenia
         private void OnCheckForUpdatesClick(object sender, ItemClickEventArgs e)
         {
             // No new check starts while an update is in progress, so two checks never overlap.
-            if (reminderStore.IsUpdating)
+            if (updateChecker.IsUpdating)
                 return;
 
             // The check runs on a thread-pool thread so the window stays responsive; the false
@@ -181,11 +181,11 @@ namespace Polenter.Cytenia
             try
             {
                 // A non-null status means the last request failed; the error is shown only when
-                // hasPendingCheck is false, and the options are neither changed nor saved.
-                if (GetUpdateStatus(reminderStore) != null)
+                // isAutomaticCheck is false, and the options are neither changed nor saved.
+                if (GetUpdateStatus(updateChecker) != null)
                 {
-                    if (!hasPendingCheck)
-                        ShowDevExpressMessage(GetExceptionMessage(GetUpdateStatus(reminderStore)), GetProductName(), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    if (!isAutomaticCheck)
+                        ShowDevExpressMessage(GetExceptionMessage(GetUpdateStatus(updateChecker)), GetProductName(), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;
                 }
 
@@ -194,15 +194,15 @@ namespace Polenter.Cytenia
 
                 // The stored version and URL are replaced only when a response exists, so a
                 // missing response keeps the earlier values.
-                if (reminderStore.Response != null)
+                if (updateChecker.Response != null)
                 {
                     SyncDocumentProperties();
                     InitializeTooltips();
                 }
 
-                // Messages appear only when hasPendingCheck is false; the options are saved and
+                // Messages appear only when isAutomaticCheck is false; the options are saved and
                 // visibility refreshed in either case.
-                if (!hasPendingCheck)
+                if (!isAutomaticCheck)
                 {
                     var dialogMessage = new StringBuilder();
                     var currentVersion = (string)HelperUtilities.AppHelpers.GetVersion();
@@ -215,10 +215,10 @@ namespace Polenter.Cytenia
                         AppendNewLine(dialogMessage);
                         dialogMessage.Append(GetStartUpdateQuestion());
 
-                        // Answering Yes clicks the backstage print item; any other answer just
+                        // Answering Yes clicks the download update item; any other answer just
                         // closes the message.
                         if (ShowDevExpressMessage(dialogMessage.ToString(), GetProductName(), MessageBoxButtons.YesNo, MessageBoxIcon.Information) == DialogResult.Yes)
-                            ClickBarItem(backstagePrintItem);
+                            ClickBarItem(downloadUpdateItem);
                     }
                     else
                     {
@@ -237,7 +237,7 @@ namespace Polenter.Cytenia
             {
                 // Runs even after an early return or an exception, so the share item is re-enabled
                 // after every check.
-                SetBarItemEnabled(backstageShareItem, true);
+                SetBarItemEnabled(checkForUpdatesItem, true);
             }
         }
 
@@ -246,20 +246,20 @@ namespace Polenter.Cytenia
             // The same count is used for the status caption and the tooltip title, so both always
             // agree.
             var dictionaryCount = documentEditor.GetSpellCheckerDictionaries().Length;
-            SetItemCaption(statusInfoItem2, dictionaryCount.ToString());
+            SetItemCaption(dictionaryCountItem, dictionaryCount.ToString());
 
             var toolTip = new SuperToolTip();
             ((ToolTipItemCollection)GetToolTipItems(toolTip)).AddTitle(string.Format(ResourceDecryptor.GetString(5344), GetDictionaryCountCaption(), dictionaryCount));
             AddToolTipText(GetToolTipItems(toolTip), GetClickToShowDictionariesText());
-            SetSuperTip(statusInfoItem2, toolTip);
+            SetSuperTip(dictionaryCountItem, toolTip);
         }
 
         private void SyncDocumentProperties()
         {
             // Version and URL both come from the same latest update info, so they describe one
             // release.
-            SetUpdateProductVersion(Options.System, GetUpdateResponseVersion(GetLatestUpdateInfo(reminderStore)));
-            SetUpdateProductUrl(Options.System, GetUpdateResponseUrl(GetLatestUpdateInfo(reminderStore)));
+            SetUpdateProductVersion(Options.System, GetUpdateResponseVersion(GetLatestUpdateInfo(updateChecker)));
+            SetUpdateProductUrl(Options.System, GetUpdateResponseUrl(GetLatestUpdateInfo(updateChecker)));
         }
 
         #endregion
@@ -290,9 +290,9 @@ namespace Polenter.Cytenia
 
         private void UpdatePageCount()
         {
-            // Whenever the document defines at least one variable, the backstage page is selected.
+            // Whenever the document defines at least one variable, the variables page is selected.
             if (GetVariableDefinitionCount(GetVariableDefinitions(documentEditor.GetOrCreateDocument())) > 0)
-                Ribbon.SelectedPage = backstagePage;
+                Ribbon.SelectedPage = variablesPage;
         }
 
         private void UpdateWindowTitle()
@@ -320,9 +320,9 @@ namespace Polenter.Cytenia
                 caption = (string)GetBaseFileName(caption);
 
             SetApplicationDocumentCaption(Ribbon, caption);
-            SetItemCaption(statusInfoItem, statusText);
+            SetItemCaption(filePathItem, statusText);
             // Clicking the file path opens the document's folder (OnDsaItemClicked starts the Hint).
-            statusInfoItem.Hint = Path.IsPathRooted(statusText) ? Path.GetDirectoryName(statusText) : string.Empty;
+            filePathItem.Hint = Path.IsPathRooted(statusText) ? Path.GetDirectoryName(statusText) : string.Empty;
         }
 
         #endregion
@@ -364,7 +364,7 @@ namespace Polenter.Cytenia
             if (!IsInitialized())
                 return;
 
-            var val = (string)GetVariableValueByName(documentExporter, GetCalculatedVariableName(e));
+            var val = (string)GetVariableValueByName(formattedValueCache, GetCalculatedVariableName(e));
             // A null value means the exporter has no such variable; Handled is set to false so the
             // editor applies its own handling.
             if (val == null)

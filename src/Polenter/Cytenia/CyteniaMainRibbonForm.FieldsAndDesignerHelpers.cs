@@ -61,7 +61,7 @@ namespace Polenter.Cytenia
                 // The field is added with the dialog's result as its code. Variables are pushed to
                 // the exporter before the update, so the field can resolve against current values.
                 DevExpress.XtraRichEdit.API.Native.Field field = FindFieldByName(form.Result);
-                SetDocumentVariables(documentExporter, GetCyteniaDocument(((CyteniaMainRibbonForm)GetApplicationSession()).documentEditor));
+                SetDocumentVariables(formattedValueCache, GetCyteniaDocument(((CyteniaMainRibbonForm)GetApplicationSession()).documentEditor));
                 UpdateItemVisibility();
                 UpdateField(field);
                 // A field whose result is empty after the update is shown as its code, so an
@@ -124,7 +124,7 @@ namespace Polenter.Cytenia
         /// </summary>
         private void UpdateFields()
         {
-            SetDocumentVariables(documentExporter, GetCyteniaDocument(((CyteniaMainRibbonForm)GetApplicationSession()).documentEditor));
+            SetDocumentVariables(formattedValueCache, GetCyteniaDocument(((CyteniaMainRibbonForm)GetApplicationSession()).documentEditor));
             DevExpress.XtraRichEdit.API.Native.Section section = ((DevExpress.Office.ISimpleCollection<DevExpress.XtraRichEdit.API.Native.Section>)GetDocumentSections(documentEditor.Document))[0];
             DevExpress.XtraRichEdit.API.Native.SubDocument header = (DevExpress.XtraRichEdit.API.Native.SubDocument)BeginHeaderUpdate(section);
             ((DevExpress.XtraRichEdit.API.Native.FieldCollection)GetSubDocumentFields(header)).Update();
@@ -144,34 +144,34 @@ namespace Polenter.Cytenia
 
         /// <summary>
         /// Enables commands from three facts: whether any field exists, whether the document is
-        /// protected, and whether mail-merge data can be built. Protection disables New outright
-        /// and disables Open and Save even when fields exist.
+        /// protected, and whether mail-merge data can be built. Protection disables Insert Variable
+        /// outright and disables editing variable values and schemas even when fields exist.
         /// </summary>
         private void UpdateItemVisibility()
         {
             bool hasFields = HasFields();
             bool isProtected = GetDocumentProtectionState(GetRichEditDocument(documentEditor));
-            SetBarItemEnabled(backstageNewItem, !isProtected);
-            SetBarItemEnabled(backstageOpenItem, hasFields && !isProtected);
-            SetBarItemEnabled(backstageSaveItem, hasFields && !isProtected);
-            SetBarItemEnabled(backstageCloseItem, hasFields);
+            SetBarItemEnabled(insertVariableItem, !isProtected);
+            SetBarItemEnabled(editVariableValuesItem, hasFields && !isProtected);
+            SetBarItemEnabled(editVariableSchemasItem, hasFields && !isProtected);
+            SetBarItemEnabled(updateFieldsItem, hasFields);
             // A null result from BuildMailMergeData means there is no usable data source, which
-            // disables Finish and About.
+            // disables the variable mappings and the mail-merge start.
             bool hasMailMergeData = !(BuildMailMergeData(GetMailMergeDataSource(GetCyteniaDocument(documentEditor))) == null);
             bool hasLicense = HasValidLicense();
-            SetBarItemEnabled(autoSaveItem, !hasLicense);
-            SetBarItemEnabled(mailMergeFinishItem, hasFields && hasMailMergeData);
-            SetBarItemEnabled(aboutItem, hasFields && hasMailMergeData && !hasLicense);
-            // Print and Share are mutually exclusive: the backstage option shows exactly one of
-            // them.
+            SetBarItemEnabled(mailMergeDataSourceItem, !hasLicense);
+            SetBarItemEnabled(variableMappingsItem, hasFields && hasMailMergeData);
+            SetBarItemEnabled(startMailMergeItem, hasFields && hasMailMergeData && !hasLicense);
+            // Download Update and Check for Updates are mutually exclusive: exactly one of them is
+            // shown.
             if (IsNewerVersion(GetUpdateProductVersion(GetGeneralOptions(GetOptionsStorage()))))
             {
-                SetBarItemVisibility(backstagePrintItem, BarItemVisibility.Always);
-                ((BarItem)backstageShareItem).Visibility = BarItemVisibility.Never;
+                SetBarItemVisibility(downloadUpdateItem, BarItemVisibility.Always);
+                ((BarItem)checkForUpdatesItem).Visibility = BarItemVisibility.Never;
                 return;
             }
-            SetBarItemVisibility(backstagePrintItem, BarItemVisibility.Never);
-            SetBarItemVisibility(backstageShareItem, BarItemVisibility.Always);
+            SetBarItemVisibility(downloadUpdateItem, BarItemVisibility.Never);
+            SetBarItemVisibility(checkForUpdatesItem, BarItemVisibility.Always);
         }
 
         /// <summary>
@@ -351,14 +351,14 @@ namespace Polenter.Cytenia
                 return;
             }
             // Avoids starting a second check while one is already running.
-            if (reminderStore.IsUpdating)
+            if (updateChecker.IsUpdating)
             {
                 return;
             }
             // Records whether the pending check was automatic, so the result handling can tell the
             // two cases apart.
-            hasPendingCheck = isAutomatic;
-            CheckForUpdates2(reminderStore);
+            isAutomaticCheck = isAutomatic;
+            CheckForUpdates2(updateChecker);
         }
 
         /// <summary>

@@ -46,8 +46,8 @@ namespace Polenter.Cytenia
         public CyteniaMainRibbonForm(StartingArgument startingArgument)
         {
             PrepareApplication();
-            this.reminderStore = new UpdateChecker();
-            this.documentExporter = new FormattedValueCache();
+            this.updateChecker = new UpdateChecker();
+            this.formattedValueCache = new FormattedValueCache();
             GlobalServices.SetMainRibbon(this);
             this.startingArgument = startingArgument;
             GlobalServices.SetAppContext(null);
@@ -100,7 +100,7 @@ namespace Polenter.Cytenia
         /// </summary>
         internal bool IsInitialized()
         {
-            return this.isUpdatingLayout;
+            return this.isInitialized;
         }
 
         /// <summary>
@@ -108,7 +108,7 @@ namespace Polenter.Cytenia
         /// </summary>
         private void SetInitialized(bool value)
         {
-            this.isUpdatingLayout = value;
+            this.isInitialized = value;
         }
         #endregion
 
@@ -320,10 +320,10 @@ namespace Polenter.Cytenia
         {
             // The old tooltip is removed first, so calling this again does not leave a stale
             // tooltip.
-            if (this.backstagePrintItem.SuperTip != null)
+            if (this.downloadUpdateItem.SuperTip != null)
             {
-                this.backstagePrintItem.SuperTip.Items.Clear();
-                this.backstagePrintItem.SuperTip = null;
+                this.downloadUpdateItem.SuperTip.Items.Clear();
+                this.downloadUpdateItem.SuperTip = null;
             }
 
             // Without a registered user no product tooltip is shown at all.
@@ -341,7 +341,7 @@ namespace Polenter.Cytenia
             SuperToolTip superToolTip = new SuperToolTip();
             superToolTip.Setup(setupArgs);
 
-            this.backstagePrintItem.SuperTip = superToolTip;
+            this.downloadUpdateItem.SuperTip = superToolTip;
         }
 
         /// <summary>
@@ -361,30 +361,30 @@ namespace Polenter.Cytenia
             this.documentEditor.DictionariesChanged += new EventHandler(this.OnRichEditFinishedEditing);
             this.documentEditor.DocumentSaved += new EventHandler(this.UpdateDocumentStatus);
 
-            this.backstageNewItem.ItemClick += this.InsertVariable;
-            this.backstageSaveItem.ItemClick += this.OnEditVariableSchemasClick;
-            this.backstageOpenItem.ItemClick += this.OnEditVariableValuesClick;
-            this.printSetupItem.ItemClick += this.OnSpellCheckItemClick;
-            this.statusInfoItem2.ItemClick += this.OnItemClickCommand;
-            this.backstageCloseItem.ItemClick += this.OnRefreshItemClick;
-            this.backstageShareItem.ItemClick += this.OnCheckForUpdatesClick;
-            this.backstagePrintItem.ItemClick += this.OpenProductUpdatePage;
-            this.reloadItem.ItemClick += this.OpenHelpPage;
-            this.openButton.ItemClick += this.OpenResourceLink;
-            this.closeDocumentItem.ItemClick += this.OnOptionsItemClick;
-            this.languageItem.ItemClick += this.OnHelpItemClick;
-            this.recentDocumentsItem.ItemClick += this.ReportIssue;
-            this.newButton.ItemClick += this.ShowAboutBox;
-            this.exitButton.ItemClick += this.OnBackstageOpened;
-            this.backstageButton.ItemClick += this.OnBackstageExitClick;
-            this.autoSaveItem.ItemClick += this.OnMailMergeDataSourceClick;
-            this.mailMergeFinishItem.ItemClick += this.OnActionItemClick;
-            this.aboutItem.ItemClick += this.OnExecuteCommandClick;
-            this.statusInfoItem.ItemClick += this.OnDsaItemClicked;
+            this.insertVariableItem.ItemClick += this.InsertVariable;
+            this.editVariableSchemasItem.ItemClick += this.OnEditVariableSchemasClick;
+            this.editVariableValuesItem.ItemClick += this.OnEditVariableValuesClick;
+            this.dictionariesItem.ItemClick += this.OnSpellCheckItemClick;
+            this.dictionaryCountItem.ItemClick += this.OnItemClickCommand;
+            this.updateFieldsItem.ItemClick += this.OnRefreshItemClick;
+            this.checkForUpdatesItem.ItemClick += this.OnCheckForUpdatesClick;
+            this.downloadUpdateItem.ItemClick += this.OpenProductUpdatePage;
+            this.helpPageItem.ItemClick += this.OpenHelpPage;
+            this.resourceLinkButton.ItemClick += this.OpenResourceLink;
+            this.supportMailItem.ItemClick += this.OnOptionsItemClick;
+            this.buyItem.ItemClick += this.OnHelpItemClick;
+            this.activateItem.ItemClick += this.ReportIssue;
+            this.aboutButton.ItemClick += this.ShowAboutBox;
+            this.printButton.ItemClick += this.OnBackstageOpened;
+            this.exitButton.ItemClick += this.OnBackstageExitClick;
+            this.mailMergeDataSourceItem.ItemClick += this.OnMailMergeDataSourceClick;
+            this.variableMappingsItem.ItemClick += this.OnActionItemClick;
+            this.startMailMergeItem.ItemClick += this.OnExecuteCommandClick;
+            this.filePathItem.ItemClick += this.OnDsaItemClicked;
 
             this.backstageControl.SelectedTabChanged += this.OnBackstageTabSelected;
             this.Ribbon.ApplicationButtonClick += new EventHandler(this.OnBackstageShown);
-            this.reminderStore.UpdateCompleted += (sender, e) => UI.UIHelper.InvokeInUIThread<object, EventArgs>(this, this.CheckForUpdates, sender, e);
+            this.updateChecker.UpdateCompleted += (sender, e) => UI.UIHelper.InvokeInUIThread<object, EventArgs>(this, this.CheckForUpdates, sender, e);
             GlobalServices.GetAppContext().Changed += new EventHandler(this.ScheduleReloadDialog);
 
             GlobalServices.GetLicenseGuard().MergeCompleted += new RunWorkerCompletedEventHandler(this.OnMailMergeCompleted);
@@ -402,7 +402,7 @@ namespace Polenter.Cytenia
         private void OnDsaItemClicked(object sender, ItemClickEventArgs e)
         {
             // The item's Hint text is passed to the shell as the target to open.
-            Process.Start(this.statusInfoItem.Hint);
+            Process.Start(this.filePathItem.Hint);
         }
 
         /// <summary>
