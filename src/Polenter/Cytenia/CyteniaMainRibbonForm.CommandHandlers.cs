@@ -25,7 +25,7 @@ namespace Polenter.Cytenia
     {
         #region business logical class
 
-        private void OnSpellCheckItemClick(object sender, ItemClickEventArgs e)
+        private void OnDictionariesItemClick(object sender, ItemClickEventArgs e)
         {
             ShowDictionaryList();
         }
@@ -67,9 +67,9 @@ namespace Polenter.Cytenia
 
         private void OpenResourceLink(object sender, ItemClickEventArgs e)
         {
-            var state = (string)GetApplicationServiceState();
+            var state = (string)GetLanguageSuffix();
             var url = (string)FormatText(ResourceDecryptor.GetString(5324), state);
-            RegisterRecentFile(url);
+            StartProcess(url);
         }
 
         private void OpenProductUpdatePage(object sender, ItemClickEventArgs e)
@@ -78,15 +78,15 @@ namespace Polenter.Cytenia
             if (IsTextEmpty(GetUpdateProductUrl(Options.System)))
                 return;
 
-            RegisterRecentFile(((SystemOptions)Options.System).UpdateProductUrl);
+            StartProcess(((SystemOptions)Options.System).UpdateProductUrl);
         }
 
         private void OpenHelpPage(object sender, ItemClickEventArgs e)
         {
-            RegisterRecentFile(ResourceDecryptor.GetString(5328));
+            StartProcess(ResourceDecryptor.GetString(5328));
         }
 
-        private void ReportIssue(object sender, ItemClickEventArgs e)
+        private void OnActivateItemClick(object sender, ItemClickEventArgs e)
         {
             // When the full version is already activated, the user is asked before reactivating;
             // any answer but Yes cancels.
@@ -100,12 +100,12 @@ namespace Polenter.Cytenia
                     return;
             }
 
-            CheckActivationState(Licensing3.LicenseBase.GetInstance());
+            BrowseLicenseFile(Licensing3.LicenseBase.GetInstance());
         }
 
-        private void OnOptionsItemClick(object sender, ItemClickEventArgs e)
+        private void OnSupportMailItemClick(object sender, ItemClickEventArgs e)
         {
-            ReloadApplicationState();
+            ComposeSupportMail();
         }
 
         #endregion
@@ -148,7 +148,7 @@ namespace Polenter.Cytenia
             reloadDocumentForm = null;
         }
 
-        private void OnRefreshItemClick(object sender, ItemClickEventArgs e)
+        private void OnUpdateFieldsItemClick(object sender, ItemClickEventArgs e)
         {
             UpdateFields();
         }
@@ -182,10 +182,10 @@ namespace Polenter.Cytenia
             {
                 // A non-null status means the last request failed; the error is shown only when
                 // isAutomaticCheck is false, and the options are neither changed nor saved.
-                if (GetUpdateStatus(updateChecker) != null)
+                if (GetUpdateError(updateChecker) != null)
                 {
                     if (!isAutomaticCheck)
-                        ShowDevExpressMessage(GetExceptionMessage(GetUpdateStatus(updateChecker)), GetProductName(), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        ShowDevExpressMessage(GetExceptionMessage(GetUpdateError(updateChecker)), GetProductName(), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;
                 }
 
@@ -196,7 +196,7 @@ namespace Polenter.Cytenia
                 // missing response keeps the earlier values.
                 if (updateChecker.Response != null)
                 {
-                    SyncDocumentProperties();
+                    StoreLatestUpdateInfo();
                     InitializeTooltips();
                 }
 
@@ -254,12 +254,12 @@ namespace Polenter.Cytenia
             SetSuperTip(dictionaryCountItem, toolTip);
         }
 
-        private void SyncDocumentProperties()
+        private void StoreLatestUpdateInfo()
         {
             // Version and URL both come from the same latest update info, so they describe one
             // release.
-            SetUpdateProductVersion(Options.System, GetUpdateResponseVersion(GetLatestUpdateInfo(updateChecker)));
-            SetUpdateProductUrl(Options.System, GetUpdateResponseUrl(GetLatestUpdateInfo(updateChecker)));
+            SetUpdateProductVersion(Options.System, GetUpdateResponseVersion(GetUpdateResponse(updateChecker)));
+            SetUpdateProductUrl(Options.System, GetUpdateResponseUrl(GetUpdateResponse(updateChecker)));
         }
 
         #endregion
@@ -272,7 +272,7 @@ namespace Polenter.Cytenia
             RefreshRibbonState();
         }
 
-        private void OnRefreshTimer(object sender, EventArgs e)
+        private void OnDocumentLoaded(object sender, EventArgs e)
         {
             UpdateItemVisibility();
             UpdateWindowTitle();
@@ -285,10 +285,10 @@ namespace Polenter.Cytenia
             UpdateWindowTitle();
             RefreshRibbonState();
             UpdatePageInfoStatus();
-            UpdatePageCount();
+            SelectVariablesPage();
         }
 
-        private void UpdatePageCount()
+        private void SelectVariablesPage()
         {
             // Whenever the document defines at least one variable, the variables page is selected.
             if (GetVariableDefinitionCount(GetVariableDefinitions(documentEditor.GetOrCreateDocument())) > 0)
@@ -307,7 +307,7 @@ namespace Polenter.Cytenia
             if (IsTextEmpty(GetCurrentFileName(saveOptions)))
             {
                 caption = (string)GetFileNameOnly(GetDefaultFileName(saveOptions));
-                statusText = (string)GetResourceText(GetDefaultFileName(saveOptions));
+                statusText = (string)ResolveStoragePath(GetDefaultFileName(saveOptions));
             }
             else
             {
@@ -321,7 +321,7 @@ namespace Polenter.Cytenia
 
             SetApplicationDocumentCaption(Ribbon, caption);
             SetItemCaption(filePathItem, statusText);
-            // Clicking the file path opens the document's folder (OnDsaItemClicked starts the Hint).
+            // Clicking the file path opens the document's folder (OnFilePathItemClick starts the Hint).
             filePathItem.Hint = Path.IsPathRooted(statusText) ? Path.GetDirectoryName(statusText) : string.Empty;
         }
 
@@ -377,7 +377,7 @@ namespace Polenter.Cytenia
             e.Handled = true;
         }
 
-        private void OnResetDocumentClick(object sender, EventArgs e)
+        private void OnEmptyDocumentCreated(object sender, EventArgs e)
         {
             UpdateItemVisibility();
         }
@@ -391,12 +391,12 @@ namespace Polenter.Cytenia
             UpdateItemVisibility();
         }
 
-        private void ApplyTemplate()
+        private void ShowVariableMappings()
         {
             try
             {
                 // Any exception is passed to HandleException rather than thrown to the caller.
-                CheckControlCompatibility(GlobalServices.GetLicenseGuard(), documentEditor);
+                ShowVariableMappingsDialog(GlobalServices.GetLicenseGuard(), documentEditor);
             }
             catch (Exception ex)
             {
@@ -407,12 +407,12 @@ namespace Polenter.Cytenia
         private void EditVariableSchemas()
         {
             // A protected document gets no schema editing at all.
-            if (GetDocumentProtectionState(GetRichEditDocument(documentEditor)))
+            if (IsDocumentProtected(GetRichEditDocument(documentEditor)))
                 return;
 
             // The variables are refreshed before counting, so the count reflects the current
             // document.
-            RefreshDocumentVariables(((CyteniaMainRibbonForm)GetApplicationSession()).documentEditor);
+            RefreshDocumentVariables(((CyteniaMainRibbonForm)GetMainRibbon()).documentEditor);
 
             // With no definitions there is nothing to edit, so no dialog opens.
             if (GetVariableDefinitionCount(GetVariableDefinitions(GetCyteniaDocument(GlobalServices.GetMainRibbon().documentEditor))) == 0)
@@ -420,7 +420,7 @@ namespace Polenter.Cytenia
 
             // The dialog edits a copy; the document's definitions are replaced only on OK, so
             // Cancel leaves them unchanged.
-            var variableDefinitions = new VariableDefinitionCollection((IEnumerable<VariableDefinition>)GetVariableDefinitions(GetCyteniaDocument(((CyteniaMainRibbonForm)GetApplicationSession()).documentEditor)));
+            var variableDefinitions = new VariableDefinitionCollection((IEnumerable<VariableDefinition>)GetVariableDefinitions(GetCyteniaDocument(((CyteniaMainRibbonForm)GetMainRibbon()).documentEditor)));
             using (var dlg = new EditVariableSchemasXtraForm(variableDefinitions))
             {
                 if (dlg.ShowDialog() == DialogResult.OK)
@@ -434,26 +434,26 @@ namespace Polenter.Cytenia
         private void EditVariableValues()
         {
             // A protected document gets no value editing.
-            if (GetDocumentProtectionState(GetRichEditDocument(documentEditor)))
+            if (IsDocumentProtected(GetRichEditDocument(documentEditor)))
                 return;
 
-            var session = (CyteniaMainRibbonForm)GetApplicationSession();
+            var session = (CyteniaMainRibbonForm)GetMainRibbon();
             RefreshDocumentVariables(session.documentEditor);
 
             // With no definitions there is nothing to fill in, so no dialog opens.
-            if (GetVariableDefinitionCount(GetVariableDefinitions(GetCyteniaDocument(((CyteniaMainRibbonForm)GetApplicationSession()).documentEditor))) == 0)
+            if (GetVariableDefinitionCount(GetVariableDefinitions(GetCyteniaDocument(((CyteniaMainRibbonForm)GetMainRibbon()).documentEditor))) == 0)
                 return;
 
             // Values and definitions are copied so that Cancel leaves the document untouched; on
             // OK both are written back before the fields update.
-            var variableValues = new VariableValueCollection((IEnumerable<VariableValue>)GetVariableValues(GetCyteniaDocument(((CyteniaMainRibbonForm)GetApplicationSession()).documentEditor)));
-            var variableDefinitions = new VariableDefinitionCollection((IEnumerable<VariableDefinition>)GetVariableDefinitions(GetCyteniaDocument(((CyteniaMainRibbonForm)GetApplicationSession()).documentEditor)));
+            var variableValues = new VariableValueCollection((IEnumerable<VariableValue>)GetVariableValues(GetCyteniaDocument(((CyteniaMainRibbonForm)GetMainRibbon()).documentEditor)));
+            var variableDefinitions = new VariableDefinitionCollection((IEnumerable<VariableDefinition>)GetVariableDefinitions(GetCyteniaDocument(((CyteniaMainRibbonForm)GetMainRibbon()).documentEditor)));
             using (var dlg = new EditVariableValuesXtraForm(variableValues, variableDefinitions))
             {
                 if (dlg.ShowDialog() == DialogResult.OK)
                 {
-                    ((VariableValueCollection)GetVariableValues(GetCyteniaDocument(((CyteniaMainRibbonForm)GetApplicationSession()).documentEditor))).CopyFrom((IEnumerable<VariableValue>)variableValues);
-                    ((VariableDefinitionCollection)GetVariableDefinitions(GetCyteniaDocument(((CyteniaMainRibbonForm)GetApplicationSession()).documentEditor))).CopyFrom((IEnumerable<VariableDefinition>)variableDefinitions);
+                    ((VariableValueCollection)GetVariableValues(GetCyteniaDocument(((CyteniaMainRibbonForm)GetMainRibbon()).documentEditor))).CopyFrom((IEnumerable<VariableValue>)variableValues);
+                    ((VariableDefinitionCollection)GetVariableDefinitions(GetCyteniaDocument(((CyteniaMainRibbonForm)GetMainRibbon()).documentEditor))).CopyFrom((IEnumerable<VariableDefinition>)variableDefinitions);
                     UpdateFields();
                 }
             }

@@ -32,17 +32,17 @@ namespace Polenter.Cytenia
             {
                 return;
             }
-            if (GetDocumentProtectionState(documentEditor.Document))
+            if (IsDocumentProtected(documentEditor.Document))
             {
                 return;
             }
             // Refreshes the variables before the dialog opens so the name list built below
             // reflects the document's current definitions.
             RefreshDocumentVariables(GlobalServices.GetMainRibbon().documentEditor);
-            InsertVariableXtraForm form = new Polenter.Cytenia.UI.Variables.InsertVariableXtraForm((CyteniaDocument)GetCyteniaDocument(GetRichEditControl(GetApplicationSession())));
+            InsertVariableXtraForm form = new Polenter.Cytenia.UI.Variables.InsertVariableXtraForm((CyteniaDocument)GetCyteniaDocument(GetRichEditControl(GetMainRibbon())));
             try
             {
-                object definitions = GetVariableDefinitions(((CyteniaMainRibbonForm)GetApplicationSession()).documentEditor.GetOrCreateDocument());
+                object definitions = GetVariableDefinitions(((CyteniaMainRibbonForm)GetMainRibbon()).documentEditor.GetOrCreateDocument());
                 // The selector is created on first use and cached in a field, so later inserts
                 // reuse the same delegate.
                 if (variableNameSelector == null)
@@ -60,8 +60,8 @@ namespace Polenter.Cytenia
                 }
                 // The field is added with the dialog's result as its code. Variables are pushed to
                 // the exporter before the update, so the field can resolve against current values.
-                DevExpress.XtraRichEdit.API.Native.Field field = FindFieldByName(form.Result);
-                SetDocumentVariables(formattedValueCache, GetCyteniaDocument(((CyteniaMainRibbonForm)GetApplicationSession()).documentEditor));
+                DevExpress.XtraRichEdit.API.Native.Field field = AddFieldAtCaret(form.Result);
+                PopulateValueCache(formattedValueCache, GetCyteniaDocument(((CyteniaMainRibbonForm)GetMainRibbon()).documentEditor));
                 UpdateItemVisibility();
                 UpdateField(field);
                 // A field whose result is empty after the update is shown as its code, so an
@@ -85,7 +85,7 @@ namespace Polenter.Cytenia
         /// section's header or footer only. The caret offset is reused inside the header or footer
         /// sub-document.
         /// </summary>
-        private DevExpress.XtraRichEdit.API.Native.Field FindFieldByName(string code)
+        private DevExpress.XtraRichEdit.API.Native.Field AddFieldAtCaret(string code)
         {
             if (!IsSelectionInHeaderOrFooterState(documentEditor))
             {
@@ -124,7 +124,7 @@ namespace Polenter.Cytenia
         /// </summary>
         private void UpdateFields()
         {
-            SetDocumentVariables(formattedValueCache, GetCyteniaDocument(((CyteniaMainRibbonForm)GetApplicationSession()).documentEditor));
+            PopulateValueCache(formattedValueCache, GetCyteniaDocument(((CyteniaMainRibbonForm)GetMainRibbon()).documentEditor));
             DevExpress.XtraRichEdit.API.Native.Section section = ((DevExpress.Office.ISimpleCollection<DevExpress.XtraRichEdit.API.Native.Section>)GetDocumentSections(documentEditor.Document))[0];
             DevExpress.XtraRichEdit.API.Native.SubDocument header = (DevExpress.XtraRichEdit.API.Native.SubDocument)BeginHeaderUpdate(section);
             ((DevExpress.XtraRichEdit.API.Native.FieldCollection)GetSubDocumentFields(header)).Update();
@@ -150,7 +150,7 @@ namespace Polenter.Cytenia
         private void UpdateItemVisibility()
         {
             bool hasFields = HasFields();
-            bool isProtected = GetDocumentProtectionState(GetRichEditDocument(documentEditor));
+            bool isProtected = IsDocumentProtected(GetRichEditDocument(documentEditor));
             SetBarItemEnabled(insertVariableItem, !isProtected);
             SetBarItemEnabled(editVariableValuesItem, hasFields && !isProtected);
             SetBarItemEnabled(editVariableSchemasItem, hasFields && !isProtected);
@@ -164,7 +164,7 @@ namespace Polenter.Cytenia
             SetBarItemEnabled(startMailMergeItem, hasFields && hasMailMergeData && !hasLicense);
             // Download Update and Check for Updates are mutually exclusive: exactly one of them is
             // shown.
-            if (IsNewerVersion(GetUpdateProductVersion(GetGeneralOptions(GetOptionsStorage()))))
+            if (IsNewerVersion(GetUpdateProductVersion(GetSystemOptions(GetOptionsStorage()))))
             {
                 SetBarItemVisibility(downloadUpdateItem, BarItemVisibility.Always);
                 ((BarItem)checkForUpdatesItem).Visibility = BarItemVisibility.Never;
@@ -240,9 +240,9 @@ namespace Polenter.Cytenia
             FocusControl(documentEditor);
         }
 
-        private void RefreshDocumentState()
+        private void ReleaseUiClock()
         {
-            ClearApplicationSession();
+            ReleaseGlobalUiClock();
         }
 
         /// <summary>
@@ -253,7 +253,7 @@ namespace Polenter.Cytenia
         /// </summary>
         private void OpenStartupDocument()
         {
-            if (!CanOpenFile(GetStartupOpenFile(startingArgument)))
+            if (!IsExistingFile(GetStartupOpenFile(startingArgument)))
             {
                 InitializeNewDocument(newDocumentControl);
                 return;
@@ -267,10 +267,10 @@ namespace Polenter.Cytenia
                 }
                 if (startingArgument.OpenMode == OpenMode.CreateDocumentFromTemplate)
                 {
-                    OpenTemplateDocument(((CyteniaMainRibbonForm)GetApplicationSession()).documentEditor, GetStartupOpenFile(startingArgument));
+                    OpenTemplateDocument(((CyteniaMainRibbonForm)GetMainRibbon()).documentEditor, GetStartupOpenFile(startingArgument));
                     return;
                 }
-                LoadDocumentKeepingBackup(((CyteniaMainRibbonForm)GetApplicationSession()).RichEditControl, GetStartupOpenFile(startingArgument));
+                LoadDocumentKeepingBackup(((CyteniaMainRibbonForm)GetMainRibbon()).RichEditControl, GetStartupOpenFile(startingArgument));
             }
             catch (Exception ex)
             {
@@ -335,18 +335,18 @@ namespace Polenter.Cytenia
             bool isAutomatic = (bool)state;
             if (isAutomatic)
             {
-                if (IsAutoUpdateSuppressed(GetGeneralOptions(GetOptionsStorage())))
+                if (IsAutoUpdateSuppressed(GetSystemOptions(GetOptionsStorage())))
                 {
                     return;
                 }
-                DateTime lastCheck = GetLastAutoUpdateCheckTime(GetGeneralOptions(GetOptionsStorage()));
+                DateTime lastCheck = GetLastAutoUpdateCheckTime(GetSystemOptions(GetOptionsStorage()));
                 DateTime now = GlobalServices.GetLocalTimeToSecond();
                 if (IsLaterThan(lastCheck, now.AddDays(-7d)))
                 {
                     return;
                 }
             }
-            if (!CheckAppEnvironment())
+            if (!CheckNetworkAvailable())
             {
                 return;
             }
@@ -358,7 +358,7 @@ namespace Polenter.Cytenia
             // Records whether the pending check was automatic, so the result handling can tell the
             // two cases apart.
             isAutomaticCheck = isAutomatic;
-            CheckForUpdates2(updateChecker);
+            RunUpdateCheck(updateChecker);
         }
 
         /// <summary>
@@ -418,7 +418,7 @@ namespace Polenter.Cytenia
             ((DevExpress.XtraBars.Ribbon.RibbonControl)e).ApplicationButtonDropDownControl = m;
         }
 
-        internal static void ApplyResources2(object e, object m, object n)
+        internal static void ApplyResources(object e, object m, object n)
         {
             ((System.ComponentModel.ComponentResourceManager)e).ApplyResources(m, (string)n);
         }

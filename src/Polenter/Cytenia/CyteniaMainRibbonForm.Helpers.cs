@@ -94,9 +94,8 @@ namespace Polenter.Cytenia
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetApplicationServiceState()
+        internal static object GetLanguageSuffix()
         {
-            // This returns the language suffix from AppHelpers, not any service state.
             return AppHelpers.GetLanguageSuffix();
         }
 
@@ -109,10 +108,8 @@ namespace Polenter.Cytenia
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void RegisterRecentFile(object fileName)
+        internal static void StartProcess(object fileName)
         {
-            // This starts a process for the given file name through AppHelpers. It does not add
-            // anything to a recent-file list.
             AppHelpers.StartProcessQuietly((string)fileName);
         }
 
@@ -152,22 +149,19 @@ namespace Polenter.Cytenia
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool CheckActivationState(object license)
+        internal static bool BrowseLicenseFile(object license)
         {
-            // The result comes from LicenseBase.BrowseLicenseFile, not from reading stored
-            // activation state.
             return ((LicenseBase)license).BrowseLicenseFile();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void ReloadApplicationState()
+        internal static void ComposeSupportMail()
         {
-            // This composes a support mail through AppHelpers and reloads nothing.
             AppHelpers.ComposeSupportMail();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetUpdateStatus(object checker)
+        internal static object GetUpdateError(object checker)
         {
             // This returns the checker's error, which is meant to be read after CheckForUpdates
             // has run.
@@ -245,7 +239,7 @@ namespace Polenter.Cytenia
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetLatestUpdateInfo(object checker)
+        internal static object GetUpdateResponse(object checker)
         {
             // Read this only after a check has finished; before that, the response may be missing.
             return ((UpdateChecker)checker).Response;
@@ -369,9 +363,8 @@ namespace Polenter.Cytenia
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetResourceText(object key)
+        internal static object ResolveStoragePath(object key)
         {
-            // This returns ConnectivityChecker.ResolveStoragePath for the key.
             return ConnectivityChecker.ResolveStoragePath((string)key);
         }
 
@@ -426,7 +419,7 @@ namespace Polenter.Cytenia
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetVariableValueByName(object cache, object name)
         {
-            // The value comes from the cache filled by SetDocumentVariables, so it reflects the
+            // The value comes from the cache filled by PopulateValueCache, so it reflects the
             // document as of the last Populate.
             return ((FormattedValueCache)cache).GetFormattedValue((string)name);
         }
@@ -450,14 +443,14 @@ namespace Polenter.Cytenia
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool CheckControlCompatibility(object runner, object control)
+        internal static bool ShowVariableMappingsDialog(object runner, object control)
         {
             // This shows the mail-merge variable mapping dialog and returns its outcome.
             return ((MailMergeRunner2)runner).ShowVariableMappingsDialog((CustomRichEditControl)control);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool GetDocumentProtectionState(object document)
+        internal static bool IsDocumentProtected(object document)
         {
             // When this is true, editing commands such as inserting a field are expected to be
             // blocked by the caller.
@@ -465,9 +458,8 @@ namespace Polenter.Cytenia
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetApplicationSession()
+        internal static object GetMainRibbon()
         {
-            // This returns the main ribbon from GlobalServices.
             return GlobalServices.GetMainRibbon();
         }
 
@@ -510,7 +502,7 @@ namespace Polenter.Cytenia
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetDocumentVariables(object cache, object document)
+        internal static void PopulateValueCache(object cache, object document)
         {
             ((FormattedValueCache)cache).Populate((CyteniaDocument)document);
         }
@@ -633,9 +625,8 @@ namespace Polenter.Cytenia
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void ClearApplicationSession()
+        internal static void ReleaseGlobalUiClock()
         {
-            // This releases the UI clock through GlobalServices. It does not clear any session.
             GlobalServices.ReleaseUiClock();
         }
 
@@ -646,7 +637,7 @@ namespace Polenter.Cytenia
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool CanOpenFile(object fileName)
+        internal static bool IsExistingFile(object fileName)
         {
             // This only checks that the file exists, through AppHelpers, and does not check
             // whether it can be read.
@@ -800,14 +791,14 @@ namespace Polenter.Cytenia
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool CheckAppEnvironment()
+        internal static bool CheckNetworkAvailable()
         {
             // This makes a network check before any update request is made.
             return ConnectivityChecker.CheckNetworkAvailable();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void CheckForUpdates2(object checker)
+        internal static void RunUpdateCheck(object checker)
         {
             ((UpdateChecker)checker).CheckForUpdates();
         }
@@ -866,7 +857,7 @@ namespace Polenter.Cytenia
         /// Installs the program's own commands (save, print, spell check ...) in the editor.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void AttachSpellChecking(object form)
+        internal static void RegisterRichEditServices(object form)
         {
             ((CyteniaMainRibbonForm)form).documentEditor.RegisterRichEditServices();
         }
@@ -896,7 +887,7 @@ namespace Polenter.Cytenia
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetGeneralOptions(object storage)
+        internal static object GetSystemOptions(object storage)
         {
             return ((OptionsStorage)storage).System;
         }

@@ -118,7 +118,7 @@ namespace Polenter.Cytenia
         /// </summary>
         private void InitializeSpellChecker()
         {
-            AttachSpellChecking(this);
+            RegisterRichEditServices(this);
 
             // neuer Hauptspellchecker
             GlobalServices.SetSpellChecker(new SpellCheckerController(this.spellChecker, ((SystemOptions)this.Options.System).DictionaryDirectory));
@@ -140,7 +140,7 @@ namespace Polenter.Cytenia
         /// <summary>
         /// Startet die Update-Prüfung im Hintergrund, sofern die Lizenz gültig ist
         /// </summary>
-        private void StartBackgroundTask()
+        private void StartAutomaticUpdateCheck()
         {
             // The update check runs only with a valid license. The true passed as state goes to
             // CheckForUpdates.
@@ -227,7 +227,7 @@ namespace Polenter.Cytenia
             ((OptionsStorage)this.Options).SpellChecker.CopyFrom((IOptionsSpellings)((SpellChecker)this.documentEditor.SpellChecker).GetSpellCheckerOptions(this.documentEditor));
 
             this.Options.Save();
-            RefreshDocumentState();
+            ReleaseUiClock();
 
             base.OnClosed(e);
         }
@@ -243,7 +243,7 @@ namespace Polenter.Cytenia
 
             if (LicenseBase.GetInstance().IsActivated())
             {
-                StartBackgroundTask();
+                StartAutomaticUpdateCheck();
                 return;
             }
 
@@ -262,7 +262,7 @@ namespace Polenter.Cytenia
             // day.
             if (lastActivationPrompt.Date == GlobalServices.GetLocalTimeToSecond().Date && !LicenseBase.GetInstance().IsExpired())
             {
-                StartBackgroundTask();
+                StartAutomaticUpdateCheck();
                 return;
             }
 
@@ -280,7 +280,7 @@ namespace Polenter.Cytenia
             // thread, so it is tested again here.
             if (LicenseBase.GetInstance().IsActivated())
             {
-                StartBackgroundTask();
+                StartAutomaticUpdateCheck();
                 return;
             }
 
@@ -308,7 +308,7 @@ namespace Polenter.Cytenia
             // If a license is still not valid after a successful dialog, only a notice is shown
             // and no update check starts.
             if (LicenseBase.GetInstance().IsUsable())
-                StartBackgroundTask();
+                StartAutomaticUpdateCheck();
             else
                 ShowLicenseNotice(this);
         }
@@ -351,36 +351,36 @@ namespace Polenter.Cytenia
         private void SubscribeEvents()
         {
             this.documentEditor.CalculateDocumentVariable += new CalculateDocumentVariableEventHandler(this.OnCalculateVariable);
-            this.documentEditor.EmptyDocumentCreated += new EventHandler(this.OnResetDocumentClick);
+            this.documentEditor.EmptyDocumentCreated += new EventHandler(this.OnEmptyDocumentCreated);
             this.documentEditor.StartHeaderFooterEditing += new HeaderFooterEditingEventHandler(this.OnHeaderEditingStarted);
             this.documentEditor.SelectionChanged += new EventHandler(this.RefreshContextTabs);
             this.documentEditor.FinishHeaderFooterEditing += new HeaderFooterEditingEventHandler(this.OnHeaderEditingFinished);
             this.documentEditor.ModifiedChanged += new EventHandler(this.UpdateDocumentStatus);
             this.documentEditor.ContentChanged += new EventHandler(this.OnDocumentChanged);
-            this.documentEditor.DocumentLoaded += new EventHandler(this.OnRefreshTimer);
-            this.documentEditor.DictionariesChanged += new EventHandler(this.OnRichEditFinishedEditing);
+            this.documentEditor.DocumentLoaded += new EventHandler(this.OnDocumentLoaded);
+            this.documentEditor.DictionariesChanged += new EventHandler(this.OnDictionariesChanged);
             this.documentEditor.DocumentSaved += new EventHandler(this.UpdateDocumentStatus);
 
             this.insertVariableItem.ItemClick += this.InsertVariable;
             this.editVariableSchemasItem.ItemClick += this.OnEditVariableSchemasClick;
             this.editVariableValuesItem.ItemClick += this.OnEditVariableValuesClick;
-            this.dictionariesItem.ItemClick += this.OnSpellCheckItemClick;
-            this.dictionaryCountItem.ItemClick += this.OnItemClickCommand;
-            this.updateFieldsItem.ItemClick += this.OnRefreshItemClick;
+            this.dictionariesItem.ItemClick += this.OnDictionariesItemClick;
+            this.dictionaryCountItem.ItemClick += this.OnDictionaryCountItemClick;
+            this.updateFieldsItem.ItemClick += this.OnUpdateFieldsItemClick;
             this.checkForUpdatesItem.ItemClick += this.OnCheckForUpdatesClick;
             this.downloadUpdateItem.ItemClick += this.OpenProductUpdatePage;
             this.helpPageItem.ItemClick += this.OpenHelpPage;
             this.resourceLinkButton.ItemClick += this.OpenResourceLink;
-            this.supportMailItem.ItemClick += this.OnOptionsItemClick;
-            this.buyItem.ItemClick += this.OnHelpItemClick;
-            this.activateItem.ItemClick += this.ReportIssue;
+            this.supportMailItem.ItemClick += this.OnSupportMailItemClick;
+            this.buyItem.ItemClick += this.OnBuyItemClick;
+            this.activateItem.ItemClick += this.OnActivateItemClick;
             this.aboutButton.ItemClick += this.ShowAboutBox;
-            this.printButton.ItemClick += this.OnBackstageOpened;
+            this.printButton.ItemClick += this.OnPrintButtonClick;
             this.exitButton.ItemClick += this.OnBackstageExitClick;
             this.mailMergeDataSourceItem.ItemClick += this.OnMailMergeDataSourceClick;
-            this.variableMappingsItem.ItemClick += this.OnActionItemClick;
-            this.startMailMergeItem.ItemClick += this.OnExecuteCommandClick;
-            this.filePathItem.ItemClick += this.OnDsaItemClicked;
+            this.variableMappingsItem.ItemClick += this.OnVariableMappingsItemClick;
+            this.startMailMergeItem.ItemClick += this.OnStartMailMergeItemClick;
+            this.filePathItem.ItemClick += this.OnFilePathItemClick;
 
             this.backstageControl.SelectedTabChanged += this.OnBackstageTabSelected;
             this.Ribbon.ApplicationButtonClick += new EventHandler(this.OnBackstageShown);
@@ -393,13 +393,13 @@ namespace Polenter.Cytenia
             this.pageInfoProvider.Changed += new EventHandler(this.OnPageInfoChanged);
             // Item visibility is recomputed on every Application.Idle, so the handler runs very
             // often and must stay cheap.
-            Application.Idle += new EventHandler(this.OnRibbonLayoutUpdated);
+            Application.Idle += new EventHandler(this.OnApplicationIdle);
         }
 
         /// <summary>
         /// EventHandler - Statusinfo anklicken
         /// </summary>
-        private void OnDsaItemClicked(object sender, ItemClickEventArgs e)
+        private void OnFilePathItemClick(object sender, ItemClickEventArgs e)
         {
             // The item's Hint text is passed to the shell as the target to open.
             Process.Start(this.filePathItem.Hint);
@@ -427,7 +427,7 @@ namespace Polenter.Cytenia
         /// <summary>
         /// EventHandler - Ribbon-Elemente aktualisieren
         /// </summary>
-        private void OnRibbonLayoutUpdated(object sender, EventArgs e)
+        private void OnApplicationIdle(object sender, EventArgs e)
         {
             UpdateItemVisibility();
         }
@@ -483,7 +483,7 @@ namespace Polenter.Cytenia
         /// <summary>
         /// EventHandler - Seriendruck starten
         /// </summary>
-        private void OnExecuteCommandClick(object sender, ItemClickEventArgs e)
+        private void OnStartMailMergeItemClick(object sender, ItemClickEventArgs e)
         {
             try
             {
@@ -498,9 +498,9 @@ namespace Polenter.Cytenia
         /// <summary>
         /// EventHandler - Vorlage anwenden
         /// </summary>
-        private void OnActionItemClick(object sender, ItemClickEventArgs e)
+        private void OnVariableMappingsItemClick(object sender, ItemClickEventArgs e)
         {
-            ApplyTemplate();
+            ShowVariableMappings();
         }
 
         /// <summary>
@@ -525,7 +525,7 @@ namespace Polenter.Cytenia
         /// <summary>
         /// EventHandler - Backstage-Eintrag angeklickt
         /// </summary>
-        private void OnBackstageOpened(object sender, BackstageViewItemEventArgs e)
+        private void OnPrintButtonClick(object sender, BackstageViewItemEventArgs e)
         {
             this.documentEditor.Focus();
         }
@@ -539,9 +539,9 @@ namespace Polenter.Cytenia
         }
 
         /// <summary>
-        /// EventHandler - Hilfe
+        /// EventHandler - Kaufen
         /// </summary>
-        private void OnHelpItemClick(object sender, ItemClickEventArgs e)
+        private void OnBuyItemClick(object sender, ItemClickEventArgs e)
         {
             AppHelpers.EnsureResellerDefaults();
         }
@@ -549,7 +549,7 @@ namespace Polenter.Cytenia
         /// <summary>
         /// EventHandler - Statustooltip aktualisieren
         /// </summary>
-        private void OnRichEditFinishedEditing(object sender, EventArgs e)
+        private void OnDictionariesChanged(object sender, EventArgs e)
         {
             UpdateStatusTooltip();
         }
@@ -557,7 +557,7 @@ namespace Polenter.Cytenia
         /// <summary>
         /// EventHandler - Wörterbuchliste anzeigen
         /// </summary>
-        private void OnItemClickCommand(object sender, ItemClickEventArgs e)
+        private void OnDictionaryCountItemClick(object sender, ItemClickEventArgs e)
         {
             ShowDictionaryList();
         }
