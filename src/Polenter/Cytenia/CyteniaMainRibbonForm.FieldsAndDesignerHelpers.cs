@@ -1053,82 +1053,82 @@ namespace Polenter.Cytenia
             return Glyphs.print_32_32_32;
         }
 
-        internal static object GetNewItemGlyph()
+        internal static object GetInsertVariableGlyph()
         {
             return Glyphs.macros_new_16_16_32;
         }
 
-        internal static object GetNewItemLargeGlyph()
+        internal static object GetInsertVariableLargeGlyph()
         {
             return Glyphs.macros_new_32_32_32;
         }
 
-        internal static object GetOpenItemLargeGlyph()
+        internal static object GetEditVariableValuesLargeGlyph()
         {
             return Glyphs.macros_edit_32_32_32;
         }
 
-        internal static object GetSaveItemGlyph()
+        internal static object GetEditVariableSchemasGlyph()
         {
             return Glyphs.macros_measure_16_16_32;
         }
 
-        internal static object GetSaveItemLargeGlyph()
+        internal static object GetEditVariableSchemasLargeGlyph()
         {
             return Glyphs.macros_measure_32_32_32;
         }
 
-        internal static object GetBackstagePrintGlyph()
+        internal static object GetDownloadUpdateGlyph()
         {
             return Glyphs.download_16_16_32;
         }
 
-        internal static object GetBackstagePrintLargeGlyph()
+        internal static object GetDownloadUpdateLargeGlyph()
         {
             return Glyphs.download_32_32_32;
         }
 
-        internal static object GetShareGlyph()
+        internal static object GetCheckForUpdatesGlyph()
         {
             return Glyphs.download_find_16_16_32;
         }
 
-        internal static object GetShareLargeGlyph()
+        internal static object GetCheckForUpdatesLargeGlyph()
         {
             return Glyphs.download_find_32_32_32;
         }
 
-        internal static object GetCloseGlyph()
+        internal static object GetUpdateFieldsGlyph()
         {
             return Glyphs.macros_update_16_16_32;
         }
 
-        internal static object GetCloseLargeGlyph()
+        internal static object GetUpdateFieldsLargeGlyph()
         {
             return Glyphs.macros_update_32_32_32;
         }
 
-        internal static object GetReloadLargeGlyph()
+        internal static object GetHelpPageLargeGlyph()
         {
             return Glyphs.internet_32_32_32;
         }
 
-        internal static object GetCloseDocumentGlyph()
+        internal static object GetSupportMailGlyph()
         {
             return Glyphs.email_16_16_32;
         }
 
-        internal static object GetCloseDocumentLargeGlyph()
+        internal static object GetSupportMailLargeGlyph()
         {
             return Glyphs.email_32_32_32;
         }
 
-        internal static object GetRecentDocumentsGlyph()
+        internal static object GetActivateGlyph()
         {
             return Glyphs.key_hand_16_16_32;
         }
 
-        internal static object GetRecentDocumentsLargeGlyph()
+        internal static object GetActivateLargeGlyph()
         {
             return Glyphs.key_hand_32_32_32;
         }
@@ -1138,42 +1138,42 @@ namespace Polenter.Cytenia
             return Glyphs.info_16_16_32;
         }
 
-        internal static object GetStatusInfoLargeGlyph()
+        internal static object GetDictionaryCountLargeGlyph()
         {
             return Glyphs.book_open_32_32_32;
         }
 
-        internal static object GetLanguageGlyph()
+        internal static object GetBuyGlyph()
         {
             return Glyphs.internet_16_16_32;
         }
 
-        internal static object GetLanguageLargeGlyph()
+        internal static object GetBuyLargeGlyph()
         {
             return Glyphs.internet_32_32_32;
         }
 
-        internal static object GetAutoSaveGlyph()
+        internal static object GetMailMergeDataSourceGlyph()
         {
             return Glyphs.database_gear_16_16_32;
         }
 
-        internal static object GetAutoSaveLargeGlyph()
+        internal static object GetMailMergeDataSourceLargeGlyph()
         {
             return Glyphs.database_gear_32_32_32;
         }
 
-        internal static object GetMailMergeFinishLargeGlyph()
+        internal static object GetVariableMappingsLargeGlyph()
         {
             return Glyphs.mailing_fields_32_32_32;
         }
 
-        internal static object GetAboutGlyph()
+        internal static object GetStartMailMergeGlyph()
         {
             return Glyphs.mailing_start_merge_execute_16_16_32;
         }
 
-        internal static object GetAboutLargeGlyph()
+        internal static object GetStartMailMergeLargeGlyph()
         {
             return Glyphs.mailing_start_merge_execute_32_32_32;
         }
