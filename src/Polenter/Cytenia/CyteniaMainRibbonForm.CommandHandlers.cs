@@ -78,7 +78,7 @@ namespace Polenter.Cytenia
             if (IsTextEmpty(GetUpdateProductUrl(Options.System)))
                 return;
 
-            StartProcess(((SystemOptions)Options.System).UpdateProductUrl);
+            StartProcess(Options.System.UpdateProductUrl);
         }
 
         private void OpenHelpPage(object sender, ItemClickEventArgs e)
@@ -190,7 +190,7 @@ namespace Polenter.Cytenia
                 }
 
                 // remember that we have now checked for new version
-                ((SystemOptions)Options.System).LastTimeAutoUpdateCheck = DateTime.Now.Date;
+                Options.System.LastTimeAutoUpdateCheck = DateTime.Now.Date;
 
                 // The stored version and URL are replaced only when a response exists, so a
                 // missing response keeps the earlier values.

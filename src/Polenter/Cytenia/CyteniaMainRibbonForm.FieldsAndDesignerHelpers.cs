@@ -157,7 +157,7 @@ namespace Polenter.Cytenia
             SetBarItemEnabled(updateFieldsItem, hasFields);
             // A null result from BuildMailMergeData means there is no usable data source, which
             // disables the variable mappings and the mail-merge start.
-            bool hasMailMergeData = !(BuildMailMergeData(GetMailMergeDataSource(GetCyteniaDocument(documentEditor))) == null);
+            bool hasMailMergeData = BuildMailMergeData(GetMailMergeDataSource(GetCyteniaDocument(documentEditor))) != null;
             bool hasLicense = HasValidLicense();
             SetBarItemEnabled(mailMergeDataSourceItem, !hasLicense);
             SetBarItemEnabled(variableMappingsItem, hasFields && hasMailMergeData);
@@ -167,7 +167,7 @@ namespace Polenter.Cytenia
             if (IsNewerVersion(GetUpdateProductVersion(GetSystemOptions(GetOptionsStorage()))))
             {
                 SetBarItemVisibility(downloadUpdateItem, BarItemVisibility.Always);
-                ((BarItem)checkForUpdatesItem).Visibility = BarItemVisibility.Never;
+                checkForUpdatesItem.Visibility = BarItemVisibility.Never;
                 return;
             }
             SetBarItemVisibility(downloadUpdateItem, BarItemVisibility.Never);
@@ -200,13 +200,13 @@ namespace Polenter.Cytenia
 
         private void ShowFieldResults()
         {
-            ShowAllFieldResultsCommand command = new ShowAllFieldResultsCommand((IRichEditControl)documentEditor);
+            ShowAllFieldResultsCommand command = new ShowAllFieldResultsCommand(documentEditor);
             ExecuteCommand(command);
         }
 
         private void ShowFieldCodes()
         {
-            ShowAllFieldCodesCommand command = new ShowAllFieldCodesCommand((IRichEditControl)documentEditor);
+            ShowAllFieldCodesCommand command = new ShowAllFieldCodesCommand(documentEditor);
             ExecuteCommand(command);
         }
 
@@ -231,7 +231,7 @@ namespace Polenter.Cytenia
         private void RefreshContextTabs(object sender, EventArgs args)
         {
             SetPageCategoryVisible(tableToolsCategory, HasTableSelection(documentEditor));
-            ((RibbonPageCategory)floatingPictureToolsCategory).Visible = HasFloatingObjectSelected(documentEditor);
+            floatingPictureToolsCategory.Visible = HasFloatingObjectSelected(documentEditor);
         }
 
         internal void RefreshRibbonState()
@@ -389,7 +389,7 @@ namespace Polenter.Cytenia
             {
                 return;
             }
-            ((Form)mailMergeProgressForm).Close();
+            mailMergeProgressForm.Close();
             mailMergeProgressForm = null;
         }
 

@@ -121,7 +121,7 @@ namespace Polenter.Cytenia
             RegisterRichEditServices(this);
 
             // neuer Hauptspellchecker
-            GlobalServices.SetSpellChecker(new SpellCheckerController(this.spellChecker, ((SystemOptions)this.Options.System).DictionaryDirectory));
+            GlobalServices.SetSpellChecker(new SpellCheckerController(this.spellChecker, this.Options.System.DictionaryDirectory));
 
             GlobalServices.SetAppContext(new LicensedFileWatcher(this.fileWatcher));
         }
@@ -157,7 +157,7 @@ namespace Polenter.Cytenia
         {
             base.OnLoad(e);
 
-            if (this.DesignMode == true)
+            if (this.DesignMode)
             {
                 return;
             }
@@ -167,8 +167,8 @@ namespace Polenter.Cytenia
                 InitializeTooltips();
 
                 // Spellchecker-Optionen aus den gespeicherten Optionen übernehmen
-                IOptionsSpellings spellingOptions = (IOptionsSpellings)((SpellChecker)this.documentEditor.SpellChecker).GetSpellCheckerOptions(this.documentEditor);
-                ((OptionsStorage)this.Options).SpellChecker.CopyTo(spellingOptions);
+                IOptionsSpellings spellingOptions = ((SpellChecker)this.documentEditor.SpellChecker).GetSpellCheckerOptions(this.documentEditor);
+                this.Options.SpellChecker.CopyTo(spellingOptions);
 
                 // The provider must exist before SubscribeEvents, which attaches to its
                 // PageInfoChanged event.
@@ -224,7 +224,7 @@ namespace Polenter.Cytenia
         /// </summary>
         protected override void OnClosed(EventArgs e)
         {
-            ((OptionsStorage)this.Options).SpellChecker.CopyFrom((IOptionsSpellings)((SpellChecker)this.documentEditor.SpellChecker).GetSpellCheckerOptions(this.documentEditor));
+            this.Options.SpellChecker.CopyFrom(((SpellChecker)this.documentEditor.SpellChecker).GetSpellCheckerOptions(this.documentEditor));
 
             this.Options.Save();
             ReleaseUiClock();
@@ -249,9 +249,9 @@ namespace Polenter.Cytenia
 
             // The one-shot reset flag is cleared and saved at once, so it takes effect for a
             // single start only.
-            if (((OptionsStorage)this.Options).System.ResetActivationPrompt)
+            if (this.Options.System.ResetActivationPrompt)
             {
-                ((OptionsStorage)this.Options).System.ResetActivationPrompt = false;
+                this.Options.System.ResetActivationPrompt = false;
                 this.Options.System.Save();
             }
 
@@ -510,7 +510,7 @@ namespace Polenter.Cytenia
         {
             using (
                 MailMergeDataSourceSelectorXtraForm mailMergeForm =
-                    new MailMergeDataSourceSelectorXtraForm((MailMergeContext)GlobalServices.GetMainRibbon().documentEditor.GetOrCreateDocument().MailMergeContext))
+                    new MailMergeDataSourceSelectorXtraForm(GlobalServices.GetMainRibbon().documentEditor.GetOrCreateDocument().MailMergeContext))
             {
                 if (mailMergeForm.ShowDialog() == DialogResult.OK)
                 {
