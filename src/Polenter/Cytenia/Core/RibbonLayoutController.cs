@@ -149,14 +149,14 @@ namespace Polenter.Cytenia.Core
         {
             // Both files go in the per-user application data folder under fixed names, so saving
             // overwrites the previous layout.
-            string folder = (string) ClientSystemTools.GetApplicationDataFolder();
+            string folder = ClientSystemTools.GetApplicationDataFolder();
 
             return Path.Combine(folder, "Layout.xml");
         }
 
         private string GetQuickBarFileName()
         {
-            string folder = (string) ClientSystemTools.GetApplicationDataFolder();
+            string folder = ClientSystemTools.GetApplicationDataFolder();
 
             return Path.Combine(folder, "QuickBar.xml");
         }

@@ -21,27 +21,27 @@ namespace Polenter.Cytenia.Core
 			{
 				// Lock-free subscribe: retry the combine until no other thread has swapped the
 				// delegate in between.
-				EventHandler eventHandler = this.secondElapsed;
-				EventHandler eventHandler2;
+				EventHandler handler = this.secondElapsed;
+				EventHandler assumed;
 				do
 				{
-					eventHandler2 = eventHandler;
-					EventHandler value2 = (EventHandler)Delegate.Combine(eventHandler2, value);
-					eventHandler = Interlocked.CompareExchange<EventHandler>(ref this.secondElapsed, value2, eventHandler2);
+					assumed = handler;
+					EventHandler newValue = (EventHandler)Delegate.Combine(assumed, value);
+					handler = Interlocked.CompareExchange<EventHandler>(ref this.secondElapsed, newValue, assumed);
 				}
-				while (eventHandler != eventHandler2);
+				while (handler != assumed);
 			}
 			remove
 			{
-				EventHandler eventHandler = this.secondElapsed;
-				EventHandler eventHandler2;
+				EventHandler handler = this.secondElapsed;
+				EventHandler assumed;
 				do
 				{
-					eventHandler2 = eventHandler;
-					EventHandler value2 = (EventHandler)Delegate.Remove(eventHandler2, value);
-					eventHandler = Interlocked.CompareExchange<EventHandler>(ref this.secondElapsed, value2, eventHandler2);
+					assumed = handler;
+					EventHandler newValue = (EventHandler)Delegate.Remove(assumed, value);
+					handler = Interlocked.CompareExchange<EventHandler>(ref this.secondElapsed, newValue, assumed);
 				}
-				while (eventHandler != eventHandler2);
+				while (handler != assumed);
 			}
 		}
 		public UITimer()
