@@ -47,7 +47,7 @@ namespace Polenter.Cytenia
                 // reuse the same delegate.
                 if (variableNameSelector == null)
                 {
-                    variableNameSelector = new Func<VariableDefinition, string>(GetVariableText);
+                    variableNameSelector = new Func<VariableDefinition, string>(GetVariableName);
                 }
                 IEnumerable<string> names = ((IEnumerable<VariableDefinition>)definitions).Select(variableNameSelector);
                 // The proposed name is the variable caption made unique against every existing
@@ -270,7 +270,7 @@ namespace Polenter.Cytenia
                     OpenTemplateDocument(((CyteniaMainRibbonForm)GetMainRibbon()).documentEditor, GetStartupOpenFile(startingArgument));
                     return;
                 }
-                LoadDocumentKeepingBackup(((CyteniaMainRibbonForm)GetMainRibbon()).RichEditControl, GetStartupOpenFile(startingArgument));
+                LoadDocumentSavingOldOne(((CyteniaMainRibbonForm)GetMainRibbon()).RichEditControl, GetStartupOpenFile(startingArgument));
             }
             catch (Exception ex)
             {
@@ -393,7 +393,7 @@ namespace Polenter.Cytenia
             mailMergeProgressForm = null;
         }
 
-        private static string GetVariableText(Polenter.Cytenia.Data.VariableDefinition definition)
+        private static string GetVariableName(Polenter.Cytenia.Data.VariableDefinition definition)
         {
             return (string)GetVariableDefinitionName(definition);
         }

@@ -665,7 +665,7 @@ namespace Polenter.Cytenia
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool LoadDocumentKeepingBackup(object control, object fileName)
+        internal static bool LoadDocumentSavingOldOne(object control, object fileName)
         {
             // This loads the file while keeping the current document saved, as the callee's name
             // states. It returns false when loading fails.
