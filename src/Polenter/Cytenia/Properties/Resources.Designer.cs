@@ -51,8 +51,8 @@ namespace Polenter.Cytenia.Properties {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                object obj2 = ResourceManager.GetObject("Cytenia_214x80", resourceCulture);
-                return (System.Drawing.Bitmap) obj2;
+                object obj = ResourceManager.GetObject("Cytenia_214x80", resourceCulture);
+                return (System.Drawing.Bitmap) obj;
             }
         }
 
@@ -61,8 +61,8 @@ namespace Polenter.Cytenia.Properties {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                object obj2 = ResourceManager.GetObject("polenter_text_029", resourceCulture);
-                return (System.Drawing.Bitmap) obj2;
+                object obj = ResourceManager.GetObject("polenter_text_029", resourceCulture);
+                return (System.Drawing.Bitmap) obj;
             }
         }
 
