@@ -291,7 +291,7 @@ namespace Polenter.Cytenia
         private void SelectVariablesPage()
         {
             // Whenever the document defines at least one variable, the variables page is selected.
-            if (GetVariableDefinitionCount(GetVariableDefinitions(documentEditor.GetOrCreateDocument())) > 0)
+            if (documentEditor.GetOrCreateDocument().VariableDefinitions.Count > 0)
                 Ribbon.SelectedPage = variablesPage;
         }
 
@@ -412,20 +412,20 @@ namespace Polenter.Cytenia
 
             // The variables are refreshed before counting, so the count reflects the current
             // document.
-            RefreshDocumentVariables(((CyteniaMainRibbonForm)GetMainRibbon()).documentEditor);
+            GlobalServices.GetMainRibbon().documentEditor.UpdateVariables();
 
             // With no definitions there is nothing to edit, so no dialog opens.
-            if (GetVariableDefinitionCount(GetVariableDefinitions(GetCyteniaDocument(GlobalServices.GetMainRibbon().documentEditor))) == 0)
+            if (GlobalServices.GetMainRibbon().documentEditor.GetOrCreateDocument().VariableDefinitions.Count == 0)
                 return;
 
             // The dialog edits a copy; the document's definitions are replaced only on OK, so
             // Cancel leaves them unchanged.
-            var variableDefinitions = new VariableDefinitionCollection((IEnumerable<VariableDefinition>)GetVariableDefinitions(GetCyteniaDocument(((CyteniaMainRibbonForm)GetMainRibbon()).documentEditor)));
+            var variableDefinitions = new VariableDefinitionCollection(GlobalServices.GetMainRibbon().documentEditor.GetOrCreateDocument().VariableDefinitions);
             using (var dlg = new EditVariableSchemasXtraForm(variableDefinitions))
             {
                 if (dlg.ShowDialog() == DialogResult.OK)
                 {
-                    ((VariableDefinitionCollection)GetVariableDefinitions(GetCyteniaDocument(GlobalServices.GetMainRibbon().documentEditor))).CopyFrom((IEnumerable<VariableDefinition>)variableDefinitions);
+                    GlobalServices.GetMainRibbon().documentEditor.GetOrCreateDocument().VariableDefinitions.CopyFrom(variableDefinitions);
                     UpdateFields();
                 }
             }
@@ -437,23 +437,22 @@ namespace Polenter.Cytenia
             if (IsDocumentProtected(GetRichEditDocument(documentEditor)))
                 return;
 
-            var session = (CyteniaMainRibbonForm)GetMainRibbon();
-            RefreshDocumentVariables(session.documentEditor);
+            GlobalServices.GetMainRibbon().documentEditor.UpdateVariables();
 
             // With no definitions there is nothing to fill in, so no dialog opens.
-            if (GetVariableDefinitionCount(GetVariableDefinitions(GetCyteniaDocument(((CyteniaMainRibbonForm)GetMainRibbon()).documentEditor))) == 0)
+            if (GlobalServices.GetMainRibbon().documentEditor.GetOrCreateDocument().VariableDefinitions.Count == 0)
                 return;
 
             // Values and definitions are copied so that Cancel leaves the document untouched; on
             // OK both are written back before the fields update.
-            var variableValues = new VariableValueCollection((IEnumerable<VariableValue>)GetVariableValues(GetCyteniaDocument(((CyteniaMainRibbonForm)GetMainRibbon()).documentEditor)));
-            var variableDefinitions = new VariableDefinitionCollection((IEnumerable<VariableDefinition>)GetVariableDefinitions(GetCyteniaDocument(((CyteniaMainRibbonForm)GetMainRibbon()).documentEditor)));
+            var variableValues = new VariableValueCollection(GlobalServices.GetMainRibbon().documentEditor.GetOrCreateDocument().VariableValues);
+            var variableDefinitions = new VariableDefinitionCollection(GlobalServices.GetMainRibbon().documentEditor.GetOrCreateDocument().VariableDefinitions);
             using (var dlg = new EditVariableValuesXtraForm(variableValues, variableDefinitions))
             {
                 if (dlg.ShowDialog() == DialogResult.OK)
                 {
-                    ((VariableValueCollection)GetVariableValues(GetCyteniaDocument(((CyteniaMainRibbonForm)GetMainRibbon()).documentEditor))).CopyFrom((IEnumerable<VariableValue>)variableValues);
-                    ((VariableDefinitionCollection)GetVariableDefinitions(GetCyteniaDocument(((CyteniaMainRibbonForm)GetMainRibbon()).documentEditor))).CopyFrom((IEnumerable<VariableDefinition>)variableDefinitions);
+                    GlobalServices.GetMainRibbon().documentEditor.GetOrCreateDocument().VariableValues.CopyFrom(variableValues);
+                    GlobalServices.GetMainRibbon().documentEditor.GetOrCreateDocument().VariableDefinitions.CopyFrom(variableDefinitions);
                     UpdateFields();
                 }
             }

@@ -38,18 +38,18 @@ namespace Polenter.Cytenia
             }
             // Refreshes the variables before the dialog opens so the name list built below
             // reflects the document's current definitions.
-            RefreshDocumentVariables(GlobalServices.GetMainRibbon().documentEditor);
-            InsertVariableXtraForm form = new Polenter.Cytenia.UI.Variables.InsertVariableXtraForm((CyteniaDocument)GetCyteniaDocument(GetRichEditControl(GetMainRibbon())));
+            GlobalServices.GetMainRibbon().documentEditor.UpdateVariables();
+            InsertVariableXtraForm form = new Polenter.Cytenia.UI.Variables.InsertVariableXtraForm(GlobalServices.GetMainRibbon().RichEditControl.GetOrCreateDocument());
             try
             {
-                object definitions = GetVariableDefinitions(((CyteniaMainRibbonForm)GetMainRibbon()).documentEditor.GetOrCreateDocument());
+                VariableDefinitionCollection definitions = GlobalServices.GetMainRibbon().documentEditor.GetOrCreateDocument().VariableDefinitions;
                 // The selector is created on first use and cached in a field, so later inserts
                 // reuse the same delegate.
                 if (variableNameSelector == null)
                 {
                     variableNameSelector = new Func<VariableDefinition, string>(GetVariableName);
                 }
-                IEnumerable<string> names = ((IEnumerable<VariableDefinition>)definitions).Select(variableNameSelector);
+                IEnumerable<string> names = definitions.Select(variableNameSelector);
                 // The proposed name is the variable caption made unique against every existing
                 // definition name, so the dialog never starts with a duplicate.
                 SetInsertVariableName(form, UniqueNames.GenerateUniqueName((string)GetVariableCaption(), names));
@@ -61,7 +61,7 @@ namespace Polenter.Cytenia
                 // The field is added with the dialog's result as its code. Variables are pushed to
                 // the exporter before the update, so the field can resolve against current values.
                 DevExpress.XtraRichEdit.API.Native.Field field = AddFieldAtCaret(form.Result);
-                PopulateValueCache(formattedValueCache, GetCyteniaDocument(((CyteniaMainRibbonForm)GetMainRibbon()).documentEditor));
+                PopulateValueCache(formattedValueCache, GlobalServices.GetMainRibbon().documentEditor.GetOrCreateDocument());
                 UpdateItemVisibility();
                 UpdateField(field);
                 // A field whose result is empty after the update is shown as its code, so an
@@ -124,7 +124,7 @@ namespace Polenter.Cytenia
         /// </summary>
         private void UpdateFields()
         {
-            PopulateValueCache(formattedValueCache, GetCyteniaDocument(((CyteniaMainRibbonForm)GetMainRibbon()).documentEditor));
+            PopulateValueCache(formattedValueCache, GlobalServices.GetMainRibbon().documentEditor.GetOrCreateDocument());
             DevExpress.XtraRichEdit.API.Native.Section section = ((DevExpress.Office.ISimpleCollection<DevExpress.XtraRichEdit.API.Native.Section>)GetDocumentSections(documentEditor.Document))[0];
             DevExpress.XtraRichEdit.API.Native.SubDocument header = (DevExpress.XtraRichEdit.API.Native.SubDocument)BeginHeaderUpdate(section);
             ((DevExpress.XtraRichEdit.API.Native.FieldCollection)GetSubDocumentFields(header)).Update();
@@ -157,7 +157,7 @@ namespace Polenter.Cytenia
             SetBarItemEnabled(updateFieldsItem, hasFields);
             // A null result from BuildMailMergeData means there is no usable data source, which
             // disables the variable mappings and the mail-merge start.
-            bool hasMailMergeData = BuildMailMergeData(GetMailMergeDataSource(GetCyteniaDocument(documentEditor))) != null;
+            bool hasMailMergeData = BuildMailMergeData(GetMailMergeDataSource(documentEditor.GetOrCreateDocument())) != null;
             bool hasLicense = HasValidLicense();
             SetBarItemEnabled(mailMergeDataSourceItem, !hasLicense);
             SetBarItemEnabled(variableMappingsItem, hasFields && hasMailMergeData);
@@ -267,10 +267,10 @@ namespace Polenter.Cytenia
                 }
                 if (startingArgument.OpenMode == OpenMode.CreateDocumentFromTemplate)
                 {
-                    OpenTemplateDocument(((CyteniaMainRibbonForm)GetMainRibbon()).documentEditor, GetStartupOpenFile(startingArgument));
+                    OpenTemplateDocument(GlobalServices.GetMainRibbon().documentEditor, GetStartupOpenFile(startingArgument));
                     return;
                 }
-                LoadDocumentSavingOldOne(((CyteniaMainRibbonForm)GetMainRibbon()).RichEditControl, GetStartupOpenFile(startingArgument));
+                LoadDocumentSavingOldOne(GlobalServices.GetMainRibbon().RichEditControl, GetStartupOpenFile(startingArgument));
             }
             catch (Exception ex)
             {

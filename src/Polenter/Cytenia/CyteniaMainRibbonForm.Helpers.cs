@@ -272,19 +272,6 @@ namespace Polenter.Cytenia
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetVariableDefinitions(object document)
-        {
-            return ((CyteniaDocument)document).VariableDefinitions;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static int GetVariableDefinitionCount(object definitions)
-        {
-            // This counts the definitions, not the variable fields placed in the document.
-            return ((Collection<VariableDefinition>)definitions).Count;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetRichEditDocument(object control)
         {
             return ((RichEditControl)control).Document;
@@ -455,32 +442,6 @@ namespace Polenter.Cytenia
             // When this is true, editing commands such as inserting a field are expected to be
             // blocked by the caller.
             return ((Document)document).IsDocumentProtected;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetMainRibbon()
-        {
-            return GlobalServices.GetMainRibbon();
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void RefreshDocumentVariables(object control)
-        {
-            ((CustomRichEditControl)control).UpdateVariables();
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetVariableValues(object document)
-        {
-            // These are the values, kept apart from the definitions above. The cache formats them
-            // for display.
-            return ((CyteniaDocument)document).VariableValues;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetRichEditControl(object form)
-        {
-            return ((CyteniaMainRibbonForm)form).RichEditControl;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -949,12 +910,6 @@ namespace Polenter.Cytenia
         internal static void DisposeComponent(object component)
         {
             ((IDisposable)component).Dispose();
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetCyteniaDocument(object control)
-        {
-            return ((CustomRichEditControl)control).GetOrCreateDocument();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
