@@ -5,6 +5,7 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using App.Cryptography;
+using Connectivity;
 using DevExpress.Utils;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
@@ -37,7 +38,7 @@ namespace Polenter.Cytenia
 
             using (var dialog = new DictionaryListXtraForm())
             {
-                SetActiveDictionaries(dialog, documentEditor.GetSpellCheckerDictionaries());
+                dialog.ActiveDictionaries = documentEditor.GetSpellCheckerDictionaries();
 
                 // Closing the dialog without OK leaves the editor's dictionaries unchanged.
                 if (dialog.ShowDialog() != DialogResult.OK)
@@ -45,17 +46,17 @@ namespace Polenter.Cytenia
 
                 using (new WaitCursorScope())
                 {
-                    ApplySpellCheckDictionaries(documentEditor, GetActiveDictionaries(dialog));
+                    documentEditor.SetSpellCheckerDictionaries(dialog.ActiveDictionaries);
                     // Spelling is checked again after the dictionaries change, so the marks
                     // reflect the new set.
                     CheckSpelling(documentEditor, true);
 
                     // The choice becomes the default and is saved to the document options only
                     // when the dialog's default option is set.
-                    if (GetUseAsDefaultSettings(dialog))
+                    if (dialog.UseAsDefaultProgramSettings)
                     {
-                        SetDefaultDictionaries(GetDocumentOptions(Options), GetActiveDictionaries(dialog));
-                        SaveDocumentOptions(GetDocumentOptions(Options));
+                        Options.Document.DefaultDictionaries = dialog.ActiveDictionaries;
+                        Options.Document.Save();
                     }
                 }
             }
@@ -75,7 +76,7 @@ namespace Polenter.Cytenia
         private void OpenProductUpdatePage(object sender, ItemClickEventArgs e)
         {
             // With no update URL known, nothing is opened.
-            if (IsTextEmpty(GetUpdateProductUrl(Options.System)))
+            if (string.IsNullOrEmpty(Options.System.UpdateProductUrl))
                 return;
 
             StartProcess(Options.System.UpdateProductUrl);
@@ -299,27 +300,27 @@ namespace Polenter.Cytenia
         {
             SetApplicationCaption(Ribbon, GetProductName());
 
-            var saveOptions = GetDocumentSaveOptions(GetEditorOptions(documentEditor));
+            var saveOptions = documentEditor.Options.DocumentSaveOptions;
             string caption;
             string statusText;
             // An unsaved document has no current file name, so the default file name is shown
             // instead.
-            if (IsTextEmpty(GetCurrentFileName(saveOptions)))
+            if (string.IsNullOrEmpty(saveOptions.CurrentFileName))
             {
-                caption = (string)GetFileNameOnly(GetDefaultFileName(saveOptions));
-                statusText = (string)ResolveStoragePath(GetDefaultFileName(saveOptions));
+                caption = Path.GetFileName(saveOptions.DefaultFileName);
+                statusText = ConnectivityChecker.ResolveStoragePath(saveOptions.DefaultFileName);
             }
             else
             {
-                caption = (string)GetFileNameOnly(GetCurrentFileName(saveOptions));
-                statusText = (string)GetCurrentFileName(saveOptions);
+                caption = Path.GetFileName(saveOptions.CurrentFileName);
+                statusText = saveOptions.CurrentFileName;
             }
 
             // A matching suffix is removed, compared case-insensitively in the current culture.
             if (EndsWithText(caption, ResourceDecryptor.GetString(5348), StringComparison.CurrentCultureIgnoreCase))
-                caption = (string)GetBaseFileName(caption);
+                caption = Path.GetFileNameWithoutExtension(caption);
 
-            SetApplicationDocumentCaption(Ribbon, caption);
+            Ribbon.ApplicationDocumentCaption = caption;
             SetItemCaption(filePathItem, statusText);
             // Clicking the file path opens the document's folder (OnFilePathItemClick starts the Hint).
             filePathItem.Hint = Path.IsPathRooted(statusText) ? Path.GetDirectoryName(statusText) : string.Empty;
@@ -341,18 +342,18 @@ namespace Polenter.Cytenia
 
         private void ConfigureBackstageTabs()
         {
-            var backStageViewTabActive = (BackstageViewTabItem)GetSelectedBackstageTab(backstageControl);
+            var backStageViewTabActive = backstageControl.SelectedTab;
             if (backStageViewTabActive == null)
                 return;
 
             // Only the first child control of the tab content is inspected; a tab whose first
             // child is not an ITabNavigator is left as it is.
-            var content = ((Control.ControlCollection)GetControls(GetBackstageTabContent(backStageViewTabActive)))[0];
+            var content = backStageViewTabActive.ContentControl.Controls[0];
             var navigator = content as ITabNavigator;
             if (navigator == null)
                 return;
 
-            EnterBackstageTab(navigator);
+            navigator.EnterTab();
         }
 
         #endregion
@@ -364,16 +365,16 @@ namespace Polenter.Cytenia
             if (!IsInitialized())
                 return;
 
-            var val = (string)GetVariableValueByName(formattedValueCache, GetCalculatedVariableName(e));
+            var val = formattedValueCache.GetFormattedValue(e.VariableName);
             // A null value means the exporter has no such variable; Handled is set to false so the
             // editor applies its own handling.
             if (val == null)
             {
-                SetVariableHandled(e, false);
+                e.Handled = false;
                 return;
             }
 
-            SetVariableValue(e, val);
+            e.Value = val;
             e.Handled = true;
         }
 

@@ -39,60 +39,6 @@ namespace Polenter.Cytenia
 {
     public partial class CyteniaMainRibbonForm : RibbonForm
     {
-        /// <summary>
-        /// Every helper takes and returns object and casts inside. A wrong runtime type throws
-        /// InvalidCastException. A null goes through the cast and then fails with
-        /// NullReferenceException when a member is touched. NoInlining keeps each helper as its own
-        /// stack frame.
-        /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetActiveDictionaries(object form, object dictionaries)
-        {
-            ((DictionaryListXtraForm)form).ActiveDictionaries = (string[])dictionaries;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetActiveDictionaries(object form)
-        {
-            // This hands back the form's array itself, not a copy, so callers that change its
-            // elements change the form's selection.
-            return ((DictionaryListXtraForm)form).ActiveDictionaries;
-        }
-
-        /// <summary>
-        /// The dictionaries go into the editor control's spell checker and take effect for the open
-        /// document.
-        /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void ApplySpellCheckDictionaries(object control, object dictionaries)
-        {
-            ((CustomRichEditControl)control).SetSpellCheckerDictionaries((string[])dictionaries);
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool GetUseAsDefaultSettings(object form)
-        {
-            // When this is true, the caller is expected to write the same list into the document
-            // options as the program default.
-            return ((DictionaryListXtraForm)form).UseAsDefaultProgramSettings;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetDocumentOptions(object storage)
-        {
-            return ((OptionsStorage)storage).Document;
-        }
-
-        /// <summary>
-        /// This only sets the array on the options object; writing it to storage is up to the
-        /// caller.
-        /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetDefaultDictionaries(object options, object dictionaries)
-        {
-            ((DocumentOptions)options).DefaultDictionaries = (string[])dictionaries;
-        }
-
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetLanguageSuffix()
         {
@@ -111,21 +57,6 @@ namespace Polenter.Cytenia
         internal static void StartProcess(object fileName)
         {
             AppHelpers.StartProcessQuietly((string)fileName);
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetUpdateProductUrl(object options)
-        {
-            // This may be null or empty until an update check has stored a URL. Callers test it
-            // with IsTextEmpty.
-            return ((SystemOptions)options).UpdateProductUrl;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool IsTextEmpty(object text)
-        {
-            // Null and "" both count as empty. Whitespace does not, so " " returns false.
-            return string.IsNullOrEmpty((string)text);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -328,99 +259,11 @@ namespace Polenter.Cytenia
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetCurrentFileName(object options)
-        {
-            // This may be null or empty for a document that has never been saved. The caller then
-            // falls back to DefaultFileName.
-            return ((DocumentSaveOptions)options).CurrentFileName;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetFileNameOnly(object path)
-        {
-            // For example, C:\Docs\letter.rtf becomes letter.rtf. A path with invalid characters
-            // throws ArgumentException.
-            return Path.GetFileName((string)path);
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetDefaultFileName(object options)
-        {
-            return ((DocumentSaveOptions)options).DefaultFileName;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object ResolveStoragePath(object key)
-        {
-            return ConnectivityChecker.ResolveStoragePath((string)key);
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool EndsWithText(object text, object value, StringComparison comparison)
         {
             // A null text throws NullReferenceException and a null value throws
             // ArgumentNullException. The caller chooses case sensitivity.
             return ((string)text).EndsWith((string)value, comparison);
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetBaseFileName(object path)
-        {
-            // For example, C:\Docs\letter.rtf becomes letter. Only the last extension is removed,
-            // so a.b.rtf becomes a.b.
-            return Path.GetFileNameWithoutExtension((string)path);
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetApplicationDocumentCaption(object ribbon, object caption)
-        {
-            ((RibbonControl)ribbon).ApplicationDocumentCaption = (string)caption;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetSelectedBackstageTab(object backstageView)
-        {
-            return ((BackstageViewControl)backstageView).SelectedTab;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetBackstageTabContent(object tab)
-        {
-            // This may be null for a tab with no content control. The caller then casts it to
-            // ITabNavigator.
-            return ((BackstageViewTabItem)tab).ContentControl;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void EnterBackstageTab(object navigator)
-        {
-            ((ITabNavigator)navigator).EnterTab();
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetCalculatedVariableName(object args)
-        {
-            return ((CalculateDocumentVariableEventArgs)args).VariableName;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetVariableValueByName(object cache, object name)
-        {
-            // The value comes from the cache filled by PopulateValueCache, so it reflects the
-            // document as of the last Populate.
-            return ((FormattedValueCache)cache).GetFormattedValue((string)name);
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetVariableHandled(object args, bool handled)
-        {
-            ((CalculateDocumentVariableEventArgs)args).Handled = handled;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetVariableValue(object args, object value)
-        {
-            ((CalculateDocumentVariableEventArgs)args).Value = value;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -827,12 +670,6 @@ namespace Polenter.Cytenia
         internal static void CheckSpelling(object control, bool showDialog)
         {
             ((DevExpress.XtraSpellChecker.SpellChecker)((CustomRichEditControl)control).SpellChecker).Check((Control)control);
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SaveDocumentOptions(object options)
-        {
-            ((DocumentOptions)options).Save();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
