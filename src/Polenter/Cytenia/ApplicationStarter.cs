@@ -30,7 +30,7 @@ namespace Polenter.Cytenia
 
             // True means the argument was a dictionary file, and startup stops here even when the
             // import failed.
-            if (TryInitializeSpellChecking(argument))
+            if (TryImportDictionary(argument))
             {
                 Log.Default.WriteInfo("Dictionary imported, closing ApplicationSTArter...");
                 return;
@@ -93,7 +93,7 @@ namespace Polenter.Cytenia
             return true;
         }
 
-        private static bool TryInitializeSpellChecking(StartingArgument argument)
+        private static bool TryImportDictionary(StartingArgument argument)
         {
             string dictionaryFile = argument.OpenFile;
 
