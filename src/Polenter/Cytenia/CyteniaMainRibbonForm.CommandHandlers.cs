@@ -231,7 +231,7 @@ namespace Polenter.Cytenia
                     }
                 }
 
-                SaveOptions(Options);
+                Options.Save();
                 UpdateItemVisibility();
             }
             finally

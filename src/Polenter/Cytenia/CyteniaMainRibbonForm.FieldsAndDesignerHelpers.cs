@@ -280,23 +280,23 @@ namespace Polenter.Cytenia
         }
 
         /// <summary>
-        /// If CorrectFormPlacement reports that the stored placement needed adjusting, the
+        /// If CorrectFormBounds reports that the stored placement needed adjusting, the
         /// corrected location and size are written back and saved immediately. Maximized state is
         /// applied last, after the normal bounds are set.
         /// </summary>
         private void RestoreWindowPlacement()
         {
-            FormPlacement placement = (FormPlacement)GetMainFormOptions(GetUIOptions(GetOptionsStorage()));
+            FormPlacement placement = Options.UI.MainForm;
             base.StartPosition = FormStartPosition.Manual;
-            if (CorrectFormPlacement(this, GetFormPlacementSize(GetMainFormOptions(GetUIOptions(GetOptionsStorage()))), placement.Location))
+            if (UI.UIHelper.CorrectFormBounds(this, Options.UI.MainForm.Size, placement.Location))
             {
-                SetFormPlacementLocation(GetMainFormOptions(((OptionsStorage)GetOptionsStorage()).UI), GetFormLocation(this));
-                ((FormPlacement)GetMainFormOptions(GetUIOptions(GetOptionsStorage()))).Size = GetFormSize(this);
-                SaveOptions(GetOptionsStorage());
+                Options.UI.MainForm.Location = this.Location;
+                Options.UI.MainForm.Size = this.Size;
+                Options.Save();
             }
-            if (((FormPlacement)GetMainFormOptions(GetUIOptions(GetOptionsStorage()))).IsMaximized)
+            if (Options.UI.MainForm.IsMaximized)
             {
-                SetFormWindowState(this, FormWindowState.Maximized);
+                this.WindowState = FormWindowState.Maximized;
             }
         }
 
@@ -307,21 +307,21 @@ namespace Polenter.Cytenia
         /// </summary>
         private void SaveWindowPlacement()
         {
-            if (!IsControlVisible(this))
+            if (!this.Visible)
             {
                 return;
             }
-            if (GetFormWindowState(this) == FormWindowState.Minimized)
+            if (this.WindowState == FormWindowState.Minimized)
             {
                 return;
             }
-            SetFormPlacementMaximized(GetMainFormOptions(GetUIOptions(GetOptionsStorage())), base.WindowState == FormWindowState.Maximized);
-            if (GetFormWindowState(this) == FormWindowState.Normal)
+            Options.UI.MainForm.IsMaximized = base.WindowState == FormWindowState.Maximized;
+            if (this.WindowState == FormWindowState.Normal)
             {
-                SetFormPlacementLocation(GetMainFormOptions(GetUIOptions(GetOptionsStorage())), GetFormLocation(this));
-                SetFormPlacementSize(GetMainFormOptions(GetUIOptions(GetOptionsStorage())), base.Size);
+                Options.UI.MainForm.Location = this.Location;
+                Options.UI.MainForm.Size = base.Size;
             }
-            SaveOptions(GetOptionsStorage());
+            Options.Save();
         }
 
         /// <summary>

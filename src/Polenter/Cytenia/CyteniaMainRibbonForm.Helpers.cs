@@ -497,84 +497,6 @@ namespace Polenter.Cytenia
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetUIOptions(object storage)
-        {
-            return ((OptionsStorage)storage).UI;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetMainFormOptions(object options)
-        {
-            return ((UIOptions)options).MainForm;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static Size GetFormPlacementSize(object placement)
-        {
-            // This is the size that was saved. It is checked with CorrectFormPlacement before use,
-            // because the screen layout may have changed since.
-            return ((FormPlacement)placement).Size;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool CorrectFormPlacement(object form, Size size, Point location)
-        {
-            // This adjusts the form to the size and location so the window stays reachable. The
-            // bool comes from UIHelper.CorrectFormBounds.
-            return UIHelper.CorrectFormBounds((Form)form, size, location);
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static Point GetFormLocation(object form)
-        {
-            // In the maximized state Location and Size describe the maximized window. The saved
-            // placement therefore keeps IsMaximized on its own.
-            return ((Form)form).Location;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetFormPlacementLocation(object placement, Point location)
-        {
-            ((FormPlacement)placement).Location = location;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static Size GetFormSize(object form)
-        {
-            return ((Form)form).Size;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetFormWindowState(object form, FormWindowState state)
-        {
-            ((Form)form).WindowState = state;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool IsControlVisible(object control)
-        {
-            return ((Control)control).Visible;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static FormWindowState GetFormWindowState(object form)
-        {
-            return ((Form)form).WindowState;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetFormPlacementMaximized(object placement, bool maximized)
-        {
-            ((FormPlacement)placement).IsMaximized = maximized;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetFormPlacementSize(object placement, Size size)
-        {
-            ((FormPlacement)placement).Size = size;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool IsAutoUpdateSuppressed(object options)
         {
             return ((SystemOptions)options).SuppressAutoUpdate;
@@ -670,12 +592,6 @@ namespace Polenter.Cytenia
         internal static void CheckSpelling(object control, bool showDialog)
         {
             ((DevExpress.XtraSpellChecker.SpellChecker)((CustomRichEditControl)control).SpellChecker).Check((Control)control);
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SaveOptions(object storage)
-        {
-            ((OptionsStorage)storage).Save();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
