@@ -335,18 +335,18 @@ namespace Polenter.Cytenia
             bool isAutomatic = (bool)state;
             if (isAutomatic)
             {
-                if (IsAutoUpdateSuppressed(GetSystemOptions(GetOptionsStorage())))
+                if (Options.System.SuppressAutoUpdate)
                 {
                     return;
                 }
-                DateTime lastCheck = GetLastAutoUpdateCheckTime(GetSystemOptions(GetOptionsStorage()));
+                DateTime lastCheck = Options.System.LastTimeAutoUpdateCheck;
                 DateTime now = GlobalServices.GetLocalTimeToSecond();
-                if (IsLaterThan(lastCheck, now.AddDays(-7d)))
+                if (lastCheck > now.AddDays(-7d))
                 {
                     return;
                 }
             }
-            if (!CheckNetworkAvailable())
+            if (!Connectivity.ConnectivityChecker.CheckNetworkAvailable())
             {
                 return;
             }
@@ -358,7 +358,7 @@ namespace Polenter.Cytenia
             // Records whether the pending check was automatic, so the result handling can tell the
             // two cases apart.
             isAutomaticCheck = isAutomatic;
-            RunUpdateCheck(updateChecker);
+            updateChecker.CheckForUpdates();
         }
 
         /// <summary>
@@ -373,8 +373,8 @@ namespace Polenter.Cytenia
                 return mailMergeProgressForm;
             }
             mailMergeProgressForm = new Polenter.Cytenia.UI.MailMerge.MailMergeProgressXtraForm();
-            SetFormOwner(mailMergeProgressForm, this);
-            ShowControl(mailMergeProgressForm);
+            mailMergeProgressForm.Owner = this;
+            mailMergeProgressForm.Show();
             return mailMergeProgressForm;
         }
 

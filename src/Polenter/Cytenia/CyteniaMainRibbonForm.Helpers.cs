@@ -497,51 +497,6 @@ namespace Polenter.Cytenia
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool IsAutoUpdateSuppressed(object options)
-        {
-            return ((SystemOptions)options).SuppressAutoUpdate;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static DateTime GetLastAutoUpdateCheckTime(object options)
-        {
-            return ((SystemOptions)options).LastTimeAutoUpdateCheck;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool IsLaterThan(DateTime first, DateTime second)
-        {
-            // DateTime comparison uses ticks only and ignores Kind, so both values should be in
-            // the same time zone basis.
-            return first > second;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool CheckNetworkAvailable()
-        {
-            // This makes a network check before any update request is made.
-            return ConnectivityChecker.CheckNetworkAvailable();
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void RunUpdateCheck(object checker)
-        {
-            ((UpdateChecker)checker).CheckForUpdates();
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetFormOwner(object form, object owner)
-        {
-            ((Form)form).Owner = (Form)owner;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void ShowControl(object control)
-        {
-            ((Control)control).Show();
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetVariableDefinitionName(object definition)
         {
             return ((VariableDefinition)definition).Name;
