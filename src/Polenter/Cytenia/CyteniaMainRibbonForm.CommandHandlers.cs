@@ -68,8 +68,8 @@ namespace Polenter.Cytenia
 
         private void OpenResourceLink(object sender, ItemClickEventArgs e)
         {
-            var state = (string)GetLanguageSuffix();
-            var url = (string)FormatText(ResourceDecryptor.GetString(5324), state);
+            var languageSuffix = HelperUtilities.AppHelpers.GetLanguageSuffix();
+            var url = (string)FormatText(ResourceDecryptor.GetString(5324), languageSuffix);
             StartProcess(url);
         }
 
@@ -206,7 +206,7 @@ namespace Polenter.Cytenia
                 if (!isAutomaticCheck)
                 {
                     var dialogMessage = new StringBuilder();
-                    var currentVersion = (string)HelperUtilities.AppHelpers.GetVersion();
+                    var currentVersion = HelperUtilities.AppHelpers.GetVersion();
 
                     if (IsNewerVersion(GetUpdateProductVersion(Options.System)))
                     {

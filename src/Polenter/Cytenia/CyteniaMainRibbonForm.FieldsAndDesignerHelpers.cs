@@ -52,9 +52,9 @@ namespace Polenter.Cytenia
                 IEnumerable<string> names = definitions.Select(variableNameSelector);
                 // The proposed name is the variable caption made unique against every existing
                 // definition name, so the dialog never starts with a duplicate.
-                SetInsertVariableName(form, UniqueNames.GenerateUniqueName((string)GetVariableCaption(), names));
-                SetInsertVariableType(form, VariableType.String);
-                if (ShowDialogForm(form) != DialogResult.OK)
+                form.VariableName = UniqueNames.GenerateUniqueName(Captions.Variable, names);
+                form.VariableType = VariableType.String;
+                if (form.ShowDialog() != DialogResult.OK)
                 {
                     return;
                 }
@@ -63,10 +63,10 @@ namespace Polenter.Cytenia
                 DevExpress.XtraRichEdit.API.Native.Field field = AddFieldAtCaret(form.Result);
                 PopulateValueCache(formattedValueCache, GlobalServices.GetMainRibbon().documentEditor.GetOrCreateDocument());
                 UpdateItemVisibility();
-                UpdateField(field);
+                field.Update();
                 // A field whose result is empty after the update is shown as its code, so an
                 // insert that produced nothing stays visible instead of collapsing to zero length.
-                SetFieldShowCodes(field, field.ResultRange.Length == 0);
+                field.ShowCodes = field.ResultRange.Length == 0;
             }
             finally
             {
@@ -74,7 +74,7 @@ namespace Polenter.Cytenia
                 // exception from the field insert.
                 if (form != null)
                 {
-                    DisposeComponent(form);
+                    form.Dispose();
                 }
             }
         }
@@ -395,7 +395,7 @@ namespace Polenter.Cytenia
 
         private static string GetVariableName(Polenter.Cytenia.Data.VariableDefinition definition)
         {
-            return (string)GetVariableDefinitionName(definition);
+            return definition.Name;
         }
 
         internal static void BeginInitialize(object e)

@@ -40,12 +40,6 @@ namespace Polenter.Cytenia
     public partial class CyteniaMainRibbonForm : RibbonForm
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetLanguageSuffix()
-        {
-            return AppHelpers.GetLanguageSuffix();
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object FormatText(object format, object argument)
         {
             // This uses a single argument, so a format string that refers to {1} or higher throws
@@ -247,12 +241,6 @@ namespace Polenter.Cytenia
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetFieldShowCodes(object field, bool showCodes)
-        {
-            ((Field)field).ShowCodes = showCodes;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetApplicationCaption(object ribbon, object caption)
         {
             ((RibbonControl)ribbon).ApplicationCaption = (string)caption;
@@ -288,33 +276,9 @@ namespace Polenter.Cytenia
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetVariableCaption()
-        {
-            return Captions.Variable;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetInsertVariableName(object form, object name)
-        {
-            ((InsertVariableXtraForm)form).VariableName = (string)name;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetInsertVariableType(object form, VariableType value)
-        {
-            ((InsertVariableXtraForm)form).VariableType = value;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void PopulateValueCache(object cache, object document)
         {
             ((FormattedValueCache)cache).Populate((CyteniaDocument)document);
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void UpdateField(object field)
-        {
-            ((Field)field).Update();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -497,12 +461,6 @@ namespace Polenter.Cytenia
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetVariableDefinitionName(object definition)
-        {
-            return ((VariableDefinition)definition).Name;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static Type ResolveType(RuntimeTypeHandle handle)
         {
             // This converts the handle, for example one from typeof, into a Type.
@@ -606,18 +564,6 @@ namespace Polenter.Cytenia
         internal static object GetWordCaption()
         {
             return Captions.Words;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static DialogResult ShowDialogForm(object form)
-        {
-            return ((Form)form).ShowDialog();
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void DisposeComponent(object component)
-        {
-            ((IDisposable)component).Dispose();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
