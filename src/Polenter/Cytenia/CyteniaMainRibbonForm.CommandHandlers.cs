@@ -366,7 +366,7 @@ namespace Polenter.Cytenia
                 return;
 
             var val = formattedValueCache.GetFormattedValue(e.VariableName);
-            // A null value means the exporter has no such variable; Handled is set to false so the
+            // A null value means the value cache has no such variable; Handled is set to false so the
             // editor applies its own handling.
             if (val == null)
             {

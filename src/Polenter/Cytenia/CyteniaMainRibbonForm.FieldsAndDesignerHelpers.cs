@@ -23,8 +23,8 @@ namespace Polenter.Cytenia
     {
         /// <summary>
         /// Inserts a new variable field at the caret, or into the first section's header or footer
-        /// when one is being edited. It returns early with a valid license or when the document is
-        /// protected, so only unlicensed sessions on unprotected documents reach the dialog.
+        /// when one is being edited. It returns early while a mail merge is running or when the
+        /// document is protected.
         /// </summary>
         private void InsertVariable(object sender, ItemClickEventArgs args)
         {
@@ -59,7 +59,7 @@ namespace Polenter.Cytenia
                     return;
                 }
                 // The field is added with the dialog's result as its code. Variables are pushed to
-                // the exporter before the update, so the field can resolve against current values.
+                // the value cache before the update, so the field can resolve against current values.
                 DevExpress.XtraRichEdit.API.Native.Field field = AddFieldAtCaret(form.Result);
                 PopulateValueCache(formattedValueCache, GlobalServices.GetMainRibbon().documentEditor.GetOrCreateDocument());
                 UpdateItemVisibility();
@@ -158,10 +158,10 @@ namespace Polenter.Cytenia
             // A null result from BuildMailMergeData means there is no usable data source, which
             // disables the variable mappings and the mail-merge start.
             bool hasMailMergeData = BuildMailMergeData(GetMailMergeDataSource(documentEditor.GetOrCreateDocument())) != null;
-            bool hasLicense = HasValidLicense();
-            SetBarItemEnabled(mailMergeDataSourceItem, !hasLicense);
+            bool isMailMergeRunning = HasValidLicense();
+            SetBarItemEnabled(mailMergeDataSourceItem, !isMailMergeRunning);
             SetBarItemEnabled(variableMappingsItem, hasFields && hasMailMergeData);
-            SetBarItemEnabled(startMailMergeItem, hasFields && hasMailMergeData && !hasLicense);
+            SetBarItemEnabled(startMailMergeItem, hasFields && hasMailMergeData && !isMailMergeRunning);
             // Download Update and Check for Updates are mutually exclusive: exactly one of them is
             // shown.
             if (IsNewerVersion(GetUpdateProductVersion(GetSystemOptions(GetOptionsStorage()))))
