@@ -46,8 +46,8 @@ namespace Polenter.Cytenia
         public CyteniaMainRibbonForm(StartingArgument startingArgument)
         {
             PrepareApplication();
-            this.reminderStore = new UpdateChecker();
-            this.documentExporter = new FormattedValueCache();
+            this.updateChecker = new UpdateChecker();
+            this.formattedValueCache = new FormattedValueCache();
             GlobalServices.SetMainRibbon(this);
             this.startingArgument = startingArgument;
             GlobalServices.SetFileWatcher(null);
@@ -100,7 +100,7 @@ namespace Polenter.Cytenia
         /// </summary>
         internal bool IsInitialized()
         {
-            return this.isUpdatingLayout;
+            return this.isInitialized;
         }
 
         /// <summary>
@@ -108,7 +108,7 @@ namespace Polenter.Cytenia
         /// </summary>
         private void SetInitialized(bool value)
         {
-            this.isUpdatingLayout = value;
+            this.isInitialized = value;
         }
         #endregion
 
@@ -118,10 +118,10 @@ namespace Polenter.Cytenia
         /// </summary>
         private void InitializeSpellChecker()
         {
-            AttachSpellChecking(this);
+            RegisterRichEditServices(this);
 
             // neuer Hauptspellchecker
-            GlobalServices.SetSpellChecker(new SpellCheckerController(this.spellChecker, ((SystemOptions)this.Options.System).DictionaryDirectory));
+            GlobalServices.SetSpellChecker(new SpellCheckerController(this.spellChecker, this.Options.System.DictionaryDirectory));
 
             GlobalServices.SetFileWatcher(new LicensedFileWatcher(this.fileWatcher));
         }
@@ -140,7 +140,7 @@ namespace Polenter.Cytenia
         /// <summary>
         /// Startet die Update-Prüfung im Hintergrund, sofern die Lizenz gültig ist
         /// </summary>
-        private void StartBackgroundTask()
+        private void StartAutomaticUpdateCheck()
         {
             // The update check runs only with a valid license. The true passed as state goes to
             // CheckForUpdates.
@@ -157,7 +157,7 @@ namespace Polenter.Cytenia
         {
             base.OnLoad(e);
 
-            if (this.DesignMode == true)
+            if (this.DesignMode)
             {
                 return;
             }
@@ -167,8 +167,8 @@ namespace Polenter.Cytenia
                 InitializeTooltips();
 
                 // Spellchecker-Optionen aus den gespeicherten Optionen übernehmen
-                IOptionsSpellings spellingOptions = (IOptionsSpellings)((SpellChecker)this.documentEditor.SpellChecker).GetSpellCheckerOptions(this.documentEditor);
-                ((OptionsStorage)this.Options).SpellChecker.CopyTo(spellingOptions);
+                IOptionsSpellings spellingOptions = ((SpellChecker)this.documentEditor.SpellChecker).GetSpellCheckerOptions(this.documentEditor);
+                this.Options.SpellChecker.CopyTo(spellingOptions);
 
                 // The provider must exist before SubscribeEvents, which attaches to its
                 // PageInfoChanged event.
@@ -224,10 +224,10 @@ namespace Polenter.Cytenia
         /// </summary>
         protected override void OnClosed(EventArgs e)
         {
-            ((OptionsStorage)this.Options).SpellChecker.CopyFrom((IOptionsSpellings)((SpellChecker)this.documentEditor.SpellChecker).GetSpellCheckerOptions(this.documentEditor));
+            this.Options.SpellChecker.CopyFrom(((SpellChecker)this.documentEditor.SpellChecker).GetSpellCheckerOptions(this.documentEditor));
 
             this.Options.Save();
-            RefreshDocumentState();
+            ReleaseUiClock();
 
             base.OnClosed(e);
         }
@@ -243,15 +243,15 @@ namespace Polenter.Cytenia
 
             if (LicenseBase.GetInstance().IsActivated())
             {
-                StartBackgroundTask();
+                StartAutomaticUpdateCheck();
                 return;
             }
 
             // The one-shot reset flag is cleared and saved at once, so it takes effect for a
             // single start only.
-            if (((OptionsStorage)this.Options).System.ResetActivationPrompt)
+            if (this.Options.System.ResetActivationPrompt)
             {
-                ((OptionsStorage)this.Options).System.ResetActivationPrompt = false;
+                this.Options.System.ResetActivationPrompt = false;
                 this.Options.System.Save();
             }
 
@@ -262,7 +262,7 @@ namespace Polenter.Cytenia
             // day.
             if (lastActivationPrompt.Date == GlobalServices.GetLocalTimeToSecond().Date && !LicenseBase.GetInstance().IsExpired())
             {
-                StartBackgroundTask();
+                StartAutomaticUpdateCheck();
                 return;
             }
 
@@ -280,7 +280,7 @@ namespace Polenter.Cytenia
             // thread, so it is tested again here.
             if (LicenseBase.GetInstance().IsActivated())
             {
-                StartBackgroundTask();
+                StartAutomaticUpdateCheck();
                 return;
             }
 
@@ -308,7 +308,7 @@ namespace Polenter.Cytenia
             // If a license is still not valid after a successful dialog, only a notice is shown
             // and no update check starts.
             if (LicenseBase.GetInstance().IsUsable())
-                StartBackgroundTask();
+                StartAutomaticUpdateCheck();
             else
                 ShowLicenseNotice(this);
         }
@@ -320,10 +320,10 @@ namespace Polenter.Cytenia
         {
             // The old tooltip is removed first, so calling this again does not leave a stale
             // tooltip.
-            if (this.backstagePrintItem.SuperTip != null)
+            if (this.downloadUpdateItem.SuperTip != null)
             {
-                this.backstagePrintItem.SuperTip.Items.Clear();
-                this.backstagePrintItem.SuperTip = null;
+                this.downloadUpdateItem.SuperTip.Items.Clear();
+                this.downloadUpdateItem.SuperTip = null;
             }
 
             // Without a registered user no product tooltip is shown at all.
@@ -341,7 +341,7 @@ namespace Polenter.Cytenia
             SuperToolTip superToolTip = new SuperToolTip();
             superToolTip.Setup(setupArgs);
 
-            this.backstagePrintItem.SuperTip = superToolTip;
+            this.downloadUpdateItem.SuperTip = superToolTip;
         }
 
         /// <summary>
@@ -351,40 +351,40 @@ namespace Polenter.Cytenia
         private void SubscribeEvents()
         {
             this.documentEditor.CalculateDocumentVariable += new CalculateDocumentVariableEventHandler(this.OnCalculateVariable);
-            this.documentEditor.EmptyDocumentCreated += new EventHandler(this.OnResetDocumentClick);
+            this.documentEditor.EmptyDocumentCreated += new EventHandler(this.OnEmptyDocumentCreated);
             this.documentEditor.StartHeaderFooterEditing += new HeaderFooterEditingEventHandler(this.OnHeaderEditingStarted);
             this.documentEditor.SelectionChanged += new EventHandler(this.RefreshContextTabs);
             this.documentEditor.FinishHeaderFooterEditing += new HeaderFooterEditingEventHandler(this.OnHeaderEditingFinished);
             this.documentEditor.ModifiedChanged += new EventHandler(this.UpdateDocumentStatus);
             this.documentEditor.ContentChanged += new EventHandler(this.OnDocumentChanged);
-            this.documentEditor.DocumentLoaded += new EventHandler(this.OnRefreshTimer);
-            this.documentEditor.DictionariesChanged += new EventHandler(this.OnRichEditFinishedEditing);
+            this.documentEditor.DocumentLoaded += new EventHandler(this.OnDocumentLoaded);
+            this.documentEditor.DictionariesChanged += new EventHandler(this.OnDictionariesChanged);
             this.documentEditor.DocumentSaved += new EventHandler(this.UpdateDocumentStatus);
 
-            this.backstageNewItem.ItemClick += this.InsertVariable;
-            this.backstageSaveItem.ItemClick += this.OnEditVariableSchemasClick;
-            this.backstageOpenItem.ItemClick += this.OnEditVariableValuesClick;
-            this.printSetupItem.ItemClick += this.OnSpellCheckItemClick;
-            this.statusInfoItem2.ItemClick += this.OnItemClickCommand;
-            this.backstageCloseItem.ItemClick += this.OnRefreshItemClick;
-            this.backstageShareItem.ItemClick += this.OnCheckForUpdatesClick;
-            this.backstagePrintItem.ItemClick += this.OpenProductUpdatePage;
-            this.reloadItem.ItemClick += this.OpenHelpPage;
-            this.openButton.ItemClick += this.OpenResourceLink;
-            this.closeDocumentItem.ItemClick += this.OnOptionsItemClick;
-            this.languageItem.ItemClick += this.OnHelpItemClick;
-            this.recentDocumentsItem.ItemClick += this.ReportIssue;
-            this.newButton.ItemClick += this.ShowAboutBox;
-            this.exitButton.ItemClick += this.OnBackstageOpened;
-            this.backstageButton.ItemClick += this.OnBackstageExitClick;
-            this.autoSaveItem.ItemClick += this.OnMailMergeDataSourceClick;
-            this.mailMergeFinishItem.ItemClick += this.OnActionItemClick;
-            this.aboutItem.ItemClick += this.OnExecuteCommandClick;
-            this.statusInfoItem.ItemClick += this.OnDsaItemClicked;
+            this.insertVariableItem.ItemClick += this.InsertVariable;
+            this.editVariableSchemasItem.ItemClick += this.OnEditVariableSchemasClick;
+            this.editVariableValuesItem.ItemClick += this.OnEditVariableValuesClick;
+            this.dictionariesItem.ItemClick += this.OnDictionariesItemClick;
+            this.dictionaryCountItem.ItemClick += this.OnDictionaryCountItemClick;
+            this.updateFieldsItem.ItemClick += this.OnUpdateFieldsItemClick;
+            this.checkForUpdatesItem.ItemClick += this.OnCheckForUpdatesClick;
+            this.downloadUpdateItem.ItemClick += this.OpenProductUpdatePage;
+            this.helpPageItem.ItemClick += this.OpenHelpPage;
+            this.resourceLinkButton.ItemClick += this.OpenResourceLink;
+            this.supportMailItem.ItemClick += this.OnSupportMailItemClick;
+            this.buyItem.ItemClick += this.OnBuyItemClick;
+            this.activateItem.ItemClick += this.OnActivateItemClick;
+            this.aboutButton.ItemClick += this.ShowAboutBox;
+            this.printButton.ItemClick += this.OnPrintButtonClick;
+            this.exitButton.ItemClick += this.OnBackstageExitClick;
+            this.mailMergeDataSourceItem.ItemClick += this.OnMailMergeDataSourceClick;
+            this.variableMappingsItem.ItemClick += this.OnVariableMappingsItemClick;
+            this.startMailMergeItem.ItemClick += this.OnStartMailMergeItemClick;
+            this.filePathItem.ItemClick += this.OnFilePathItemClick;
 
             this.backstageControl.SelectedTabChanged += this.OnBackstageTabSelected;
             this.Ribbon.ApplicationButtonClick += new EventHandler(this.OnBackstageShown);
-            this.reminderStore.UpdateCompleted += (sender, e) => UI.UIHelper.InvokeInUIThread<object, EventArgs>(this, this.CheckForUpdates, sender, e);
+            this.updateChecker.UpdateCompleted += (sender, e) => UI.UIHelper.InvokeInUIThread<object, EventArgs>(this, this.CheckForUpdates, sender, e);
             GlobalServices.GetFileWatcher().Changed += new EventHandler(this.ScheduleReloadDialog);
 
             GlobalServices.GetMailMergeController().MergeCompleted += new RunWorkerCompletedEventHandler(this.OnMailMergeCompleted);
@@ -393,16 +393,16 @@ namespace Polenter.Cytenia
             this.pageInfoProvider.Changed += new EventHandler(this.OnPageInfoChanged);
             // Item visibility is recomputed on every Application.Idle, so the handler runs very
             // often and must stay cheap.
-            Application.Idle += new EventHandler(this.OnRibbonLayoutUpdated);
+            Application.Idle += new EventHandler(this.OnApplicationIdle);
         }
 
         /// <summary>
         /// EventHandler - Statusinfo anklicken
         /// </summary>
-        private void OnDsaItemClicked(object sender, ItemClickEventArgs e)
+        private void OnFilePathItemClick(object sender, ItemClickEventArgs e)
         {
             // The item's Hint text is passed to the shell as the target to open.
-            Process.Start(this.statusInfoItem.Hint);
+            Process.Start(this.filePathItem.Hint);
         }
 
         /// <summary>
@@ -427,7 +427,7 @@ namespace Polenter.Cytenia
         /// <summary>
         /// EventHandler - Ribbon-Elemente aktualisieren
         /// </summary>
-        private void OnRibbonLayoutUpdated(object sender, EventArgs e)
+        private void OnApplicationIdle(object sender, EventArgs e)
         {
             UpdateItemVisibility();
         }
@@ -483,7 +483,7 @@ namespace Polenter.Cytenia
         /// <summary>
         /// EventHandler - Seriendruck starten
         /// </summary>
-        private void OnExecuteCommandClick(object sender, ItemClickEventArgs e)
+        private void OnStartMailMergeItemClick(object sender, ItemClickEventArgs e)
         {
             try
             {
@@ -498,9 +498,9 @@ namespace Polenter.Cytenia
         /// <summary>
         /// EventHandler - Vorlage anwenden
         /// </summary>
-        private void OnActionItemClick(object sender, ItemClickEventArgs e)
+        private void OnVariableMappingsItemClick(object sender, ItemClickEventArgs e)
         {
-            ApplyTemplate();
+            ShowVariableMappings();
         }
 
         /// <summary>
@@ -510,7 +510,7 @@ namespace Polenter.Cytenia
         {
             using (
                 MailMergeDataSourceSelectorXtraForm mailMergeForm =
-                    new MailMergeDataSourceSelectorXtraForm((MailMergeContext)GlobalServices.GetMainRibbon().documentEditor.GetOrCreateDocument().MailMergeContext))
+                    new MailMergeDataSourceSelectorXtraForm(GlobalServices.GetMainRibbon().documentEditor.GetOrCreateDocument().MailMergeContext))
             {
                 if (mailMergeForm.ShowDialog() == DialogResult.OK)
                 {
@@ -525,7 +525,7 @@ namespace Polenter.Cytenia
         /// <summary>
         /// EventHandler - Backstage-Eintrag angeklickt
         /// </summary>
-        private void OnBackstageOpened(object sender, BackstageViewItemEventArgs e)
+        private void OnPrintButtonClick(object sender, BackstageViewItemEventArgs e)
         {
             this.documentEditor.Focus();
         }
@@ -539,9 +539,9 @@ namespace Polenter.Cytenia
         }
 
         /// <summary>
-        /// EventHandler - Hilfe
+        /// EventHandler - Kaufen
         /// </summary>
-        private void OnHelpItemClick(object sender, ItemClickEventArgs e)
+        private void OnBuyItemClick(object sender, ItemClickEventArgs e)
         {
             AppHelpers.EnsureResellerDefaults();
         }
@@ -549,7 +549,7 @@ namespace Polenter.Cytenia
         /// <summary>
         /// EventHandler - Statustooltip aktualisieren
         /// </summary>
-        private void OnRichEditFinishedEditing(object sender, EventArgs e)
+        private void OnDictionariesChanged(object sender, EventArgs e)
         {
             UpdateStatusTooltip();
         }
@@ -557,7 +557,7 @@ namespace Polenter.Cytenia
         /// <summary>
         /// EventHandler - Wörterbuchliste anzeigen
         /// </summary>
-        private void OnItemClickCommand(object sender, ItemClickEventArgs e)
+        private void OnDictionaryCountItemClick(object sender, ItemClickEventArgs e)
         {
             ShowDictionaryList();
         }

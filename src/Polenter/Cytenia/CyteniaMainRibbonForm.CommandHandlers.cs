@@ -5,6 +5,7 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using App.Cryptography;
+using Connectivity;
 using DevExpress.Utils;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
@@ -25,7 +26,7 @@ namespace Polenter.Cytenia
     {
         #region business logical class
 
-        private void OnSpellCheckItemClick(object sender, ItemClickEventArgs e)
+        private void OnDictionariesItemClick(object sender, ItemClickEventArgs e)
         {
             ShowDictionaryList();
         }
@@ -37,7 +38,7 @@ namespace Polenter.Cytenia
 
             using (var dialog = new DictionaryListXtraForm())
             {
-                SetActiveDictionaries(dialog, documentEditor.GetSpellCheckerDictionaries());
+                dialog.ActiveDictionaries = documentEditor.GetSpellCheckerDictionaries();
 
                 // Closing the dialog without OK leaves the editor's dictionaries unchanged.
                 if (dialog.ShowDialog() != DialogResult.OK)
@@ -45,17 +46,17 @@ namespace Polenter.Cytenia
 
                 using (new WaitCursorScope())
                 {
-                    ApplySpellCheckDictionaries(documentEditor, GetActiveDictionaries(dialog));
+                    documentEditor.SetSpellCheckerDictionaries(dialog.ActiveDictionaries);
                     // Spelling is checked again after the dictionaries change, so the marks
                     // reflect the new set.
                     CheckSpelling(documentEditor, true);
 
                     // The choice becomes the default and is saved to the document options only
                     // when the dialog's default option is set.
-                    if (GetUseAsDefaultSettings(dialog))
+                    if (dialog.UseAsDefaultProgramSettings)
                     {
-                        SetDefaultDictionaries(GetDocumentOptions(Options), GetActiveDictionaries(dialog));
-                        SaveDocumentOptions(GetDocumentOptions(Options));
+                        Options.Document.DefaultDictionaries = dialog.ActiveDictionaries;
+                        Options.Document.Save();
                     }
                 }
             }
@@ -67,26 +68,26 @@ namespace Polenter.Cytenia
 
         private void OpenResourceLink(object sender, ItemClickEventArgs e)
         {
-            var state = (string)GetApplicationServiceState();
-            var url = (string)FormatText(ResourceDecryptor.GetString(5324), state);
-            RegisterRecentFile(url);
+            var languageSuffix = HelperUtilities.AppHelpers.GetLanguageSuffix();
+            var url = (string)FormatText(ResourceDecryptor.GetString(5324), languageSuffix);
+            StartProcess(url);
         }
 
         private void OpenProductUpdatePage(object sender, ItemClickEventArgs e)
         {
             // With no update URL known, nothing is opened.
-            if (IsTextEmpty(GetUpdateProductUrl(Options.System)))
+            if (string.IsNullOrEmpty(Options.System.UpdateProductUrl))
                 return;
 
-            RegisterRecentFile(((SystemOptions)Options.System).UpdateProductUrl);
+            StartProcess(Options.System.UpdateProductUrl);
         }
 
         private void OpenHelpPage(object sender, ItemClickEventArgs e)
         {
-            RegisterRecentFile(ResourceDecryptor.GetString(5328));
+            StartProcess(ResourceDecryptor.GetString(5328));
         }
 
-        private void ReportIssue(object sender, ItemClickEventArgs e)
+        private void OnActivateItemClick(object sender, ItemClickEventArgs e)
         {
             // When the full version is already activated, the user is asked before reactivating;
             // any answer but Yes cancels.
@@ -100,12 +101,12 @@ namespace Polenter.Cytenia
                     return;
             }
 
-            CheckActivationState(Licensing3.LicenseBase.GetInstance());
+            BrowseLicenseFile(Licensing3.LicenseBase.GetInstance());
         }
 
-        private void OnOptionsItemClick(object sender, ItemClickEventArgs e)
+        private void OnSupportMailItemClick(object sender, ItemClickEventArgs e)
         {
-            ReloadApplicationState();
+            ComposeSupportMail();
         }
 
         #endregion
@@ -148,7 +149,7 @@ namespace Polenter.Cytenia
             reloadDocumentForm = null;
         }
 
-        private void OnRefreshItemClick(object sender, ItemClickEventArgs e)
+        private void OnUpdateFieldsItemClick(object sender, ItemClickEventArgs e)
         {
             UpdateFields();
         }
@@ -168,7 +169,7 @@ namespace Polenter.Cytenia
         private void OnCheckForUpdatesClick(object sender, ItemClickEventArgs e)
         {
             // No new check starts while an update is in progress, so two checks never overlap.
-            if (reminderStore.IsUpdating)
+            if (updateChecker.IsUpdating)
                 return;
 
             // The check runs on a thread-pool thread so the window stays responsive; the false
@@ -181,31 +182,31 @@ namespace Polenter.Cytenia
             try
             {
                 // A non-null status means the last request failed; the error is shown only when
-                // hasPendingCheck is false, and the options are neither changed nor saved.
-                if (GetUpdateStatus(reminderStore) != null)
+                // isAutomaticCheck is false, and the options are neither changed nor saved.
+                if (GetUpdateError(updateChecker) != null)
                 {
-                    if (!hasPendingCheck)
-                        ShowDevExpressMessage(GetExceptionMessage(GetUpdateStatus(reminderStore)), GetProductName(), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    if (!isAutomaticCheck)
+                        ShowDevExpressMessage(GetExceptionMessage(GetUpdateError(updateChecker)), GetProductName(), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;
                 }
 
                 // remember that we have now checked for new version
-                ((SystemOptions)Options.System).LastTimeAutoUpdateCheck = DateTime.Now.Date;
+                Options.System.LastTimeAutoUpdateCheck = DateTime.Now.Date;
 
                 // The stored version and URL are replaced only when a response exists, so a
                 // missing response keeps the earlier values.
-                if (reminderStore.Response != null)
+                if (updateChecker.Response != null)
                 {
-                    SyncDocumentProperties();
+                    StoreLatestUpdateInfo();
                     InitializeTooltips();
                 }
 
-                // Messages appear only when hasPendingCheck is false; the options are saved and
+                // Messages appear only when isAutomaticCheck is false; the options are saved and
                 // visibility refreshed in either case.
-                if (!hasPendingCheck)
+                if (!isAutomaticCheck)
                 {
                     var dialogMessage = new StringBuilder();
-                    var currentVersion = (string)HelperUtilities.AppHelpers.GetVersion();
+                    var currentVersion = HelperUtilities.AppHelpers.GetVersion();
 
                     if (IsNewerVersion(GetUpdateProductVersion(Options.System)))
                     {
@@ -215,10 +216,10 @@ namespace Polenter.Cytenia
                         AppendNewLine(dialogMessage);
                         dialogMessage.Append(GetStartUpdateQuestion());
 
-                        // Answering Yes clicks the backstage print item; any other answer just
+                        // Answering Yes clicks the download update item; any other answer just
                         // closes the message.
                         if (ShowDevExpressMessage(dialogMessage.ToString(), GetProductName(), MessageBoxButtons.YesNo, MessageBoxIcon.Information) == DialogResult.Yes)
-                            ClickBarItem(backstagePrintItem);
+                            ClickBarItem(downloadUpdateItem);
                     }
                     else
                     {
@@ -230,14 +231,14 @@ namespace Polenter.Cytenia
                     }
                 }
 
-                SaveOptions(Options);
+                Options.Save();
                 UpdateItemVisibility();
             }
             finally
             {
                 // Runs even after an early return or an exception, so the share item is re-enabled
                 // after every check.
-                SetBarItemEnabled(backstageShareItem, true);
+                SetBarItemEnabled(checkForUpdatesItem, true);
             }
         }
 
@@ -246,20 +247,20 @@ namespace Polenter.Cytenia
             // The same count is used for the status caption and the tooltip title, so both always
             // agree.
             var dictionaryCount = documentEditor.GetSpellCheckerDictionaries().Length;
-            SetItemCaption(statusInfoItem2, dictionaryCount.ToString());
+            SetItemCaption(dictionaryCountItem, dictionaryCount.ToString());
 
             var toolTip = new SuperToolTip();
             ((ToolTipItemCollection)GetToolTipItems(toolTip)).AddTitle(string.Format(ResourceDecryptor.GetString(5344), GetDictionaryCountCaption(), dictionaryCount));
             AddToolTipText(GetToolTipItems(toolTip), GetClickToShowDictionariesText());
-            SetSuperTip(statusInfoItem2, toolTip);
+            SetSuperTip(dictionaryCountItem, toolTip);
         }
 
-        private void SyncDocumentProperties()
+        private void StoreLatestUpdateInfo()
         {
             // Version and URL both come from the same latest update info, so they describe one
             // release.
-            SetUpdateProductVersion(Options.System, GetUpdateResponseVersion(GetLatestUpdateInfo(reminderStore)));
-            SetUpdateProductUrl(Options.System, GetUpdateResponseUrl(GetLatestUpdateInfo(reminderStore)));
+            SetUpdateProductVersion(Options.System, GetUpdateResponseVersion(GetUpdateResponse(updateChecker)));
+            SetUpdateProductUrl(Options.System, GetUpdateResponseUrl(GetUpdateResponse(updateChecker)));
         }
 
         #endregion
@@ -272,7 +273,7 @@ namespace Polenter.Cytenia
             RefreshRibbonState();
         }
 
-        private void OnRefreshTimer(object sender, EventArgs e)
+        private void OnDocumentLoaded(object sender, EventArgs e)
         {
             UpdateItemVisibility();
             UpdateWindowTitle();
@@ -285,44 +286,44 @@ namespace Polenter.Cytenia
             UpdateWindowTitle();
             RefreshRibbonState();
             UpdatePageInfoStatus();
-            UpdatePageCount();
+            SelectVariablesPage();
         }
 
-        private void UpdatePageCount()
+        private void SelectVariablesPage()
         {
-            // Whenever the document defines at least one variable, the backstage page is selected.
-            if (GetVariableDefinitionCount(GetVariableDefinitions(documentEditor.GetOrCreateDocument())) > 0)
-                Ribbon.SelectedPage = backstagePage;
+            // Whenever the document defines at least one variable, the variables page is selected.
+            if (documentEditor.GetOrCreateDocument().VariableDefinitions.Count > 0)
+                Ribbon.SelectedPage = variablesPage;
         }
 
         private void UpdateWindowTitle()
         {
             SetApplicationCaption(Ribbon, GetProductName());
 
-            var saveOptions = GetDocumentSaveOptions(GetEditorOptions(documentEditor));
+            var saveOptions = documentEditor.Options.DocumentSaveOptions;
             string caption;
             string statusText;
             // An unsaved document has no current file name, so the default file name is shown
             // instead.
-            if (IsTextEmpty(GetCurrentFileName(saveOptions)))
+            if (string.IsNullOrEmpty(saveOptions.CurrentFileName))
             {
-                caption = (string)GetFileNameOnly(GetDefaultFileName(saveOptions));
-                statusText = (string)GetResourceText(GetDefaultFileName(saveOptions));
+                caption = Path.GetFileName(saveOptions.DefaultFileName);
+                statusText = ConnectivityChecker.ResolveStoragePath(saveOptions.DefaultFileName);
             }
             else
             {
-                caption = (string)GetFileNameOnly(GetCurrentFileName(saveOptions));
-                statusText = (string)GetCurrentFileName(saveOptions);
+                caption = Path.GetFileName(saveOptions.CurrentFileName);
+                statusText = saveOptions.CurrentFileName;
             }
 
             // A matching suffix is removed, compared case-insensitively in the current culture.
             if (EndsWithText(caption, ResourceDecryptor.GetString(5348), StringComparison.CurrentCultureIgnoreCase))
-                caption = (string)GetBaseFileName(caption);
+                caption = Path.GetFileNameWithoutExtension(caption);
 
-            SetApplicationDocumentCaption(Ribbon, caption);
-            SetItemCaption(statusInfoItem, statusText);
-            // Clicking the file path opens the document's folder (OnDsaItemClicked starts the Hint).
-            statusInfoItem.Hint = Path.IsPathRooted(statusText) ? Path.GetDirectoryName(statusText) : string.Empty;
+            Ribbon.ApplicationDocumentCaption = caption;
+            SetItemCaption(filePathItem, statusText);
+            // Clicking the file path opens the document's folder (OnFilePathItemClick starts the Hint).
+            filePathItem.Hint = Path.IsPathRooted(statusText) ? Path.GetDirectoryName(statusText) : string.Empty;
         }
 
         #endregion
@@ -341,18 +342,18 @@ namespace Polenter.Cytenia
 
         private void ConfigureBackstageTabs()
         {
-            var backStageViewTabActive = (BackstageViewTabItem)GetSelectedBackstageTab(backstageControl);
+            var backStageViewTabActive = backstageControl.SelectedTab;
             if (backStageViewTabActive == null)
                 return;
 
             // Only the first child control of the tab content is inspected; a tab whose first
             // child is not an ITabNavigator is left as it is.
-            var content = ((Control.ControlCollection)GetControls(GetBackstageTabContent(backStageViewTabActive)))[0];
+            var content = backStageViewTabActive.ContentControl.Controls[0];
             var navigator = content as ITabNavigator;
             if (navigator == null)
                 return;
 
-            EnterBackstageTab(navigator);
+            navigator.EnterTab();
         }
 
         #endregion
@@ -364,20 +365,20 @@ namespace Polenter.Cytenia
             if (!IsInitialized())
                 return;
 
-            var val = (string)GetVariableValueByName(documentExporter, GetCalculatedVariableName(e));
-            // A null value means the exporter has no such variable; Handled is set to false so the
+            var val = formattedValueCache.GetFormattedValue(e.VariableName);
+            // A null value means the value cache has no such variable; Handled is set to false so the
             // editor applies its own handling.
             if (val == null)
             {
-                SetVariableHandled(e, false);
+                e.Handled = false;
                 return;
             }
 
-            SetVariableValue(e, val);
+            e.Value = val;
             e.Handled = true;
         }
 
-        private void OnResetDocumentClick(object sender, EventArgs e)
+        private void OnEmptyDocumentCreated(object sender, EventArgs e)
         {
             UpdateItemVisibility();
         }
@@ -391,12 +392,12 @@ namespace Polenter.Cytenia
             UpdateItemVisibility();
         }
 
-        private void ApplyTemplate()
+        private void ShowVariableMappings()
         {
             try
             {
                 // Any exception is passed to HandleException rather than thrown to the caller.
-                CheckControlCompatibility(GlobalServices.GetMailMergeController(), documentEditor);
+                ShowVariableMappingsDialog(GlobalServices.GetMailMergeController(), documentEditor);
             }
             catch (Exception ex)
             {
@@ -407,25 +408,25 @@ namespace Polenter.Cytenia
         private void EditVariableSchemas()
         {
             // A protected document gets no schema editing at all.
-            if (GetDocumentProtectionState(GetRichEditDocument(documentEditor)))
+            if (IsDocumentProtected(GetRichEditDocument(documentEditor)))
                 return;
 
             // The variables are refreshed before counting, so the count reflects the current
             // document.
-            RefreshDocumentVariables(((CyteniaMainRibbonForm)GetApplicationSession()).documentEditor);
+            GlobalServices.GetMainRibbon().documentEditor.UpdateVariables();
 
             // With no definitions there is nothing to edit, so no dialog opens.
-            if (GetVariableDefinitionCount(GetVariableDefinitions(GetCyteniaDocument(GlobalServices.GetMainRibbon().documentEditor))) == 0)
+            if (GlobalServices.GetMainRibbon().documentEditor.GetOrCreateDocument().VariableDefinitions.Count == 0)
                 return;
 
             // The dialog edits a copy; the document's definitions are replaced only on OK, so
             // Cancel leaves them unchanged.
-            var variableDefinitions = new VariableDefinitionCollection((IEnumerable<VariableDefinition>)GetVariableDefinitions(GetCyteniaDocument(((CyteniaMainRibbonForm)GetApplicationSession()).documentEditor)));
+            var variableDefinitions = new VariableDefinitionCollection(GlobalServices.GetMainRibbon().documentEditor.GetOrCreateDocument().VariableDefinitions);
             using (var dlg = new EditVariableSchemasXtraForm(variableDefinitions))
             {
                 if (dlg.ShowDialog() == DialogResult.OK)
                 {
-                    ((VariableDefinitionCollection)GetVariableDefinitions(GetCyteniaDocument(GlobalServices.GetMainRibbon().documentEditor))).CopyFrom((IEnumerable<VariableDefinition>)variableDefinitions);
+                    GlobalServices.GetMainRibbon().documentEditor.GetOrCreateDocument().VariableDefinitions.CopyFrom(variableDefinitions);
                     UpdateFields();
                 }
             }
@@ -434,26 +435,25 @@ namespace Polenter.Cytenia
         private void EditVariableValues()
         {
             // A protected document gets no value editing.
-            if (GetDocumentProtectionState(GetRichEditDocument(documentEditor)))
+            if (IsDocumentProtected(GetRichEditDocument(documentEditor)))
                 return;
 
-            var session = (CyteniaMainRibbonForm)GetApplicationSession();
-            RefreshDocumentVariables(session.documentEditor);
+            GlobalServices.GetMainRibbon().documentEditor.UpdateVariables();
 
             // With no definitions there is nothing to fill in, so no dialog opens.
-            if (GetVariableDefinitionCount(GetVariableDefinitions(GetCyteniaDocument(((CyteniaMainRibbonForm)GetApplicationSession()).documentEditor))) == 0)
+            if (GlobalServices.GetMainRibbon().documentEditor.GetOrCreateDocument().VariableDefinitions.Count == 0)
                 return;
 
             // Values and definitions are copied so that Cancel leaves the document untouched; on
             // OK both are written back before the fields update.
-            var variableValues = new VariableValueCollection((IEnumerable<VariableValue>)GetVariableValues(GetCyteniaDocument(((CyteniaMainRibbonForm)GetApplicationSession()).documentEditor)));
-            var variableDefinitions = new VariableDefinitionCollection((IEnumerable<VariableDefinition>)GetVariableDefinitions(GetCyteniaDocument(((CyteniaMainRibbonForm)GetApplicationSession()).documentEditor)));
+            var variableValues = new VariableValueCollection(GlobalServices.GetMainRibbon().documentEditor.GetOrCreateDocument().VariableValues);
+            var variableDefinitions = new VariableDefinitionCollection(GlobalServices.GetMainRibbon().documentEditor.GetOrCreateDocument().VariableDefinitions);
             using (var dlg = new EditVariableValuesXtraForm(variableValues, variableDefinitions))
             {
                 if (dlg.ShowDialog() == DialogResult.OK)
                 {
-                    ((VariableValueCollection)GetVariableValues(GetCyteniaDocument(((CyteniaMainRibbonForm)GetApplicationSession()).documentEditor))).CopyFrom((IEnumerable<VariableValue>)variableValues);
-                    ((VariableDefinitionCollection)GetVariableDefinitions(GetCyteniaDocument(((CyteniaMainRibbonForm)GetApplicationSession()).documentEditor))).CopyFrom((IEnumerable<VariableDefinition>)variableDefinitions);
+                    GlobalServices.GetMainRibbon().documentEditor.GetOrCreateDocument().VariableValues.CopyFrom(variableValues);
+                    GlobalServices.GetMainRibbon().documentEditor.GetOrCreateDocument().VariableDefinitions.CopyFrom(variableDefinitions);
                     UpdateFields();
                 }
             }

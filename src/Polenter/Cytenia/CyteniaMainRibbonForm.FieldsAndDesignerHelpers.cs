@@ -23,8 +23,8 @@ namespace Polenter.Cytenia
     {
         /// <summary>
         /// Inserts a new variable field at the caret, or into the first section's header or footer
-        /// when one is being edited. It returns early with a valid license or when the document is
-        /// protected, so only unlicensed sessions on unprotected documents reach the dialog.
+        /// when one is being edited. It returns early while a mail merge is running or when the
+        /// document is protected.
         /// </summary>
         private void InsertVariable(object sender, ItemClickEventArgs args)
         {
@@ -32,41 +32,41 @@ namespace Polenter.Cytenia
             {
                 return;
             }
-            if (GetDocumentProtectionState(documentEditor.Document))
+            if (IsDocumentProtected(documentEditor.Document))
             {
                 return;
             }
             // Refreshes the variables before the dialog opens so the name list built below
             // reflects the document's current definitions.
-            RefreshDocumentVariables(GlobalServices.GetMainRibbon().documentEditor);
-            InsertVariableXtraForm form = new Polenter.Cytenia.UI.Variables.InsertVariableXtraForm((CyteniaDocument)GetCyteniaDocument(GetRichEditControl(GetApplicationSession())));
+            GlobalServices.GetMainRibbon().documentEditor.UpdateVariables();
+            InsertVariableXtraForm form = new Polenter.Cytenia.UI.Variables.InsertVariableXtraForm(GlobalServices.GetMainRibbon().RichEditControl.GetOrCreateDocument());
             try
             {
-                object definitions = GetVariableDefinitions(((CyteniaMainRibbonForm)GetApplicationSession()).documentEditor.GetOrCreateDocument());
+                VariableDefinitionCollection definitions = GlobalServices.GetMainRibbon().documentEditor.GetOrCreateDocument().VariableDefinitions;
                 // The selector is created on first use and cached in a field, so later inserts
                 // reuse the same delegate.
                 if (variableNameSelector == null)
                 {
-                    variableNameSelector = new Func<VariableDefinition, string>(GetVariableText);
+                    variableNameSelector = new Func<VariableDefinition, string>(GetVariableName);
                 }
-                IEnumerable<string> names = ((IEnumerable<VariableDefinition>)definitions).Select(variableNameSelector);
+                IEnumerable<string> names = definitions.Select(variableNameSelector);
                 // The proposed name is the variable caption made unique against every existing
                 // definition name, so the dialog never starts with a duplicate.
-                SetInsertVariableName(form, UniqueNames.GenerateUniqueName((string)GetVariableCaption(), names));
-                SetInsertVariableType(form, VariableType.String);
-                if (ShowDialogForm(form) != DialogResult.OK)
+                form.VariableName = UniqueNames.GenerateUniqueName(Captions.Variable, names);
+                form.VariableType = VariableType.String;
+                if (form.ShowDialog() != DialogResult.OK)
                 {
                     return;
                 }
                 // The field is added with the dialog's result as its code. Variables are pushed to
-                // the exporter before the update, so the field can resolve against current values.
-                DevExpress.XtraRichEdit.API.Native.Field field = FindFieldByName(form.Result);
-                SetDocumentVariables(documentExporter, GetCyteniaDocument(((CyteniaMainRibbonForm)GetApplicationSession()).documentEditor));
+                // the value cache before the update, so the field can resolve against current values.
+                DevExpress.XtraRichEdit.API.Native.Field field = AddFieldAtCaret(form.Result);
+                PopulateValueCache(formattedValueCache, GlobalServices.GetMainRibbon().documentEditor.GetOrCreateDocument());
                 UpdateItemVisibility();
-                UpdateField(field);
+                field.Update();
                 // A field whose result is empty after the update is shown as its code, so an
                 // insert that produced nothing stays visible instead of collapsing to zero length.
-                SetFieldShowCodes(field, field.ResultRange.Length == 0);
+                field.ShowCodes = field.ResultRange.Length == 0;
             }
             finally
             {
@@ -74,7 +74,7 @@ namespace Polenter.Cytenia
                 // exception from the field insert.
                 if (form != null)
                 {
-                    DisposeComponent(form);
+                    form.Dispose();
                 }
             }
         }
@@ -85,7 +85,7 @@ namespace Polenter.Cytenia
         /// section's header or footer only. The caret offset is reused inside the header or footer
         /// sub-document.
         /// </summary>
-        private DevExpress.XtraRichEdit.API.Native.Field FindFieldByName(string code)
+        private DevExpress.XtraRichEdit.API.Native.Field AddFieldAtCaret(string code)
         {
             if (!IsSelectionInHeaderOrFooterState(documentEditor))
             {
@@ -124,7 +124,7 @@ namespace Polenter.Cytenia
         /// </summary>
         private void UpdateFields()
         {
-            SetDocumentVariables(documentExporter, GetCyteniaDocument(((CyteniaMainRibbonForm)GetApplicationSession()).documentEditor));
+            PopulateValueCache(formattedValueCache, GlobalServices.GetMainRibbon().documentEditor.GetOrCreateDocument());
             DevExpress.XtraRichEdit.API.Native.Section section = ((DevExpress.Office.ISimpleCollection<DevExpress.XtraRichEdit.API.Native.Section>)GetDocumentSections(documentEditor.Document))[0];
             DevExpress.XtraRichEdit.API.Native.SubDocument header = (DevExpress.XtraRichEdit.API.Native.SubDocument)BeginHeaderUpdate(section);
             ((DevExpress.XtraRichEdit.API.Native.FieldCollection)GetSubDocumentFields(header)).Update();
@@ -144,34 +144,34 @@ namespace Polenter.Cytenia
 
         /// <summary>
         /// Enables commands from three facts: whether any field exists, whether the document is
-        /// protected, and whether mail-merge data can be built. Protection disables New outright
-        /// and disables Open and Save even when fields exist.
+        /// protected, and whether mail-merge data can be built. Protection disables Insert Variable
+        /// outright and disables editing variable values and schemas even when fields exist.
         /// </summary>
         private void UpdateItemVisibility()
         {
             bool hasFields = HasFields();
-            bool isProtected = GetDocumentProtectionState(GetRichEditDocument(documentEditor));
-            SetBarItemEnabled(backstageNewItem, !isProtected);
-            SetBarItemEnabled(backstageOpenItem, hasFields && !isProtected);
-            SetBarItemEnabled(backstageSaveItem, hasFields && !isProtected);
-            SetBarItemEnabled(backstageCloseItem, hasFields);
+            bool isProtected = IsDocumentProtected(GetRichEditDocument(documentEditor));
+            SetBarItemEnabled(insertVariableItem, !isProtected);
+            SetBarItemEnabled(editVariableValuesItem, hasFields && !isProtected);
+            SetBarItemEnabled(editVariableSchemasItem, hasFields && !isProtected);
+            SetBarItemEnabled(updateFieldsItem, hasFields);
             // A null result from BuildMailMergeData means there is no usable data source, which
-            // disables Finish and About.
-            bool hasMailMergeData = !(BuildMailMergeData(GetMailMergeDataSource(GetCyteniaDocument(documentEditor))) == null);
-            bool hasLicense = HasValidLicense();
-            SetBarItemEnabled(autoSaveItem, !hasLicense);
-            SetBarItemEnabled(mailMergeFinishItem, hasFields && hasMailMergeData);
-            SetBarItemEnabled(aboutItem, hasFields && hasMailMergeData && !hasLicense);
-            // Print and Share are mutually exclusive: the backstage option shows exactly one of
-            // them.
-            if (IsNewerVersion(GetUpdateProductVersion(GetGeneralOptions(GetOptionsStorage()))))
+            // disables the variable mappings and the mail-merge start.
+            bool hasMailMergeData = BuildMailMergeData(GetMailMergeDataSource(documentEditor.GetOrCreateDocument())) != null;
+            bool isMailMergeRunning = HasValidLicense();
+            SetBarItemEnabled(mailMergeDataSourceItem, !isMailMergeRunning);
+            SetBarItemEnabled(variableMappingsItem, hasFields && hasMailMergeData);
+            SetBarItemEnabled(startMailMergeItem, hasFields && hasMailMergeData && !isMailMergeRunning);
+            // Download Update and Check for Updates are mutually exclusive: exactly one of them is
+            // shown.
+            if (IsNewerVersion(GetUpdateProductVersion(GetSystemOptions(GetOptionsStorage()))))
             {
-                SetBarItemVisibility(backstagePrintItem, BarItemVisibility.Always);
-                ((BarItem)backstageShareItem).Visibility = BarItemVisibility.Never;
+                SetBarItemVisibility(downloadUpdateItem, BarItemVisibility.Always);
+                checkForUpdatesItem.Visibility = BarItemVisibility.Never;
                 return;
             }
-            SetBarItemVisibility(backstagePrintItem, BarItemVisibility.Never);
-            SetBarItemVisibility(backstageShareItem, BarItemVisibility.Always);
+            SetBarItemVisibility(downloadUpdateItem, BarItemVisibility.Never);
+            SetBarItemVisibility(checkForUpdatesItem, BarItemVisibility.Always);
         }
 
         /// <summary>
@@ -200,13 +200,13 @@ namespace Polenter.Cytenia
 
         private void ShowFieldResults()
         {
-            ShowAllFieldResultsCommand command = new ShowAllFieldResultsCommand((IRichEditControl)documentEditor);
+            ShowAllFieldResultsCommand command = new ShowAllFieldResultsCommand(documentEditor);
             ExecuteCommand(command);
         }
 
         private void ShowFieldCodes()
         {
-            ShowAllFieldCodesCommand command = new ShowAllFieldCodesCommand((IRichEditControl)documentEditor);
+            ShowAllFieldCodesCommand command = new ShowAllFieldCodesCommand(documentEditor);
             ExecuteCommand(command);
         }
 
@@ -231,7 +231,7 @@ namespace Polenter.Cytenia
         private void RefreshContextTabs(object sender, EventArgs args)
         {
             SetPageCategoryVisible(tableToolsCategory, HasTableSelection(documentEditor));
-            ((RibbonPageCategory)floatingPictureToolsCategory).Visible = HasFloatingObjectSelected(documentEditor);
+            floatingPictureToolsCategory.Visible = HasFloatingObjectSelected(documentEditor);
         }
 
         internal void RefreshRibbonState()
@@ -240,9 +240,9 @@ namespace Polenter.Cytenia
             FocusControl(documentEditor);
         }
 
-        private void RefreshDocumentState()
+        private void ReleaseUiClock()
         {
-            ClearApplicationSession();
+            ReleaseGlobalUiClock();
         }
 
         /// <summary>
@@ -253,7 +253,7 @@ namespace Polenter.Cytenia
         /// </summary>
         private void OpenStartupDocument()
         {
-            if (!CanOpenFile(GetStartupOpenFile(startingArgument)))
+            if (!IsExistingFile(GetStartupOpenFile(startingArgument)))
             {
                 InitializeNewDocument(newDocumentControl);
                 return;
@@ -267,10 +267,10 @@ namespace Polenter.Cytenia
                 }
                 if (startingArgument.OpenMode == OpenMode.CreateDocumentFromTemplate)
                 {
-                    OpenTemplateDocument(((CyteniaMainRibbonForm)GetApplicationSession()).documentEditor, GetStartupOpenFile(startingArgument));
+                    OpenTemplateDocument(GlobalServices.GetMainRibbon().documentEditor, GetStartupOpenFile(startingArgument));
                     return;
                 }
-                LoadDocumentKeepingBackup(((CyteniaMainRibbonForm)GetApplicationSession()).RichEditControl, GetStartupOpenFile(startingArgument));
+                LoadDocumentSavingOldOne(GlobalServices.GetMainRibbon().RichEditControl, GetStartupOpenFile(startingArgument));
             }
             catch (Exception ex)
             {
@@ -280,23 +280,23 @@ namespace Polenter.Cytenia
         }
 
         /// <summary>
-        /// If CorrectFormPlacement reports that the stored placement needed adjusting, the
+        /// If CorrectFormBounds reports that the stored placement needed adjusting, the
         /// corrected location and size are written back and saved immediately. Maximized state is
         /// applied last, after the normal bounds are set.
         /// </summary>
         private void RestoreWindowPlacement()
         {
-            FormPlacement placement = (FormPlacement)GetMainFormOptions(GetUIOptions(GetOptionsStorage()));
+            FormPlacement placement = Options.UI.MainForm;
             base.StartPosition = FormStartPosition.Manual;
-            if (CorrectFormPlacement(this, GetFormPlacementSize(GetMainFormOptions(GetUIOptions(GetOptionsStorage()))), placement.Location))
+            if (UI.UIHelper.CorrectFormBounds(this, Options.UI.MainForm.Size, placement.Location))
             {
-                SetFormPlacementLocation(GetMainFormOptions(((OptionsStorage)GetOptionsStorage()).UI), GetFormLocation(this));
-                ((FormPlacement)GetMainFormOptions(GetUIOptions(GetOptionsStorage()))).Size = GetFormSize(this);
-                SaveOptions(GetOptionsStorage());
+                Options.UI.MainForm.Location = this.Location;
+                Options.UI.MainForm.Size = this.Size;
+                Options.Save();
             }
-            if (((FormPlacement)GetMainFormOptions(GetUIOptions(GetOptionsStorage()))).IsMaximized)
+            if (Options.UI.MainForm.IsMaximized)
             {
-                SetFormWindowState(this, FormWindowState.Maximized);
+                this.WindowState = FormWindowState.Maximized;
             }
         }
 
@@ -307,21 +307,21 @@ namespace Polenter.Cytenia
         /// </summary>
         private void SaveWindowPlacement()
         {
-            if (!IsControlVisible(this))
+            if (!this.Visible)
             {
                 return;
             }
-            if (GetFormWindowState(this) == FormWindowState.Minimized)
+            if (this.WindowState == FormWindowState.Minimized)
             {
                 return;
             }
-            SetFormPlacementMaximized(GetMainFormOptions(GetUIOptions(GetOptionsStorage())), base.WindowState == FormWindowState.Maximized);
-            if (GetFormWindowState(this) == FormWindowState.Normal)
+            Options.UI.MainForm.IsMaximized = base.WindowState == FormWindowState.Maximized;
+            if (this.WindowState == FormWindowState.Normal)
             {
-                SetFormPlacementLocation(GetMainFormOptions(GetUIOptions(GetOptionsStorage())), GetFormLocation(this));
-                SetFormPlacementSize(GetMainFormOptions(GetUIOptions(GetOptionsStorage())), base.Size);
+                Options.UI.MainForm.Location = this.Location;
+                Options.UI.MainForm.Size = base.Size;
             }
-            SaveOptions(GetOptionsStorage());
+            Options.Save();
         }
 
         /// <summary>
@@ -335,30 +335,30 @@ namespace Polenter.Cytenia
             bool isAutomatic = (bool)state;
             if (isAutomatic)
             {
-                if (IsAutoUpdateSuppressed(GetGeneralOptions(GetOptionsStorage())))
+                if (Options.System.SuppressAutoUpdate)
                 {
                     return;
                 }
-                DateTime lastCheck = GetLastAutoUpdateCheckTime(GetGeneralOptions(GetOptionsStorage()));
+                DateTime lastCheck = Options.System.LastTimeAutoUpdateCheck;
                 DateTime now = GlobalServices.GetLocalTimeToSecond();
-                if (IsLaterThan(lastCheck, now.AddDays(-7d)))
+                if (lastCheck > now.AddDays(-7d))
                 {
                     return;
                 }
             }
-            if (!CheckAppEnvironment())
+            if (!Connectivity.ConnectivityChecker.CheckNetworkAvailable())
             {
                 return;
             }
             // Avoids starting a second check while one is already running.
-            if (reminderStore.IsUpdating)
+            if (updateChecker.IsUpdating)
             {
                 return;
             }
             // Records whether the pending check was automatic, so the result handling can tell the
             // two cases apart.
-            hasPendingCheck = isAutomatic;
-            CheckForUpdates2(reminderStore);
+            isAutomaticCheck = isAutomatic;
+            updateChecker.CheckForUpdates();
         }
 
         /// <summary>
@@ -373,8 +373,8 @@ namespace Polenter.Cytenia
                 return mailMergeProgressForm;
             }
             mailMergeProgressForm = new Polenter.Cytenia.UI.MailMerge.MailMergeProgressXtraForm();
-            SetFormOwner(mailMergeProgressForm, this);
-            ShowControl(mailMergeProgressForm);
+            mailMergeProgressForm.Owner = this;
+            mailMergeProgressForm.Show();
             return mailMergeProgressForm;
         }
 
@@ -389,13 +389,13 @@ namespace Polenter.Cytenia
             {
                 return;
             }
-            ((Form)mailMergeProgressForm).Close();
+            mailMergeProgressForm.Close();
             mailMergeProgressForm = null;
         }
 
-        private static string GetVariableText(Polenter.Cytenia.Data.VariableDefinition definition)
+        private static string GetVariableName(Polenter.Cytenia.Data.VariableDefinition definition)
         {
-            return (string)GetVariableDefinitionName(definition);
+            return definition.Name;
         }
 
         internal static void BeginInitialize(object e)
@@ -418,7 +418,7 @@ namespace Polenter.Cytenia
             ((DevExpress.XtraBars.Ribbon.RibbonControl)e).ApplicationButtonDropDownControl = m;
         }
 
-        internal static void ApplyResources2(object e, object m, object n)
+        internal static void ApplyResources(object e, object m, object n)
         {
             ((System.ComponentModel.ComponentResourceManager)e).ApplyResources(m, (string)n);
         }
@@ -1053,82 +1053,82 @@ namespace Polenter.Cytenia
             return Glyphs.print_32_32_32;
         }
 
-        internal static object GetNewItemGlyph()
+        internal static object GetInsertVariableGlyph()
         {
             return Glyphs.macros_new_16_16_32;
         }
 
-        internal static object GetNewItemLargeGlyph()
+        internal static object GetInsertVariableLargeGlyph()
         {
             return Glyphs.macros_new_32_32_32;
         }
 
-        internal static object GetOpenItemLargeGlyph()
+        internal static object GetEditVariableValuesLargeGlyph()
         {
             return Glyphs.macros_edit_32_32_32;
         }
 
-        internal static object GetSaveItemGlyph()
+        internal static object GetEditVariableSchemasGlyph()
         {
             return Glyphs.macros_measure_16_16_32;
         }
 
-        internal static object GetSaveItemLargeGlyph()
+        internal static object GetEditVariableSchemasLargeGlyph()
         {
             return Glyphs.macros_measure_32_32_32;
         }
 
-        internal static object GetBackstagePrintGlyph()
+        internal static object GetDownloadUpdateGlyph()
         {
             return Glyphs.download_16_16_32;
         }
 
-        internal static object GetBackstagePrintLargeGlyph()
+        internal static object GetDownloadUpdateLargeGlyph()
         {
             return Glyphs.download_32_32_32;
         }
 
-        internal static object GetShareGlyph()
+        internal static object GetCheckForUpdatesGlyph()
         {
             return Glyphs.download_find_16_16_32;
         }
 
-        internal static object GetShareLargeGlyph()
+        internal static object GetCheckForUpdatesLargeGlyph()
         {
             return Glyphs.download_find_32_32_32;
         }
 
-        internal static object GetCloseGlyph()
+        internal static object GetUpdateFieldsGlyph()
         {
             return Glyphs.macros_update_16_16_32;
         }
 
-        internal static object GetCloseLargeGlyph()
+        internal static object GetUpdateFieldsLargeGlyph()
         {
             return Glyphs.macros_update_32_32_32;
         }
 
-        internal static object GetReloadLargeGlyph()
+        internal static object GetHelpPageLargeGlyph()
         {
             return Glyphs.internet_32_32_32;
         }
 
-        internal static object GetCloseDocumentGlyph()
+        internal static object GetSupportMailGlyph()
         {
             return Glyphs.email_16_16_32;
         }
 
-        internal static object GetCloseDocumentLargeGlyph()
+        internal static object GetSupportMailLargeGlyph()
         {
             return Glyphs.email_32_32_32;
         }
 
-        internal static object GetRecentDocumentsGlyph()
+        internal static object GetActivateGlyph()
         {
             return Glyphs.key_hand_16_16_32;
         }
 
-        internal static object GetRecentDocumentsLargeGlyph()
+        internal static object GetActivateLargeGlyph()
         {
             return Glyphs.key_hand_32_32_32;
         }
@@ -1138,42 +1138,42 @@ namespace Polenter.Cytenia
             return Glyphs.info_16_16_32;
         }
 
-        internal static object GetStatusInfoLargeGlyph()
+        internal static object GetDictionaryCountLargeGlyph()
         {
             return Glyphs.book_open_32_32_32;
         }
 
-        internal static object GetLanguageGlyph()
+        internal static object GetBuyGlyph()
         {
             return Glyphs.internet_16_16_32;
         }
 
-        internal static object GetLanguageLargeGlyph()
+        internal static object GetBuyLargeGlyph()
         {
             return Glyphs.internet_32_32_32;
         }
 
-        internal static object GetAutoSaveGlyph()
+        internal static object GetMailMergeDataSourceGlyph()
         {
             return Glyphs.database_gear_16_16_32;
         }
 
-        internal static object GetAutoSaveLargeGlyph()
+        internal static object GetMailMergeDataSourceLargeGlyph()
         {
             return Glyphs.database_gear_32_32_32;
         }
 
-        internal static object GetMailMergeFinishLargeGlyph()
+        internal static object GetVariableMappingsLargeGlyph()
         {
             return Glyphs.mailing_fields_32_32_32;
         }
 
-        internal static object GetAboutGlyph()
+        internal static object GetStartMailMergeGlyph()
         {
             return Glyphs.mailing_start_merge_execute_16_16_32;
         }
 
-        internal static object GetAboutLargeGlyph()
+        internal static object GetStartMailMergeLargeGlyph()
         {
             return Glyphs.mailing_start_merge_execute_32_32_32;
         }

@@ -38,67 +38,6 @@ namespace Polenter.Cytenia
 {
     public partial class CyteniaMainRibbonForm : RibbonForm
     {
-        /// <summary>
-        /// Every helper takes and returns object and casts inside. A wrong runtime type throws
-        /// InvalidCastException. A null goes through the cast and then fails with
-        /// NullReferenceException when a member is touched. NoInlining keeps each helper as its own
-        /// stack frame.
-        /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetActiveDictionaries(object form, object dictionaries)
-        {
-            ((DictionaryListXtraForm)form).ActiveDictionaries = (string[])dictionaries;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetActiveDictionaries(object form)
-        {
-            // This hands back the form's array itself, not a copy, so callers that change its
-            // elements change the form's selection.
-            return ((DictionaryListXtraForm)form).ActiveDictionaries;
-        }
-
-        /// <summary>
-        /// The dictionaries go into the editor control's spell checker and take effect for the open
-        /// document.
-        /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void ApplySpellCheckDictionaries(object control, object dictionaries)
-        {
-            ((CustomRichEditControl)control).SetSpellCheckerDictionaries((string[])dictionaries);
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool GetUseAsDefaultSettings(object form)
-        {
-            // When this is true, the caller is expected to write the same list into the document
-            // options as the program default.
-            return ((DictionaryListXtraForm)form).UseAsDefaultProgramSettings;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetDocumentOptions(object storage)
-        {
-            return ((OptionsStorage)storage).Document;
-        }
-
-        /// <summary>
-        /// This only sets the array on the options object; writing it to storage is up to the
-        /// caller.
-        /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetDefaultDictionaries(object options, object dictionaries)
-        {
-            ((DocumentOptions)options).DefaultDictionaries = (string[])dictionaries;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetApplicationServiceState()
-        {
-            // This returns the language suffix from AppHelpers, not any service state.
-            return AppHelpers.GetLanguageSuffix();
-        }
-
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object FormatText(object format, object argument)
         {
@@ -108,26 +47,9 @@ namespace Polenter.Cytenia
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void RegisterRecentFile(object fileName)
+        internal static void StartProcess(object fileName)
         {
-            // This starts a process for the given file name through AppHelpers. It does not add
-            // anything to a recent-file list.
             AppHelpers.StartProcessQuietly((string)fileName);
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetUpdateProductUrl(object options)
-        {
-            // This may be null or empty until an update check has stored a URL. Callers test it
-            // with IsTextEmpty.
-            return ((SystemOptions)options).UpdateProductUrl;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool IsTextEmpty(object text)
-        {
-            // Null and "" both count as empty. Whitespace does not, so " " returns false.
-            return string.IsNullOrEmpty((string)text);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -151,22 +73,19 @@ namespace Polenter.Cytenia
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool CheckActivationState(object license)
+        internal static bool BrowseLicenseFile(object license)
         {
-            // The result comes from LicenseBase.BrowseLicenseFile, not from reading stored
-            // activation state.
             return ((LicenseBase)license).BrowseLicenseFile();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void ReloadApplicationState()
+        internal static void ComposeSupportMail()
         {
-            // This composes a support mail through AppHelpers and reloads nothing.
             AppHelpers.ComposeSupportMail();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetUpdateStatus(object checker)
+        internal static object GetUpdateError(object checker)
         {
             // This returns the checker's error, which is meant to be read after CheckForUpdates
             // has run.
@@ -244,7 +163,7 @@ namespace Polenter.Cytenia
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetLatestUpdateInfo(object checker)
+        internal static object GetUpdateResponse(object checker)
         {
             // Read this only after a check has finished; before that, the response may be missing.
             return ((UpdateChecker)checker).Response;
@@ -274,19 +193,6 @@ namespace Polenter.Cytenia
         internal static void SetUpdateProductUrl(object options, object url)
         {
             ((SystemOptions)options).UpdateProductUrl = (string)url;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetVariableDefinitions(object document)
-        {
-            return ((CyteniaDocument)document).VariableDefinitions;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static int GetVariableDefinitionCount(object definitions)
-        {
-            // This counts the definitions, not the variable fields placed in the document.
-            return ((Collection<VariableDefinition>)definitions).Count;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -334,44 +240,9 @@ namespace Polenter.Cytenia
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetFieldShowCodes(object field, bool showCodes)
-        {
-            ((Field)field).ShowCodes = showCodes;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetApplicationCaption(object ribbon, object caption)
         {
             ((RibbonControl)ribbon).ApplicationCaption = (string)caption;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetCurrentFileName(object options)
-        {
-            // This may be null or empty for a document that has never been saved. The caller then
-            // falls back to DefaultFileName.
-            return ((DocumentSaveOptions)options).CurrentFileName;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetFileNameOnly(object path)
-        {
-            // For example, C:\Docs\letter.rtf becomes letter.rtf. A path with invalid characters
-            // throws ArgumentException.
-            return Path.GetFileName((string)path);
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetDefaultFileName(object options)
-        {
-            return ((DocumentSaveOptions)options).DefaultFileName;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetResourceText(object key)
-        {
-            // This returns ConnectivityChecker.ResolveStoragePath for the key.
-            return ConnectivityChecker.ResolveStoragePath((string)key);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -383,80 +254,20 @@ namespace Polenter.Cytenia
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetBaseFileName(object path)
-        {
-            // For example, C:\Docs\letter.rtf becomes letter. Only the last extension is removed,
-            // so a.b.rtf becomes a.b.
-            return Path.GetFileNameWithoutExtension((string)path);
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetApplicationDocumentCaption(object ribbon, object caption)
-        {
-            ((RibbonControl)ribbon).ApplicationDocumentCaption = (string)caption;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetSelectedBackstageTab(object backstageView)
-        {
-            return ((BackstageViewControl)backstageView).SelectedTab;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetBackstageTabContent(object tab)
-        {
-            // This may be null for a tab with no content control. The caller then casts it to
-            // ITabNavigator.
-            return ((BackstageViewTabItem)tab).ContentControl;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void EnterBackstageTab(object navigator)
-        {
-            ((ITabNavigator)navigator).EnterTab();
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetCalculatedVariableName(object args)
-        {
-            return ((CalculateDocumentVariableEventArgs)args).VariableName;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetVariableValueByName(object cache, object name)
-        {
-            // The value comes from the cache filled by SetDocumentVariables, so it reflects the
-            // document as of the last Populate.
-            return ((FormattedValueCache)cache).GetFormattedValue((string)name);
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetVariableHandled(object args, bool handled)
-        {
-            ((CalculateDocumentVariableEventArgs)args).Handled = handled;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetVariableValue(object args, object value)
-        {
-            ((CalculateDocumentVariableEventArgs)args).Value = value;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool HasValidLicense()
         {
             return GlobalServices.IsMailMergeRunning();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool CheckControlCompatibility(object runner, object control)
+        internal static bool ShowVariableMappingsDialog(object runner, object control)
         {
             // This shows the mail-merge variable mapping dialog and returns its outcome.
             return ((MailMergeController)runner).ShowVariableMappingsDialog((CustomRichEditControl)control);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool GetDocumentProtectionState(object document)
+        internal static bool IsDocumentProtected(object document)
         {
             // When this is true, editing commands such as inserting a field are expected to be
             // blocked by the caller.
@@ -464,60 +275,9 @@ namespace Polenter.Cytenia
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetApplicationSession()
-        {
-            // This returns the main ribbon from GlobalServices.
-            return GlobalServices.GetMainRibbon();
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void RefreshDocumentVariables(object control)
-        {
-            ((CustomRichEditControl)control).UpdateVariables();
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetVariableValues(object document)
-        {
-            // These are the values, kept apart from the definitions above. The cache formats them
-            // for display.
-            return ((CyteniaDocument)document).VariableValues;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetRichEditControl(object form)
-        {
-            return ((CyteniaMainRibbonForm)form).RichEditControl;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetVariableCaption()
-        {
-            return Captions.Variable;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetInsertVariableName(object form, object name)
-        {
-            ((InsertVariableXtraForm)form).VariableName = (string)name;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetInsertVariableType(object form, VariableType value)
-        {
-            ((InsertVariableXtraForm)form).VariableType = value;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetDocumentVariables(object cache, object document)
+        internal static void PopulateValueCache(object cache, object document)
         {
             ((FormattedValueCache)cache).Populate((CyteniaDocument)document);
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void UpdateField(object field)
-        {
-            ((Field)field).Update();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -632,9 +392,8 @@ namespace Polenter.Cytenia
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void ClearApplicationSession()
+        internal static void ReleaseGlobalUiClock()
         {
-            // This releases the UI clock through GlobalServices. It does not clear any session.
             GlobalServices.ReleaseUiClock();
         }
 
@@ -645,7 +404,7 @@ namespace Polenter.Cytenia
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool CanOpenFile(object fileName)
+        internal static bool IsExistingFile(object fileName)
         {
             // This only checks that the file exists, through AppHelpers, and does not check
             // whether it can be read.
@@ -673,7 +432,7 @@ namespace Polenter.Cytenia
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool LoadDocumentKeepingBackup(object control, object fileName)
+        internal static bool LoadDocumentSavingOldOne(object control, object fileName)
         {
             // This loads the file while keeping the current document saved, as the callee's name
             // states. It returns false when loading fails.
@@ -698,135 +457,6 @@ namespace Polenter.Cytenia
         {
             // This is the plain Windows box, unskinned.
             return MessageBox.Show((string)text, (string)caption, buttons, icon);
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetUIOptions(object storage)
-        {
-            return ((OptionsStorage)storage).UI;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetMainFormOptions(object options)
-        {
-            return ((UIOptions)options).MainForm;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static Size GetFormPlacementSize(object placement)
-        {
-            // This is the size that was saved. It is checked with CorrectFormPlacement before use,
-            // because the screen layout may have changed since.
-            return ((FormPlacement)placement).Size;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool CorrectFormPlacement(object form, Size size, Point location)
-        {
-            // This adjusts the form to the size and location so the window stays reachable. The
-            // bool comes from UIHelper.CorrectFormBounds.
-            return UIHelper.CorrectFormBounds((Form)form, size, location);
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static Point GetFormLocation(object form)
-        {
-            // In the maximized state Location and Size describe the maximized window. The saved
-            // placement therefore keeps IsMaximized on its own.
-            return ((Form)form).Location;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetFormPlacementLocation(object placement, Point location)
-        {
-            ((FormPlacement)placement).Location = location;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static Size GetFormSize(object form)
-        {
-            return ((Form)form).Size;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetFormWindowState(object form, FormWindowState state)
-        {
-            ((Form)form).WindowState = state;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool IsControlVisible(object control)
-        {
-            return ((Control)control).Visible;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static FormWindowState GetFormWindowState(object form)
-        {
-            return ((Form)form).WindowState;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetFormPlacementMaximized(object placement, bool maximized)
-        {
-            ((FormPlacement)placement).IsMaximized = maximized;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetFormPlacementSize(object placement, Size size)
-        {
-            ((FormPlacement)placement).Size = size;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool IsAutoUpdateSuppressed(object options)
-        {
-            return ((SystemOptions)options).SuppressAutoUpdate;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static DateTime GetLastAutoUpdateCheckTime(object options)
-        {
-            return ((SystemOptions)options).LastTimeAutoUpdateCheck;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool IsLaterThan(DateTime first, DateTime second)
-        {
-            // DateTime comparison uses ticks only and ignores Kind, so both values should be in
-            // the same time zone basis.
-            return first > second;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool CheckAppEnvironment()
-        {
-            // This makes a network check before any update request is made.
-            return ConnectivityChecker.CheckNetworkAvailable();
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void CheckForUpdates2(object checker)
-        {
-            ((UpdateChecker)checker).CheckForUpdates();
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetFormOwner(object form, object owner)
-        {
-            ((Form)form).Owner = (Form)owner;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void ShowControl(object control)
-        {
-            ((Control)control).Show();
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetVariableDefinitionName(object definition)
-        {
-            return ((VariableDefinition)definition).Name;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -865,7 +495,7 @@ namespace Polenter.Cytenia
         /// Installs the program's own commands (save, print, spell check ...) in the editor.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void AttachSpellChecking(object form)
+        internal static void RegisterRichEditServices(object form)
         {
             ((CyteniaMainRibbonForm)form).documentEditor.RegisterRichEditServices();
         }
@@ -877,25 +507,13 @@ namespace Polenter.Cytenia
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SaveDocumentOptions(object options)
-        {
-            ((DocumentOptions)options).Save();
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SaveOptions(object storage)
-        {
-            ((OptionsStorage)storage).Save();
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetOptionsStorage()
         {
             return GlobalServices.GetOptionsStorage();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetGeneralOptions(object storage)
+        internal static object GetSystemOptions(object storage)
         {
             return ((OptionsStorage)storage).System;
         }
@@ -945,24 +563,6 @@ namespace Polenter.Cytenia
         internal static object GetWordCaption()
         {
             return Captions.Words;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static DialogResult ShowDialogForm(object form)
-        {
-            return ((Form)form).ShowDialog();
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void DisposeComponent(object component)
-        {
-            ((IDisposable)component).Dispose();
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetCyteniaDocument(object control)
-        {
-            return ((CustomRichEditControl)control).GetOrCreateDocument();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
