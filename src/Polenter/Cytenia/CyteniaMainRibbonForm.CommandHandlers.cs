@@ -385,7 +385,7 @@ namespace Polenter.Cytenia
 
         private void OnEditVariableSchemasClick(object sender, ItemClickEventArgs e)
         {
-            if (HasValidLicense())
+            if (GlobalServices.IsMailMergeRunning())
                 return;
 
             EditVariableSchemas();

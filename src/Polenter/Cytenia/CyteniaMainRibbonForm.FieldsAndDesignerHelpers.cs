@@ -158,7 +158,7 @@ namespace Polenter.Cytenia
             // A null result from BuildMailMergeData means there is no usable data source, which
             // disables the variable mappings and the mail-merge start.
             bool hasMailMergeData = BuildMailMergeData(GetMailMergeDataSource(documentEditor.GetOrCreateDocument())) != null;
-            bool isMailMergeRunning = HasValidLicense();
+            bool isMailMergeRunning = GlobalServices.IsMailMergeRunning();
             SetBarItemEnabled(mailMergeDataSourceItem, !isMailMergeRunning);
             SetBarItemEnabled(variableMappingsItem, hasFields && hasMailMergeData);
             SetBarItemEnabled(startMailMergeItem, hasFields && hasMailMergeData && !isMailMergeRunning);

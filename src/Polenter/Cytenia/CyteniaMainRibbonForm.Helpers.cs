@@ -254,12 +254,6 @@ namespace Polenter.Cytenia
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool HasValidLicense()
-        {
-            return GlobalServices.IsMailMergeRunning();
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool ShowVariableMappingsDialog(object runner, object control)
         {
             // This shows the mail-merge variable mapping dialog and returns its outcome.
