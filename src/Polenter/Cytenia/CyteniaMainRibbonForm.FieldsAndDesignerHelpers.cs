@@ -398,144 +398,144 @@ namespace Polenter.Cytenia
             return definition.Name;
         }
 
-        internal static void BeginInitialize(object e)
+        internal static void BeginInitialize(object component)
         {
-            ((System.ComponentModel.ISupportInitialize)e).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)component).BeginInit();
         }
 
-        internal static void SuspendControlLayout(object e)
+        internal static void SuspendControlLayout(object control)
         {
-            ((System.Windows.Forms.Control)e).SuspendLayout();
+            ((System.Windows.Forms.Control)control).SuspendLayout();
         }
 
-        internal static object GetButtonEditProperties(object e)
+        internal static object GetButtonEditProperties(object buttonEdit)
         {
-            return ((DevExpress.XtraEditors.ButtonEdit)e).Properties;
+            return ((DevExpress.XtraEditors.ButtonEdit)buttonEdit).Properties;
         }
 
-        internal static void SetApplicationButtonDropDownControl(object e, object m)
+        internal static void SetApplicationButtonDropDownControl(object ribbonControl, object applicationButtonDropDownControl)
         {
-            ((DevExpress.XtraBars.Ribbon.RibbonControl)e).ApplicationButtonDropDownControl = m;
+            ((DevExpress.XtraBars.Ribbon.RibbonControl)ribbonControl).ApplicationButtonDropDownControl = applicationButtonDropDownControl;
         }
 
-        internal static void ApplyResources(object e, object m, object n)
+        internal static void ApplyResources(object resources, object component, object objectName)
         {
-            ((System.ComponentModel.ComponentResourceManager)e).ApplyResources(m, (string)n);
+            ((System.ComponentModel.ComponentResourceManager)resources).ApplyResources(component, (string)objectName);
         }
 
-        internal static object GetExpandCollapseItem(object e)
+        internal static object GetExpandCollapseItem(object ribbonControl)
         {
-            return ((DevExpress.XtraBars.Ribbon.RibbonControl)e).ExpandCollapseItem;
+            return ((DevExpress.XtraBars.Ribbon.RibbonControl)ribbonControl).ExpandCollapseItem;
         }
 
-        internal static object GetRibbonItems(object e)
+        internal static object GetRibbonItems(object ribbonControl)
         {
-            return ((DevExpress.XtraBars.Ribbon.RibbonControl)e).Items;
+            return ((DevExpress.XtraBars.Ribbon.RibbonControl)ribbonControl).Items;
         }
 
-        internal static void AddBarItems(object e, object m)
+        internal static void AddBarItems(object barItems, object items)
         {
-            ((DevExpress.XtraBars.BarItems)e).AddRange((DevExpress.XtraBars.BarItem[])m);
+            ((DevExpress.XtraBars.BarItems)barItems).AddRange((DevExpress.XtraBars.BarItem[])items);
         }
 
-        internal static void SetLargeImages(object e, object m)
+        internal static void SetLargeImages(object ribbonControl, object largeImages)
         {
-            ((DevExpress.XtraBars.Ribbon.RibbonControl)e).LargeImages = m;
+            ((DevExpress.XtraBars.Ribbon.RibbonControl)ribbonControl).LargeImages = largeImages;
         }
 
-        internal static void SetMaxItemId(object e, int m)
+        internal static void SetMaxItemId(object ribbonControl, int maxItemId)
         {
-            ((DevExpress.XtraBars.Ribbon.RibbonControl)e).MaxItemId = m;
+            ((DevExpress.XtraBars.Ribbon.RibbonControl)ribbonControl).MaxItemId = maxItemId;
         }
 
-        internal static void SetControlName(object e, object m)
+        internal static void SetControlName(object control, object name)
         {
-            ((System.Windows.Forms.Control)e).Name = (string)m;
+            ((System.Windows.Forms.Control)control).Name = (string)name;
         }
 
-        internal static object GetPageCategories(object e)
+        internal static object GetPageCategories(object ribbonControl)
         {
-            return ((DevExpress.XtraBars.Ribbon.RibbonControl)e).PageCategories;
+            return ((DevExpress.XtraBars.Ribbon.RibbonControl)ribbonControl).PageCategories;
         }
 
-        internal static object GetPageHeaderItemLinks(object e)
+        internal static object GetPageHeaderItemLinks(object ribbonControl)
         {
-            return ((DevExpress.XtraBars.Ribbon.RibbonControl)e).PageHeaderItemLinks;
+            return ((DevExpress.XtraBars.Ribbon.RibbonControl)ribbonControl).PageHeaderItemLinks;
         }
 
-        internal static object AddBarItemLink(object e, object m)
+        internal static object AddBarItemLink(object barItemLinkCollection, object barItem)
         {
-            return ((DevExpress.XtraBars.BarItemLinkCollection)e).Add((DevExpress.XtraBars.BarItem)m);
+            return ((DevExpress.XtraBars.BarItemLinkCollection)barItemLinkCollection).Add((DevExpress.XtraBars.BarItem)barItem);
         }
 
-        internal static object GetPages(object e)
+        internal static object GetPages(object ribbonControl)
         {
-            return ((DevExpress.XtraBars.Ribbon.RibbonControl)e).Pages;
+            return ((DevExpress.XtraBars.Ribbon.RibbonControl)ribbonControl).Pages;
         }
 
-        internal static void AddPages(object e, object m)
+        internal static void AddPages(object ribbonPageCollection, object ribbonPages)
         {
-            ((DevExpress.XtraBars.Ribbon.RibbonPageCollection)e).AddRange((DevExpress.XtraBars.Ribbon.RibbonPage[])m);
+            ((DevExpress.XtraBars.Ribbon.RibbonPageCollection)ribbonPageCollection).AddRange((DevExpress.XtraBars.Ribbon.RibbonPage[])ribbonPages);
         }
 
-        internal static object GetRepositoryItems(object e)
+        internal static object GetRepositoryItems(object ribbonControl)
         {
-            return ((DevExpress.XtraBars.Ribbon.RibbonControl)e).RepositoryItems;
+            return ((DevExpress.XtraBars.Ribbon.RibbonControl)ribbonControl).RepositoryItems;
         }
 
-        internal static void AddRepositoryItems(object e, object m)
+        internal static void AddRepositoryItems(object repositoryItemCollection, object repositoryItems)
         {
-            ((DevExpress.XtraEditors.Repository.RepositoryItemCollection)e).AddRange((DevExpress.XtraEditors.Repository.RepositoryItem[])m);
+            ((DevExpress.XtraEditors.Repository.RepositoryItemCollection)repositoryItemCollection).AddRange((DevExpress.XtraEditors.Repository.RepositoryItem[])repositoryItems);
         }
 
-        internal static void AddBackstageItem(object e, object m)
+        internal static void AddBackstageItem(object backstageViewControlItemCollecton, object backstageViewItemBase)
         {
-            ((DevExpress.XtraBars.Ribbon.BackstageViewControlItemCollecton)e).Add((DevExpress.XtraBars.Ribbon.BackstageViewItemBase)m);
+            ((DevExpress.XtraBars.Ribbon.BackstageViewControlItemCollecton)backstageViewControlItemCollecton).Add((DevExpress.XtraBars.Ribbon.BackstageViewItemBase)backstageViewItemBase);
         }
 
-        internal static void AddControl(object e, object m)
+        internal static void AddControl(object controlCollection, object control)
         {
-            ((System.Windows.Forms.Control.ControlCollection)e).Add((System.Windows.Forms.Control)m);
+            ((System.Windows.Forms.Control.ControlCollection)controlCollection).Add((System.Windows.Forms.Control)control);
         }
 
-        internal static void AddEditorButtons(object e, object m)
+        internal static void AddEditorButtons(object editorButtonCollection, object editorButtons)
         {
-            ((DevExpress.XtraEditors.Controls.EditorButtonCollection)e).AddRange((DevExpress.XtraEditors.Controls.EditorButton[])m);
+            ((DevExpress.XtraEditors.Controls.EditorButtonCollection)editorButtonCollection).AddRange((DevExpress.XtraEditors.Controls.EditorButton[])editorButtons);
         }
 
-        internal static void AddGalleryGroups(object e, object m)
+        internal static void AddGalleryGroups(object galleryItemGroupCollection, object galleryItemGroups)
         {
-            ((DevExpress.XtraBars.Ribbon.Gallery.GalleryItemGroupCollection)e).AddRange((DevExpress.XtraBars.Ribbon.GalleryItemGroup[])m);
+            ((DevExpress.XtraBars.Ribbon.Gallery.GalleryItemGroupCollection)galleryItemGroupCollection).AddRange((DevExpress.XtraBars.Ribbon.GalleryItemGroup[])galleryItemGroups);
         }
 
-        internal static void AddLinksPersistInfo(object e, object m)
+        internal static void AddLinksPersistInfo(object linksInfo, object linkPersistInfos)
         {
-            ((DevExpress.XtraBars.LinksInfo)e).AddRange((DevExpress.XtraBars.LinkPersistInfo[])m);
+            ((DevExpress.XtraBars.LinksInfo)linksInfo).AddRange((DevExpress.XtraBars.LinkPersistInfo[])linkPersistInfos);
         }
 
-        internal static void AddPageGroups(object e, object m)
+        internal static void AddPageGroups(object ribbonPageGroupCollection, object ribbonPageGroups)
         {
-            ((DevExpress.XtraBars.Ribbon.RibbonPageGroupCollection)e).AddRange((DevExpress.XtraBars.Ribbon.RibbonPageGroup[])m);
+            ((DevExpress.XtraBars.Ribbon.RibbonPageGroupCollection)ribbonPageGroupCollection).AddRange((DevExpress.XtraBars.Ribbon.RibbonPageGroup[])ribbonPageGroups);
         }
 
-        internal static object AddStatusBarLink(object e, object m, bool n)
+        internal static object AddStatusBarLink(object barItemLinkCollection, object barItem, bool beginGroup)
         {
-            return ((DevExpress.XtraBars.BarItemLinkCollection)e).Add((DevExpress.XtraBars.BarItem)m, n);
+            return ((DevExpress.XtraBars.BarItemLinkCollection)barItemLinkCollection).Add((DevExpress.XtraBars.BarItem)barItem, beginGroup);
         }
 
-        internal static void EndInitialize(object e)
+        internal static void EndInitialize(object component)
         {
-            ((System.ComponentModel.ISupportInitialize)e).EndInit();
+            ((System.ComponentModel.ISupportInitialize)component).EndInit();
         }
 
-        internal static object GetAppearanceOptions(object e)
+        internal static object GetAppearanceOptions(object appearanceObject)
         {
-            return ((DevExpress.Utils.AppearanceObject)e).Options;
+            return ((DevExpress.Utils.AppearanceObject)appearanceObject).Options;
         }
 
-        internal static object GetBackstageItems(object e)
+        internal static object GetBackstageItems(object backstageViewControl)
         {
-            return ((DevExpress.XtraBars.Ribbon.BackstageViewControl)e).Items;
+            return ((DevExpress.XtraBars.Ribbon.BackstageViewControl)backstageViewControl).Items;
         }
 
         internal static System.Drawing.Color GetBorderColor()
@@ -543,484 +543,484 @@ namespace Polenter.Cytenia
             return System.Drawing.Color.Black;
         }
 
-        internal static object GetCategoryPages(object e)
+        internal static object GetCategoryPages(object ribbonPageCategory)
         {
-            return ((DevExpress.XtraBars.Ribbon.RibbonPageCategory)e).Pages;
+            return ((DevExpress.XtraBars.Ribbon.RibbonPageCategory)ribbonPageCategory).Pages;
         }
 
-        internal static object GetCollectionImages(object e)
+        internal static object GetCollectionImages(object imageCollection)
         {
-            return ((DevExpress.Utils.ImageCollection)e).Images;
+            return ((DevExpress.Utils.ImageCollection)imageCollection).Images;
         }
 
-        internal static object GetContainerItemLinks(object e)
+        internal static object GetContainerItemLinks(object barButtonGroup)
         {
-            return ((DevExpress.XtraBars.BarButtonGroup)e).ItemLinks;
+            return ((DevExpress.XtraBars.BarButtonGroup)barButtonGroup).ItemLinks;
         }
 
-        internal static object GetControls(object e)
+        internal static object GetControls(object control)
         {
-            return ((System.Windows.Forms.Control)e).Controls;
+            return ((System.Windows.Forms.Control)control).Controls;
         }
 
-        internal static object GetEditorButtons(object e)
+        internal static object GetEditorButtons(object repositoryItemButtonEdit)
         {
-            return ((DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit)e).Buttons;
+            return ((DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit)repositoryItemButtonEdit).Buttons;
         }
 
         // The designer switches off two bool sub-options of the editor whose names are hidden;
         // false is their default, so these two pairs only hand the options object through.
-        internal static object GetEditorSubOptions(object e)
+        internal static object GetEditorSubOptions(object richEditControlOptions)
         {
-            return (DevExpress.XtraRichEdit.RichEditControlOptions)e;
+            return (DevExpress.XtraRichEdit.RichEditControlOptions)richEditControlOptions;
         }
 
-        internal static object GetEditorOtherOptions(object e)
+        internal static object GetEditorOtherOptions(object richEditControlOptions)
         {
-            return (DevExpress.XtraRichEdit.RichEditControlOptions)e;
+            return (DevExpress.XtraRichEdit.RichEditControlOptions)richEditControlOptions;
         }
 
-        internal static object GetFormControls(object e)
+        internal static object GetFormControls(object form)
         {
-            return ((System.Windows.Forms.Form)e).Controls;
+            return ((System.Windows.Forms.Form)form).Controls;
         }
 
-        internal static object GetGallery(object e)
+        internal static object GetGallery(object ribbonGalleryBarItem)
         {
-            return ((DevExpress.XtraBars.RibbonGalleryBarItem)e).Gallery;
+            return ((DevExpress.XtraBars.RibbonGalleryBarItem)ribbonGalleryBarItem).Gallery;
         }
 
-        internal static object GetGalleryAppearance(object e)
+        internal static object GetGalleryAppearance(object baseGallery)
         {
-            return ((DevExpress.XtraBars.Ribbon.Gallery.BaseGallery)e).Appearance;
+            return ((DevExpress.XtraBars.Ribbon.Gallery.BaseGallery)baseGallery).Appearance;
         }
 
-        internal static object GetGalleryGroups(object e)
+        internal static object GetGalleryGroups(object baseGallery)
         {
-            return ((DevExpress.XtraBars.Ribbon.Gallery.BaseGallery)e).Groups;
+            return ((DevExpress.XtraBars.Ribbon.Gallery.BaseGallery)baseGallery).Groups;
         }
 
-        internal static object GetGroupItemLinks(object e)
+        internal static object GetGroupItemLinks(object ribbonPageGroup)
         {
-            return ((DevExpress.XtraBars.Ribbon.RibbonPageGroup)e).ItemLinks;
+            return ((DevExpress.XtraBars.Ribbon.RibbonPageGroup)ribbonPageGroup).ItemLinks;
         }
 
-        internal static object GetItemCaptionAppearance(object e)
+        internal static object GetItemCaptionAppearance(object galleryAppearances)
         {
-            return ((DevExpress.XtraBars.Ribbon.Gallery.GalleryAppearances)e).ItemCaptionAppearance;
+            return ((DevExpress.XtraBars.Ribbon.Gallery.GalleryAppearances)galleryAppearances).ItemCaptionAppearance;
         }
 
-        internal static object GetNormalAppearance(object e)
+        internal static object GetNormalAppearance(object stateAppearances)
         {
-            return ((DevExpress.XtraBars.StateAppearances)e).Normal;
+            return ((DevExpress.XtraBars.StateAppearances)stateAppearances).Normal;
         }
 
-        internal static object GetPageGroups(object e)
+        internal static object GetPageGroups(object ribbonPage)
         {
-            return ((DevExpress.XtraBars.Ribbon.RibbonPage)e).Groups;
+            return ((DevExpress.XtraBars.Ribbon.RibbonPage)ribbonPage).Groups;
         }
 
-        internal static object GetPopupAppearance(object e)
+        internal static object GetPopupAppearance(object popupControlContainer)
         {
-            return ((DevExpress.XtraBars.PopupControlContainer)e).Appearance;
+            return ((DevExpress.XtraBars.PopupControlContainer)popupControlContainer).Appearance;
         }
 
-        internal static object GetStatusBarItemLinks(object e)
+        internal static object GetStatusBarItemLinks(object ribbonStatusBar)
         {
-            return ((DevExpress.XtraBars.Ribbon.RibbonStatusBar)e).ItemLinks;
+            return ((DevExpress.XtraBars.Ribbon.RibbonStatusBar)ribbonStatusBar).ItemLinks;
         }
 
-        internal static object GetTextOptions(object e)
+        internal static object GetTextOptions(object appearanceObject)
         {
-            return ((DevExpress.Utils.AppearanceObject)e).TextOptions;
+            return ((DevExpress.Utils.AppearanceObject)appearanceObject).TextOptions;
         }
 
-        internal static object GetToolbar(object e)
+        internal static object GetToolbar(object ribbonControl)
         {
-            return ((DevExpress.XtraBars.Ribbon.RibbonControl)e).Toolbar;
+            return ((DevExpress.XtraBars.Ribbon.RibbonControl)ribbonControl).Toolbar;
         }
 
-        internal static object GetToolbarItemLinks(object e)
+        internal static object GetToolbarItemLinks(object ribbonQuickAccessToolbar)
         {
-            return ((DevExpress.XtraBars.Ribbon.RibbonQuickAccessToolbar)e).ItemLinks;
+            return ((DevExpress.XtraBars.Ribbon.RibbonQuickAccessToolbar)ribbonQuickAccessToolbar).ItemLinks;
         }
 
-        internal static object GetLinksPersistInfo(object e)
+        internal static object GetLinksPersistInfo(object barLinkContainerItem)
         {
-            return ((DevExpress.XtraBars.BarLinkContainerItem)e).LinksPersistInfo;
+            return ((DevExpress.XtraBars.BarLinkContainerItem)barLinkContainerItem).LinksPersistInfo;
         }
 
-        internal static object GetResourceObject(object e, object m)
+        internal static object GetResourceObject(object resources, object name)
         {
-            return ((System.ComponentModel.ComponentResourceManager)e).GetObject((string)m);
+            return ((System.ComponentModel.ComponentResourceManager)resources).GetObject((string)name);
         }
 
-        internal static DevExpress.XtraRichEdit.RichEditControlOptions GetEditorOptions(object e)
+        internal static DevExpress.XtraRichEdit.RichEditControlOptions GetEditorOptions(object richEditControl)
         {
-            return ((DevExpress.XtraRichEdit.RichEditControl)e).Options;
+            return ((DevExpress.XtraRichEdit.RichEditControl)richEditControl).Options;
         }
 
-        internal static object GetDocumentSaveOptions(object e)
+        internal static object GetDocumentSaveOptions(object richEditControlOptions)
         {
-            return ((DevExpress.XtraRichEdit.RichEditControlOptions)e).DocumentSaveOptions;
+            return ((DevExpress.XtraRichEdit.RichEditControlOptions)richEditControlOptions).DocumentSaveOptions;
         }
 
-        internal static void PerformControlLayout(object e)
+        internal static void PerformControlLayout(object control)
         {
-            ((System.Windows.Forms.Control)e).PerformLayout();
+            ((System.Windows.Forms.Control)control).PerformLayout();
         }
 
-        internal static void ResumeControlLayout(object e, bool m)
+        internal static void ResumeControlLayout(object control, bool performLayout)
         {
-            ((System.Windows.Forms.Control)e).ResumeLayout(m);
+            ((System.Windows.Forms.Control)control).ResumeLayout(performLayout);
         }
 
-        internal static void ResumeFormLayout(object e, bool m)
+        internal static void ResumeFormLayout(object form, bool performLayout)
         {
-            ((System.Windows.Forms.Form)e).ResumeLayout(m);
+            ((System.Windows.Forms.Form)form).ResumeLayout(performLayout);
         }
 
-        internal static void SetAllowFormGlass(object e, DevExpress.Utils.DefaultBoolean m)
+        internal static void SetAllowFormGlass(object ribbonForm, DevExpress.Utils.DefaultBoolean allowFormGlass)
         {
-            ((DevExpress.XtraBars.Ribbon.RibbonForm)e).AllowFormGlass = m;
+            ((DevExpress.XtraBars.Ribbon.RibbonForm)ribbonForm).AllowFormGlass = allowFormGlass;
         }
 
-        internal static void SetAppearanceBackColor(object e, System.Drawing.Color m)
+        internal static void SetAppearanceBackColor(object appearanceObject, System.Drawing.Color backColor)
         {
-            ((DevExpress.Utils.AppearanceObject)e).BackColor = m;
+            ((DevExpress.Utils.AppearanceObject)appearanceObject).BackColor = backColor;
         }
 
-        internal static void SetAutoScaleMode(object e, System.Windows.Forms.AutoScaleMode m)
+        internal static void SetAutoScaleMode(object containerControl, System.Windows.Forms.AutoScaleMode autoScaleMode)
         {
-            ((System.Windows.Forms.ContainerControl)e).AutoScaleMode = m;
+            ((System.Windows.Forms.ContainerControl)containerControl).AutoScaleMode = autoScaleMode;
         }
 
-        internal static void SetBorderColor(object e, System.Drawing.Color m)
+        internal static void SetBorderColor(object borderInfo, System.Drawing.Color color)
         {
-            ((DevExpress.XtraRichEdit.Model.BorderInfo)e).Color = m;
+            ((DevExpress.XtraRichEdit.Model.BorderInfo)borderInfo).Color = color;
         }
 
-        internal static void SetBorderFrame(object e, bool m)
+        internal static void SetBorderFrame(object borderInfo, bool frame)
         {
-            ((DevExpress.XtraRichEdit.Model.BorderInfo)e).Frame = m;
+            ((DevExpress.XtraRichEdit.Model.BorderInfo)borderInfo).Frame = frame;
         }
 
-        internal static void SetBorderLineStyle(object e, DevExpress.XtraRichEdit.Model.BorderLineStyle m)
+        internal static void SetBorderLineStyle(object borderInfo, DevExpress.XtraRichEdit.Model.BorderLineStyle style)
         {
-            ((DevExpress.XtraRichEdit.Model.BorderInfo)e).Style = m;
+            ((DevExpress.XtraRichEdit.Model.BorderInfo)borderInfo).Style = style;
         }
 
-        internal static void SetBorderShadow(object e, bool m)
+        internal static void SetBorderShadow(object borderInfo, bool shadow)
         {
-            ((DevExpress.XtraRichEdit.Model.BorderInfo)e).Shadow = m;
+            ((DevExpress.XtraRichEdit.Model.BorderInfo)borderInfo).Shadow = shadow;
         }
 
-        internal static void SetBorderWidth(object e, int m)
+        internal static void SetBorderWidth(object borderInfo, int width)
         {
-            ((DevExpress.XtraRichEdit.Model.BorderInfo)e).Width = m;
+            ((DevExpress.XtraRichEdit.Model.BorderInfo)borderInfo).Width = width;
         }
 
-        internal static void SetButtonEditMenuManager(object e, object m)
+        internal static void SetButtonEditMenuManager(object buttonEdit, object menuManager)
         {
-            ((DevExpress.XtraEditors.ButtonEdit)e).MenuManager = (DevExpress.Utils.Menu.IDXMenuManager)m;
+            ((DevExpress.XtraEditors.ButtonEdit)buttonEdit).MenuManager = (DevExpress.Utils.Menu.IDXMenuManager)menuManager;
         }
 
-        internal static void SetEditorMenuManager(object e, object m)
+        internal static void SetEditorMenuManager(object richEditControl, object menuManager)
         {
-            ((DevExpress.XtraRichEdit.RichEditControl)e).MenuManager = (DevExpress.Utils.Menu.IDXMenuManager)m;
+            ((DevExpress.XtraRichEdit.RichEditControl)richEditControl).MenuManager = (DevExpress.Utils.Menu.IDXMenuManager)menuManager;
         }
 
-        internal static void SetCategoryName(object e, object m)
+        internal static void SetCategoryName(object ribbonPageCategory, object name)
         {
-            ((DevExpress.XtraBars.Ribbon.RibbonPageCategory)e).Name = (string)m;
+            ((DevExpress.XtraBars.Ribbon.RibbonPageCategory)ribbonPageCategory).Name = (string)name;
         }
 
-        internal static void SetEditorBorderStyle(object e, DevExpress.XtraEditors.Controls.BorderStyles m)
+        internal static void SetEditorBorderStyle(object richEditControl, DevExpress.XtraEditors.Controls.BorderStyles borderStyle)
         {
-            ((DevExpress.XtraRichEdit.RichEditControl)e).BorderStyle = m;
+            ((DevExpress.XtraRichEdit.RichEditControl)richEditControl).BorderStyle = borderStyle;
         }
 
-        internal static void SetSynchronizingObject(object e, object m)
+        internal static void SetSynchronizingObject(object fileSystemWatcher, object synchronizingObject)
         {
-            ((System.IO.FileSystemWatcher)e).SynchronizingObject = (System.ComponentModel.ISynchronizeInvoke)m;
+            ((System.IO.FileSystemWatcher)fileSystemWatcher).SynchronizingObject = (System.ComponentModel.ISynchronizeInvoke)synchronizingObject;
         }
 
-        internal static void SetFontSizeEditControl(object e, object m)
+        internal static void SetFontSizeEditControl(object repositoryItemRichEditFontSizeEdit, object richEditControl)
         {
-            ((DevExpress.XtraRichEdit.Design.RepositoryItemRichEditFontSizeEdit)e).Control = (DevExpress.XtraRichEdit.RichEditControl)m;
+            ((DevExpress.XtraRichEdit.Design.RepositoryItemRichEditFontSizeEdit)repositoryItemRichEditFontSizeEdit).Control = (DevExpress.XtraRichEdit.RichEditControl)richEditControl;
         }
 
-        internal static void SetRepositoryItemControl(object e, object m)
+        internal static void SetRepositoryItemControl(object repositoryItemFloatingObjectOutlineWeight, object richEditControl)
         {
-            ((DevExpress.XtraRichEdit.Forms.Design.RepositoryItemFloatingObjectOutlineWeight)e).Control = (DevExpress.XtraRichEdit.RichEditControl)m;
+            ((DevExpress.XtraRichEdit.Forms.Design.RepositoryItemFloatingObjectOutlineWeight)repositoryItemFloatingObjectOutlineWeight).Control = (DevExpress.XtraRichEdit.RichEditControl)richEditControl;
         }
 
-        internal static void SetRepositoryItemName(object e, object m)
+        internal static void SetRepositoryItemName(object repositoryItem, object name)
         {
-            ((DevExpress.XtraEditors.Repository.RepositoryItem)e).Name = (string)m;
+            ((DevExpress.XtraEditors.Repository.RepositoryItem)repositoryItem).Name = (string)name;
         }
 
-        internal static void SetFormName(object e, object m)
+        internal static void SetFormName(object control, object name)
         {
-            ((System.Windows.Forms.Control)e).Name = (string)m;
+            ((System.Windows.Forms.Control)control).Name = (string)name;
         }
 
-        internal static void SetFormRibbon(object e, object m)
+        internal static void SetFormRibbon(object ribbonForm, object ribbonControl)
         {
-            ((DevExpress.XtraBars.Ribbon.RibbonForm)e).Ribbon = (DevExpress.XtraBars.Ribbon.RibbonControl)m;
+            ((DevExpress.XtraBars.Ribbon.RibbonForm)ribbonForm).Ribbon = (DevExpress.XtraBars.Ribbon.RibbonControl)ribbonControl;
         }
 
-        internal static void SetFormStatusBar(object e, object m)
+        internal static void SetFormStatusBar(object ribbonForm, object ribbonStatusBar)
         {
-            ((DevExpress.XtraBars.Ribbon.RibbonForm)e).StatusBar = (DevExpress.XtraBars.Ribbon.RibbonStatusBar)m;
+            ((DevExpress.XtraBars.Ribbon.RibbonForm)ribbonForm).StatusBar = (DevExpress.XtraBars.Ribbon.RibbonStatusBar)ribbonStatusBar;
         }
 
-        internal static void SetItemEdit(object e, object m)
+        internal static void SetItemEdit(object barEditItem, object repositoryItem)
         {
-            ((DevExpress.XtraBars.BarEditItem)e).Edit = (DevExpress.XtraEditors.Repository.RepositoryItem)m;
+            ((DevExpress.XtraBars.BarEditItem)barEditItem).Edit = (DevExpress.XtraEditors.Repository.RepositoryItem)repositoryItem;
         }
 
-        internal static void SetItemEditValue(object e, object m)
+        internal static void SetItemEditValue(object barEditItem, object editValue)
         {
-            ((DevExpress.XtraBars.BarEditItem)e).EditValue = m;
+            ((DevExpress.XtraBars.BarEditItem)barEditItem).EditValue = editValue;
         }
 
-        internal static void SetItemGlyph(object e, object m)
+        internal static void SetItemGlyph(object barItem, object image)
         {
-            ((DevExpress.XtraBars.BarItem)e).Glyph = (System.Drawing.Image)m;
+            ((DevExpress.XtraBars.BarItem)barItem).Glyph = (System.Drawing.Image)image;
         }
 
-        internal static void SetItemLargeGlyph(object e, object m)
+        internal static void SetItemLargeGlyph(object barItem, object image)
         {
-            ((DevExpress.XtraBars.BarItem)e).LargeGlyph = (System.Drawing.Image)m;
+            ((DevExpress.XtraBars.BarItem)barItem).LargeGlyph = (System.Drawing.Image)image;
         }
 
-        internal static void SetItemRibbonStyle(object e, DevExpress.XtraBars.Ribbon.RibbonItemStyles m)
+        internal static void SetItemRibbonStyle(object barItem, DevExpress.XtraBars.Ribbon.RibbonItemStyles ribbonStyle)
         {
-            ((DevExpress.XtraBars.BarItem)e).RibbonStyle = m;
+            ((DevExpress.XtraBars.BarItem)barItem).RibbonStyle = ribbonStyle;
         }
 
-        internal static void SetItemTag(object e, object m)
+        internal static void SetItemTag(object barItem, object tag)
         {
-            ((DevExpress.XtraBars.BarItem)e).Tag = m;
+            ((DevExpress.XtraBars.BarItem)barItem).Tag = tag;
         }
 
-        internal static void SetItemTextAlignment(object e, System.Drawing.StringAlignment m)
+        internal static void SetItemTextAlignment(object barStaticItem, System.Drawing.StringAlignment textAlignment)
         {
-            ((DevExpress.XtraBars.BarStaticItem)e).TextAlignment = m;
+            ((DevExpress.XtraBars.BarStaticItem)barStaticItem).TextAlignment = textAlignment;
         }
 
-        internal static void SetBarItemVisibility(object e, DevExpress.XtraBars.BarItemVisibility m)
+        internal static void SetBarItemVisibility(object barItem, DevExpress.XtraBars.BarItemVisibility visibility)
         {
-            ((DevExpress.XtraBars.BarItem)e).Visibility = m;
+            ((DevExpress.XtraBars.BarItem)barItem).Visibility = visibility;
         }
 
-        internal static void SetItemCaption(object e, object m)
+        internal static void SetItemCaption(object barItem, object caption)
         {
-            ((DevExpress.XtraBars.BarItem)e).Caption = (string)m;
+            ((DevExpress.XtraBars.BarItem)barItem).Caption = (string)caption;
         }
 
-        internal static void SetSuperTip(object e, object m)
+        internal static void SetSuperTip(object barItem, object superToolTip)
         {
-            ((DevExpress.XtraBars.BarItem)e).SuperTip = (DevExpress.Utils.SuperToolTip)m;
+            ((DevExpress.XtraBars.BarItem)barItem).SuperTip = (DevExpress.Utils.SuperToolTip)superToolTip;
         }
 
-        internal static void SetItemId(object e, int m)
+        internal static void SetItemId(object barItem, int id)
         {
-            ((DevExpress.XtraBars.BarItem)e).Id = m;
+            ((DevExpress.XtraBars.BarItem)barItem).Id = id;
         }
 
-        internal static void SetItemName(object e, object m)
+        internal static void SetItemName(object barItem, object name)
         {
-            ((DevExpress.XtraBars.BarItem)e).Name = (string)m;
+            ((DevExpress.XtraBars.BarItem)barItem).Name = (string)name;
         }
 
-        internal static void SetItemImageIndex(object e, int m)
+        internal static void SetItemImageIndex(object barItem, int imageIndex)
         {
-            ((DevExpress.XtraBars.BarItem)e).ImageIndex = m;
+            ((DevExpress.XtraBars.BarItem)barItem).ImageIndex = imageIndex;
         }
 
-        internal static void SetItemLargeImageIndex(object e, int m)
+        internal static void SetItemLargeImageIndex(object barItem, int largeImageIndex)
         {
-            ((DevExpress.XtraBars.BarItem)e).LargeImageIndex = m;
+            ((DevExpress.XtraBars.BarItem)barItem).LargeImageIndex = largeImageIndex;
         }
 
-        internal static void SetOutlineLevel(object e, int m)
+        internal static void SetOutlineLevel(object setParagraphHeadingLevelItem, int outlineLevel)
         {
-            ((DevExpress.XtraRichEdit.UI.SetParagraphHeadingLevelItem)e).OutlineLevel = m;
+            ((DevExpress.XtraRichEdit.UI.SetParagraphHeadingLevelItem)setParagraphHeadingLevelItem).OutlineLevel = outlineLevel;
         }
 
-        internal static void SetPageVisible(object e, bool m)
+        internal static void SetPageVisible(object ribbonPage, bool visible)
         {
-            ((DevExpress.XtraBars.Ribbon.RibbonPage)e).Visible = m;
+            ((DevExpress.XtraBars.Ribbon.RibbonPage)ribbonPage).Visible = visible;
         }
 
-        internal static void SetPageName(object e, object m)
+        internal static void SetPageName(object ribbonPage, object name)
         {
-            ((DevExpress.XtraBars.Ribbon.RibbonPage)e).Name = (string)m;
+            ((DevExpress.XtraBars.Ribbon.RibbonPage)ribbonPage).Name = (string)name;
         }
 
-        internal static void SetGroupName(object e, object m)
+        internal static void SetGroupName(object ribbonPageGroup, object name)
         {
-            ((DevExpress.XtraBars.Ribbon.RibbonPageGroup)e).Name = (string)m;
+            ((DevExpress.XtraBars.Ribbon.RibbonPageGroup)ribbonPageGroup).Name = (string)name;
         }
 
-        internal static void SetPopupBorderStyle(object e, DevExpress.XtraEditors.Controls.BorderStyles m)
+        internal static void SetPopupBorderStyle(object popupControlContainer, DevExpress.XtraEditors.Controls.BorderStyles borderStyle)
         {
-            ((DevExpress.XtraBars.PopupControlContainer)e).BorderStyle = m;
+            ((DevExpress.XtraBars.PopupControlContainer)popupControlContainer).BorderStyle = borderStyle;
         }
 
-        internal static void SetPopupRibbon(object e, object m)
+        internal static void SetPopupRibbon(object popupControlContainer, object ribbonControl)
         {
-            ((DevExpress.XtraBars.PopupControlContainer)e).Ribbon = (DevExpress.XtraBars.Ribbon.RibbonControl)m;
+            ((DevExpress.XtraBars.PopupControlContainer)popupControlContainer).Ribbon = (DevExpress.XtraBars.Ribbon.RibbonControl)ribbonControl;
         }
 
-        internal static void SetStatusBarRibbon(object e, object m)
+        internal static void SetStatusBarRibbon(object ribbonStatusBar, object ribbonControl)
         {
-            ((DevExpress.XtraBars.Ribbon.RibbonStatusBar)e).Ribbon = (DevExpress.XtraBars.Ribbon.RibbonControl)m;
+            ((DevExpress.XtraBars.Ribbon.RibbonStatusBar)ribbonStatusBar).Ribbon = (DevExpress.XtraBars.Ribbon.RibbonControl)ribbonControl;
         }
 
-        internal static void SetRibbonControlStyle(object e, DevExpress.XtraBars.Ribbon.RibbonControlStyle m)
+        internal static void SetRibbonControlStyle(object ribbonControl, DevExpress.XtraBars.Ribbon.RibbonControlStyle ribbonStyle)
         {
-            ((DevExpress.XtraBars.Ribbon.RibbonControl)e).RibbonStyle = m;
+            ((DevExpress.XtraBars.Ribbon.RibbonControl)ribbonControl).RibbonStyle = ribbonStyle;
         }
 
-        internal static void SetRibbonStatusBar(object e, object m)
+        internal static void SetRibbonStatusBar(object ribbonControl, object ribbonStatusBar)
         {
-            ((DevExpress.XtraBars.Ribbon.RibbonControl)e).StatusBar = (DevExpress.XtraBars.Ribbon.RibbonStatusBar)m;
+            ((DevExpress.XtraBars.Ribbon.RibbonControl)ribbonControl).StatusBar = (DevExpress.XtraBars.Ribbon.RibbonStatusBar)ribbonStatusBar;
         }
 
-        internal static void SetItemImageLocation(object e, DevExpress.Utils.Locations m)
+        internal static void SetItemImageLocation(object baseGallery, DevExpress.Utils.Locations itemImageLocation)
         {
-            ((DevExpress.XtraBars.Ribbon.Gallery.BaseGallery)e).ItemImageLocation = m;
+            ((DevExpress.XtraBars.Ribbon.Gallery.BaseGallery)baseGallery).ItemImageLocation = itemImageLocation;
         }
 
-        internal static void SetGalleryImageSize(object e, System.Drawing.Size m)
+        internal static void SetGalleryImageSize(object baseGallery, System.Drawing.Size imageSize)
         {
-            ((DevExpress.XtraBars.Ribbon.Gallery.BaseGallery)e).ImageSize = m;
+            ((DevExpress.XtraBars.Ribbon.Gallery.BaseGallery)baseGallery).ImageSize = imageSize;
         }
 
-        internal static void SetGalleryColumnCount(object e, int m)
+        internal static void SetGalleryColumnCount(object baseGallery, int columnCount)
         {
-            ((DevExpress.XtraBars.Ribbon.Gallery.BaseGallery)e).ColumnCount = m;
+            ((DevExpress.XtraBars.Ribbon.Gallery.BaseGallery)baseGallery).ColumnCount = columnCount;
         }
 
-        internal static void SetGalleryRowCount(object e, int m)
+        internal static void SetGalleryRowCount(object baseGallery, int rowCount)
         {
-            ((DevExpress.XtraBars.Ribbon.Gallery.BaseGallery)e).RowCount = m;
+            ((DevExpress.XtraBars.Ribbon.Gallery.BaseGallery)baseGallery).RowCount = rowCount;
         }
 
-        internal static void SetFixedHoverImageSize(object e, bool m)
+        internal static void SetFixedHoverImageSize(object baseGallery, bool fixedHoverImageSize)
         {
-            ((DevExpress.XtraBars.Ribbon.Gallery.BaseGallery)e).FixedHoverImageSize = m;
+            ((DevExpress.XtraBars.Ribbon.Gallery.BaseGallery)baseGallery).FixedHoverImageSize = fixedHoverImageSize;
         }
 
-        internal static void SetHorizontalAlignment(object e, DevExpress.Utils.HorzAlignment m)
+        internal static void SetHorizontalAlignment(object textOptions, DevExpress.Utils.HorzAlignment hAlignment)
         {
-            ((DevExpress.Utils.TextOptions)e).HAlignment = m;
+            ((DevExpress.Utils.TextOptions)textOptions).HAlignment = hAlignment;
         }
 
-        internal static void SetUseFont(object e, bool m)
+        internal static void SetUseFont(object appearanceOptions, bool useFont)
         {
-            ((DevExpress.Utils.AppearanceOptions)e).UseFont = m;
+            ((DevExpress.Utils.AppearanceOptions)appearanceOptions).UseFont = useFont;
         }
 
-        internal static void SetUseTextOptions(object e, bool m)
+        internal static void SetUseTextOptions(object appearanceOptions, bool useTextOptions)
         {
-            ((DevExpress.Utils.AppearanceOptions)e).UseTextOptions = m;
+            ((DevExpress.Utils.AppearanceOptions)appearanceOptions).UseTextOptions = useTextOptions;
         }
 
-        internal static void SetUseBackColor(object e, bool m)
+        internal static void SetUseBackColor(object appearanceOptions, bool useBackColor)
         {
-            ((DevExpress.Utils.AppearanceOptions)e).UseBackColor = m;
+            ((DevExpress.Utils.AppearanceOptions)appearanceOptions).UseBackColor = useBackColor;
         }
 
-        internal static void SetBackstageColorScheme(object e, DevExpress.XtraBars.Ribbon.RibbonControlColorScheme m)
+        internal static void SetBackstageColorScheme(object backstageViewControl, DevExpress.XtraBars.Ribbon.RibbonControlColorScheme colorScheme)
         {
-            ((DevExpress.XtraBars.Ribbon.BackstageViewControl)e).ColorScheme = m;
+            ((DevExpress.XtraBars.Ribbon.BackstageViewControl)backstageViewControl).ColorScheme = colorScheme;
         }
 
-        internal static void SetBackstageImages(object e, object m)
+        internal static void SetBackstageImages(object backstageViewControl, object images)
         {
-            ((DevExpress.XtraBars.Ribbon.BackstageViewControl)e).Images = m;
+            ((DevExpress.XtraBars.Ribbon.BackstageViewControl)backstageViewControl).Images = images;
         }
 
-        internal static void SetBackstageItemName(object e, object m)
+        internal static void SetBackstageItemName(object backstageViewItemBase, object name)
         {
-            ((DevExpress.XtraBars.Ribbon.BackstageViewItemBase)e).Name = (string)m;
+            ((DevExpress.XtraBars.Ribbon.BackstageViewItemBase)backstageViewItemBase).Name = (string)name;
         }
 
-        internal static void SetBackstageItemGlyph(object e, object m)
+        internal static void SetBackstageItemGlyph(object backstageViewItem, object image)
         {
-            ((DevExpress.XtraBars.Ribbon.BackstageViewItem)e).Glyph = (System.Drawing.Image)m;
+            ((DevExpress.XtraBars.Ribbon.BackstageViewItem)backstageViewItem).Glyph = (System.Drawing.Image)image;
         }
 
-        internal static void SetBackstageRibbon(object e, object m)
+        internal static void SetBackstageRibbon(object backstageViewControl, object ribbonControl)
         {
-            ((DevExpress.XtraBars.Ribbon.BackstageViewControl)e).Ribbon = (DevExpress.XtraBars.Ribbon.RibbonControl)m;
+            ((DevExpress.XtraBars.Ribbon.BackstageViewControl)backstageViewControl).Ribbon = (DevExpress.XtraBars.Ribbon.RibbonControl)ribbonControl;
         }
 
-        internal static void SetBackstageSelectedTab(object e, object m)
+        internal static void SetBackstageSelectedTab(object backstageViewControl, object backstageViewTabItem)
         {
-            ((DevExpress.XtraBars.Ribbon.BackstageViewControl)e).SelectedTab = (DevExpress.XtraBars.Ribbon.BackstageViewTabItem)m;
+            ((DevExpress.XtraBars.Ribbon.BackstageViewControl)backstageViewControl).SelectedTab = (DevExpress.XtraBars.Ribbon.BackstageViewTabItem)backstageViewTabItem;
         }
 
-        internal static void SetBackstageSelectedTabIndex(object e, int m)
+        internal static void SetBackstageSelectedTabIndex(object backstageViewControl, int selectedTabIndex)
         {
-            ((DevExpress.XtraBars.Ribbon.BackstageViewControl)e).SelectedTabIndex = m;
+            ((DevExpress.XtraBars.Ribbon.BackstageViewControl)backstageViewControl).SelectedTabIndex = selectedTabIndex;
         }
 
-        internal static void SetTabContentControl(object e, object m)
+        internal static void SetTabContentControl(object backstageViewTabItem, object backstageViewClientControl)
         {
-            ((DevExpress.XtraBars.Ribbon.BackstageViewTabItem)e).ContentControl = (DevExpress.XtraBars.Ribbon.BackstageViewClientControl)m;
+            ((DevExpress.XtraBars.Ribbon.BackstageViewTabItem)backstageViewTabItem).ContentControl = (DevExpress.XtraBars.Ribbon.BackstageViewClientControl)backstageViewClientControl;
         }
 
-        internal static void SetTabSelected(object e, bool m)
+        internal static void SetTabSelected(object backstageViewTabItem, bool selected)
         {
-            ((DevExpress.XtraBars.Ribbon.BackstageViewTabItem)e).Selected = m;
+            ((DevExpress.XtraBars.Ribbon.BackstageViewTabItem)backstageViewTabItem).Selected = selected;
         }
 
-        internal static void SetImageKeyName(object e, int m, object n)
+        internal static void SetImageKeyName(object images, int index, object name)
         {
-            ((DevExpress.Utils.ImageCollection.ImageCollectionImages)e).SetKeyName(m, (string)n);
+            ((DevExpress.Utils.ImageCollection.ImageCollectionImages)images).SetKeyName(index, (string)name);
         }
 
-        internal static void SetImageStream(object e, object m)
+        internal static void SetImageStream(object imageCollection, object imageCollectionStreamer)
         {
-            ((DevExpress.Utils.ImageCollection)e).ImageStream = (DevExpress.Utils.ImageCollectionStreamer)m;
+            ((DevExpress.Utils.ImageCollection)imageCollection).ImageStream = (DevExpress.Utils.ImageCollectionStreamer)imageCollectionStreamer;
         }
 
-        internal static void SetSaveOptionsFileName(object e, object m)
+        internal static void SetSaveOptionsFileName(object documentSaveOptions, object fileName)
         {
-            ((DevExpress.XtraRichEdit.DocumentSaveOptions)e).DefaultFileName = (string)m;
+            ((DevExpress.XtraRichEdit.DocumentSaveOptions)documentSaveOptions).DefaultFileName = (string)fileName;
         }
 
-        internal static void SetCurrentFormat(object e, DevExpress.XtraRichEdit.DocumentFormat m)
+        internal static void SetCurrentFormat(object documentSaveOptions, DevExpress.XtraRichEdit.DocumentFormat currentFormat)
         {
-            ((DevExpress.XtraRichEdit.DocumentSaveOptions)e).CurrentFormat = m;
+            ((DevExpress.XtraRichEdit.DocumentSaveOptions)documentSaveOptions).CurrentFormat = currentFormat;
         }
 
-        internal static void SetEditorSubOption(object e, bool m)
+        internal static void SetEditorSubOption(object options, bool enabled)
         {
         }
 
-        internal static void SetEditorOtherOption(object e, bool m)
+        internal static void SetEditorOtherOption(object options, bool enabled)
         {
         }
 
-        internal static void SetSpellChecker(object e, object m)
+        internal static void SetSpellChecker(object richEditControl, object spellChecker)
         {
-            ((DevExpress.XtraRichEdit.RichEditControl)e).SpellChecker = (DevExpress.XtraSpellChecker.ISpellChecker)m;
+            ((DevExpress.XtraRichEdit.RichEditControl)richEditControl).SpellChecker = (DevExpress.XtraSpellChecker.ISpellChecker)spellChecker;
         }
 
-        internal static void SetSpellCheckerCulture(object e, object m)
+        internal static void SetSpellCheckerCulture(object spellChecker, object cultureInfo)
         {
-            ((DevExpress.XtraSpellChecker.SpellChecker)e).Culture = (System.Globalization.CultureInfo)m;
+            ((DevExpress.XtraSpellChecker.SpellChecker)spellChecker).Culture = (System.Globalization.CultureInfo)cultureInfo;
         }
 
-        internal static void SetSpellCheckerParentContainer(object e, object m)
+        internal static void SetSpellCheckerParentContainer(object spellChecker, object control)
         {
-            ((DevExpress.XtraSpellChecker.SpellChecker)e).ParentContainer = (System.Windows.Forms.Control)m;
+            ((DevExpress.XtraSpellChecker.SpellChecker)spellChecker).ParentContainer = (System.Windows.Forms.Control)control;
         }
 
         internal static object GetBackstageNewTabGlyph()
